@@ -479,12 +479,12 @@ public class Defender : Player {
         if (!GoalDetection.goalScored) {
           AmINearest();
           TwistInPlace(GetBall.transform.position - GetCharacterController.transform.position, skills.TwistSpeed);
-          Vector3 relative = GetCharacterController.transform.InverseTransformPoint(GetBall.transform.position);
-          relative.Normalize();
+          Vector3 relativeBall = GetCharacterController.transform.InverseTransformPoint(GetBall.transform.position);
+          relativeBall.Normalize();
           // Once normalised, relative.z > 0.5 means the ball is within about 60 degrees of the
           // facing direction. The reaction also waits for Reflexes seconds, which SetSkills sets
           // to 0.
-          if ((relative.z > 0.5f) && (reflexesTimer > skills.Reflexes)) {
+          if ((relativeBall.z > 0.5f) && (reflexesTimer > skills.Reflexes)) {
             if ((!GoalDetection.goalScored) && !Ball.outOfPlay && Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(GetBall.transform.position)) {
               // Rush when the ball is within RushRange, or when it is already goalward of the
               // defender (greater z). Otherwise cover by strafing.
