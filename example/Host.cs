@@ -1,0 +1,163 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// Does Unity's part: starts the program as the player does, then runs typed commands, one a line.
+public static class Program
+{
+	public static void Main()
+	{
+		HostSession host = new HostSession();
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			if (line == "quit") break;
+			Console.Write(host.Execute(line));
+		}
+	}
+}
+
+public class HostSession
+{
+	public HostSession() : this(Environment.GetEnvironmentVariable("SAVE_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "save")) {}
+
+	// A fresh world saving under dataPath; opens the player's first scene and lets Init run.
+	public HostSession(string dataPath)
+	{
+		StandIn.Reset();
+		StandIn.DataPath = dataPath;
+		foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+			if (m.Name.StartsWith("Register_")) m.Invoke(null, null);
+		SceneManager.LoadScene("Init");
+		StandIn.Frames(2);
+	}
+
+	// Runs one command and returns what it printed.
+	public string Execute(string line)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try { Run(Split(line)); }
+		catch (Exception e) {
+			if (e is TargetInvocationException) e = e.InnerException;
+			Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+		}
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
+	void Run(List<string> w)
+	{
+		if (w.Count == 0) return;
+		switch (w[0]) {
+		case "scene":
+			SceneManager.LoadScene(w[1]);
+			StandIn.Frame();
+			break;
+		case "call":
+			Call(w[1], w.GetRange(2, w.Count - 2));
+			StandIn.Frame();
+			break;
+		case "frames":
+			StandIn.Frames(int.Parse(w[1]));
+			break;
+		case "swipe":
+			Swipe(new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4])), int.Parse(w[5]));
+			break;
+		case "show":
+			Show();
+			break;
+		default:
+			Console.WriteLine("unknown command: " + w[0]);
+			break;
+		}
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	// OBJECT.METHOD: the first component on the live object that has the method with that many parameters.
+	static void Call(string target, List<string> args)
+	{
+		int dot = target.LastIndexOf('.');
+		string path = target.Substring(0, dot), name = target.Substring(dot + 1);
+		GameObject go = GameObject.Find(path);
+		if (go == null) throw new ArgumentException("no live object " + path);
+		foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>()) {
+			if (b.gameObject != go) continue;
+			for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					ParameterInfo[] ps = m.GetParameters();
+					if (m.Name != name || ps.Length != args.Count) continue;
+					object[] values = new object[ps.Length];
+					for (int i = 0; i < ps.Length; i++)
+						values[i] = ps[i].ParameterType.IsEnum ? Enum.Parse(ps[i].ParameterType, args[i]) : Convert.ChangeType(args[i], ps[i].ParameterType, CultureInfo.InvariantCulture);
+					object r = m.Invoke(b, values);
+					if (r is IEnumerator) b.StartCoroutine((IEnumerator)r);
+					else if (m.ReturnType != typeof(void)) Console.WriteLine("= " + r);
+					return;
+				}
+		}
+		throw new ArgumentException("no method " + name + " with " + args.Count + " argument(s) on " + path);
+	}
+
+	// One touch from a to b over ms milliseconds of wall time, a frame at each step.
+	static void Swipe(Vector2 a, Vector2 b, int ms)
+	{
+		const int steps = 6;
+		Vector2 last = a;
+		for (int i = 0; i <= steps; i++) {
+			if (i > 0) Thread.Sleep(ms / steps);
+			float k = (float)i / steps;
+			Vector2 p = new Vector2(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k);
+			Touch t = new Touch();
+			t.position = p;
+			t.deltaPosition = p - last;
+			t.phase = i == 0 ? TouchPhase.Began : i == steps ? TouchPhase.Ended : TouchPhase.Moved;
+			last = p;
+			StandIn.SetTouches(t);
+			StandIn.Frame();
+		}
+		StandIn.SetTouches();
+	}
+
+	// Labels, sprites and textures of the live objects, one a line.
+	static void Show()
+	{
+		Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+		foreach (GameObject go in StandIn.objects) {
+			if (!go.activeInHierarchy) continue;
+			foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>()) {
+				if (w.gameObject != go || !w.enabled) continue;
+				string path = go.transform.Path();
+				if (w is UILabel) Console.WriteLine(path + ": " + ((UILabel)w).text);
+				else if (w is UISprite) Console.WriteLine(path + ": [sprite " + ((UISprite)w).spriteName + "]");
+				else if (w is UITexture) Console.WriteLine(path + ": [texture " + (((UITexture)w).mainTexture == null ? "none" : ((UITexture)w).mainTexture.name) + "]");
+			}
+		}
+	}
+
+	// Words, with "double quotes" around one that has spaces.
+	static List<string> Split(string line)
+	{
+		List<string> words = new List<string>();
+		StringBuilder word = null;
+		bool quoted = false;
+		foreach (char c in line) {
+			if (c == '"') { quoted = !quoted; word = word ?? new StringBuilder(); }
+			else if (char.IsWhiteSpace(c) && !quoted) { if (word != null) words.Add(word.ToString()); word = null; }
+			else (word = word ?? new StringBuilder()).Append(c);
+		}
+		if (word != null) words.Add(word.ToString());
+		return words;
+	}
+}
