@@ -27,7 +27,7 @@ public class FlickHelper {
 	/// Ease-in and ease-out from a to b, flat at both ends.
 	/// </summary>
 	public static float Hermite(float a, float b, float t) {
-		return Mathf.Lerp(a, b, t * t * (3.0f - 2.0f * t));
+		return a + (b - a) * t * t * (3.0f - 2.0f * t);
 	}
 
 	/// <summary>

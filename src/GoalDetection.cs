@@ -32,8 +32,12 @@ public class GoalDetection : MonoBehaviour {
 		return pos.z > goalLine + ballRadius && InGoalMouth(pos);
 	}
 
+	/// <summary>
+	/// Between the posts and under the bar, and above the pitch: a ball that has sunk through the
+	/// turf, where no bounce stops it here, does not count.
+	/// </summary>
 	private static bool InGoalMouth(Vector3 pos) {
-		return Mathf.Abs(pos.x) < postX - ballRadius && pos.y < barY - ballRadius;
+		return Mathf.Abs(pos.x) < postX - ballRadius && pos.y < barY - ballRadius && pos.y > 0f;
 	}
 
 	/// <summary>
