@@ -1,0 +1,29 @@
+namespace SoccerStrikerEngine
+{
+	/// <summary>
+	/// The striker's shooting values as Shooting.Shoot reads them. Power is the kick speed before
+	/// SoccerBallGhost doubles it (16 gives 32 m/s); the heights are the upward part, in screen
+	/// pixels, of a swipe whose other part is its length on screen (300-500 pixels), so 10 keeps a
+	/// shot on the ground and 84 lifts it under the bar from the edge of the box.
+	/// </summary>
+	public partial class StrikerSkills
+	{
+		// Swipes are ignored while the ball is higher than this (metres).
+		public float VolleyRange = 1.5f;
+
+		public float fShotPowerMin = 10.0f;
+		public float fShotPower = 16.0f;
+		// Curled shots are struck with this power whatever the swipe speed.
+		public float fShotPowerBottom = 13.0f;
+
+		// A harder shot rises less: fShotPower maps shotPowerBottom..shotPowerTop to maxHeight..minMaxHeight.
+		public float shotPowerBottom = 10.0f;
+		public float shotPowerTop = 20.0f;
+		public float maxHeight = 120.0f;
+		public float minMaxHeight = 60.0f;
+		public float minHeight = 10.0f;
+
+		// The most curl (revolutions a second) a curled shot gets.
+		public float FinesseMatch = 4.0f;
+	}
+}
