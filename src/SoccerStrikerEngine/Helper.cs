@@ -43,12 +43,12 @@ namespace SoccerStrikerEngine
 
 		static int Goals(float mean)
 		{
-			float limit = Mathf.Exp(-Mathf.Max(0.2f, mean));
-			float p = Random.value;
+			float limit = (float)System.Math.Exp(-Mathf.Max(0.2f, mean));
+			float p = Random.Range(0.0f, 1.0f);
 			int goals = 0;
 			while (p > limit && goals < 9)
 			{
-				p *= Random.value;
+				p *= Random.Range(0.0f, 1.0f);
 				goals++;
 			}
 			return goals;

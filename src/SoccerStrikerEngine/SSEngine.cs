@@ -25,14 +25,13 @@ public partial class SSEngine : MonoBehaviour
 	public Alltime allTime = new Alltime();
 	public Coins myCoins;
 	public ProLicense proLicense;
-	public ClubCompetition[] cl;
-	public Competition[] interContinental = new Competition[7];
 
 	const string careerFilename = "/career.dat";
 
-	partial void BuildCompetitions();
+	// The season (domestic league, cup, calendar) and the competitions (cl, interContinental,
+	// intFriendly) live in their own parts of SSEngine.
+	partial void CreateCompetitions();
 	partial void InitialiseSeason();
-	partial void InitialiseCompetitions();
 	partial void ClubChanged();
 	partial void SaveSeason(string path);
 	partial void LoadSeason(string path);
@@ -45,17 +44,7 @@ public partial class SSEngine : MonoBehaviour
 		myCoins = new Coins();
 		proLicense = new ProLicense();
 		worldLeagues.Load(Resources.Load("Data/world") as TextAsset, Resources.Load("Data/clubs") as TextAsset, internationalTeams, clubs);
-		BuildCompetitions();
-		if (cl == null)
-		{
-			cl = new ClubCompetition[7];
-			for (int i = 0; i < cl.Length; i++)
-			{
-				cl[i] = new ClubCompetition();
-			}
-			cl[6].TournamentType = "EL";
-			cl[6].TournamentName = "Europa League";
-		}
+		CreateCompetitions();
 		LoadGameData();
 	}
 
@@ -130,7 +119,6 @@ public partial class SSEngine : MonoBehaviour
 		xfers.offers.Clear();
 		contracts.ClearAll();
 		InitialiseSeason();
-		InitialiseCompetitions();
 		SaveGameData(automatic);
 	}
 

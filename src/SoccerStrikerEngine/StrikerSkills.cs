@@ -2,9 +2,9 @@ namespace SoccerStrikerEngine
 {
 	/// <summary>
 	/// The striker's shooting values as Shooting.Shoot reads them. Power is the kick speed before
-	/// SoccerBallGhost doubles it (16 gives 32 m/s); the heights are the upward part, in screen
-	/// pixels, of a swipe whose other part is its length on screen (300-500 pixels), so 10 keeps a
-	/// shot on the ground and 84 lifts it under the bar from the edge of the box.
+	/// SoccerBallGhost doubles it (16 gives 32 m/s); the heights are the rise of the shot for each
+	/// unit forward (Shoot builds the kick from the normalized swipe), so 0.05 keeps a shot low and
+	/// 0.23 lifts it just under the bar from the edge of the box.
 	/// </summary>
 	public partial class StrikerSkills
 	{
@@ -19,9 +19,9 @@ namespace SoccerStrikerEngine
 		// A harder shot rises less: fShotPower maps shotPowerBottom..shotPowerTop to maxHeight..minMaxHeight.
 		public float shotPowerBottom = 10.0f;
 		public float shotPowerTop = 20.0f;
-		public float maxHeight = 120.0f;
-		public float minMaxHeight = 60.0f;
-		public float minHeight = 10.0f;
+		public float maxHeight = 0.3f;
+		public float minMaxHeight = 0.18f;
+		public float minHeight = 0.05f;
 
 		// The most curl (revolutions a second) a curled shot gets.
 		public float FinesseMatch = 4.0f;
