@@ -38,7 +38,7 @@ public class HostSession
 		foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			if (m.Name.StartsWith("Register_")) m.Invoke(null, null);
 		SceneManager.LoadScene("Init");
-		StandIn.Frames(2);
+		StandIn.Frames(3);	// opens Init's scene, Init opens StartMenu, StartMenu starts
 	}
 
 	// Runs one command and returns what it printed.
@@ -62,7 +62,7 @@ public class HostSession
 		switch (w[0]) {
 		case "scene":
 			SceneManager.LoadScene(w[1]);
-			StandIn.Frame();
+			StandIn.Frames(2);	// opens it, then its Start runs
 			break;
 		case "call":
 			Call(w[1], w.GetRange(2, w.Count - 2));

@@ -1,14 +1,10 @@
-using System;
 using UnityEngine;
 
 static partial class Scenes
 {
-	// The player's first scene: one object holding Init, which opens StartMenu. Init joins the build once SSEngine exists.
+	// The player's first scene: one object holding Init, which opens StartMenu.
 	static void Register_Boot()
 	{
-		StandIn.RegisterScene("Init", delegate {
-			Type init = Type.GetType("Init, Game");
-			Build.Obj("Init", init);
-		});
+		StandIn.RegisterScene("Init", delegate { Build.Obj("Init", typeof(Init)); });
 	}
 }

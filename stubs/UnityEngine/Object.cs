@@ -37,8 +37,11 @@ namespace UnityEngine
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
-			GameObject made = go.prefab != null ? StandIn.Build(go.prefab) : StandIn.Build(delegate { return Copy(go, null); });
-			made.name = go.name + "(Clone)";
+			GameObject made = StandIn.Build(delegate {
+				GameObject g = go.prefab != null ? go.prefab() : Copy(go, null);
+				g.name = go.name + "(Clone)";
+				return g;
+			});
 			if (c != null) return made.GetComponent(c.GetType());
 			return made;
 		}

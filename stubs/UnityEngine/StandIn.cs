@@ -239,7 +239,7 @@ namespace UnityEngine
 				if (c.owner.destroyed || !c.owner.go.activeInHierarchy) { c.done = true; return; }
 				if (c.waitFor != null && !c.waitFor.done) return;
 				c.waitFor = null;
-				if (Time.time < c.waitUntil) return;
+				if (Time.time + 1e-4f < c.waitUntil) return;	// float sums of 0.02 fall a little short
 				IEnumerator top = c.routines.Peek();
 				bool more;
 				try { more = top.MoveNext(); }

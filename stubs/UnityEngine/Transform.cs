@@ -26,8 +26,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 position {
 			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * localPosition; }
@@ -39,9 +37,11 @@ namespace UnityEngine
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 forward {
+			get { return rotation * Vector3.forward; }
+			set { rotation = Quaternion.LookRotation(value); }
+		}
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 InverseTransformPoint(Vector3 p) { return Quaternion.Inverse(rotation) * (p - position); }
 
