@@ -41,18 +41,22 @@ public class HostSession
 		StandIn.Frames(3);	// opens Init's scene, Init opens StartMenu, StartMenu starts
 	}
 
-	// Runs one command and returns what it printed.
+	// Runs one command and returns what it printed, errors included.
 	public string Execute(string line)
 	{
 		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
+		TextWriter console = Console.Out, errors = Console.Error;
 		Console.SetOut(output);
+		Console.SetError(output);
 		try { Run(Split(line)); }
 		catch (Exception e) {
 			if (e is TargetInvocationException) e = e.InnerException;
 			Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
 		}
-		finally { Console.SetOut(console); }
+		finally {
+			Console.SetOut(console);
+			Console.SetError(errors);
+		}
 		return output.ToString();
 	}
 

@@ -8,9 +8,9 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
-		static string file;
+		internal static string file;	// null: read the file again
 
-		// Loaded again whenever the data folder changes.
+		// Loaded again whenever the data folder changes, and after StandIn.Reset.
 		static Dictionary<string, string> Values {
 			get {
 				string f = Path.Combine(StandIn.DataPath, "playerprefs.txt");

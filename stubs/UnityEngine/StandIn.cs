@@ -89,6 +89,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			doomed.Clear();
 			Resources.loaded.Clear();
+			PlayerPrefs.file = null;
 			pendingScene = null;
 			activeScene = "";
 			building = templating = frame = 0;
