@@ -89,6 +89,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			doomed.Clear();
 			Resources.loaded.Clear();
+			PlayerPrefs.file = null;
 			pendingScene = null;
 			activeScene = "";
 			building = templating = frame = 0;
@@ -239,7 +240,7 @@ namespace UnityEngine
 				if (c.owner.destroyed || !c.owner.go.activeInHierarchy) { c.done = true; return; }
 				if (c.waitFor != null && !c.waitFor.done) return;
 				c.waitFor = null;
-				if (Time.time < c.waitUntil) return;
+				if (Time.time + 1e-4f < c.waitUntil) return;	// float sums of 0.02 fall a little short
 				IEnumerator top = c.routines.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
