@@ -50,7 +50,7 @@ public class GoalDetection : MonoBehaviour {
 		Vector3 pos = transform.position;
 		float line = goalLine + ballRadius;
 		if (!goalScored && Ball.ballState != Ball.BallStates.REST && lastPos.z <= line && pos.z > line) {
-			Vector3 crossing = Vector3.Lerp(lastPos, pos, (line - lastPos.z) / (pos.z - lastPos.z));
+			Vector3 crossing = lastPos + (pos - lastPos) * ((line - lastPos.z) / (pos.z - lastPos.z));
 			if (InGoalMouth(crossing)) {
 				goalScored = true;
 				GetComponent<Ball>().GoalScored();

@@ -106,7 +106,6 @@ static partial class Scenes
 		GameObject goal = Build.Obj("Goal");
 		Build.Child(goal, "netting", typeof(Renderer), typeof(Netting));
 		Build.Child(goal, "MissBox", typeof(BoxCollider), typeof(MissBox));
-		Build.Child(goal, "NetBack", typeof(BoxCollider), typeof(NetBackCollider));
 		Build.Child(goal, "NetRoof", typeof(BoxCollider), typeof(NetRoofCollider));
 		Build.Child(goal, "SideNetLeft", typeof(BoxCollider), typeof(SideNetCollider));
 		Build.Child(goal, "SideNetRight", typeof(BoxCollider), typeof(SideNetCollider));
