@@ -49,13 +49,17 @@ static partial class Scenes
 
 		GameObject go = Build.Obj("_PlayMatch", typeof(AudioSource), typeof(PlayMatch));
 		PlayMatch pm = go.GetComponent<PlayMatch>();
-		pm.homeTeamLabel = Build.Child(go, "homeTeamLabel", typeof(UILabel), typeof(TweenColor)).GetComponent<UILabel>();
-		pm.awayTeamLabel = Build.Child(go, "awayTeamLabel", typeof(UILabel), typeof(TweenColor)).GetComponent<UILabel>();
-		pm.ht = Build.Child(go, "ht", typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
-		pm.et = Build.Child(go, "et", typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
-		pm.htET = Build.Child(go, "htET", typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
-		pm.penshootout = Build.Child(go, "penshootout", typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
-		pm.penaltyAwarded = Build.Child(go, "penaltyAwarded", typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
+		pm.homeTeamLabel = Label(go, "homeTeamLabel", typeof(TweenColor));
+		pm.awayTeamLabel = Label(go, "awayTeamLabel", typeof(TweenColor));
+		pm.ht = Label(go, "ht", typeof(TweenAlpha));
+		pm.et = Label(go, "et", typeof(TweenAlpha));
+		pm.htET = Label(go, "htET", typeof(TweenAlpha));
+		pm.penshootout = Label(go, "penshootout", typeof(TweenAlpha));
+		pm.penaltyAwarded = Label(go, "penaltyAwarded", typeof(TweenAlpha));
+		pm.prematchInfo = Build.Child(go, "prematchInfo");
+		pm.prematchName = Label(pm.prematchInfo, "prematchName");
+		pm.prematchSubType = Label(pm.prematchInfo, "prematchSubType");
+		pm.prematchTeams = Label(pm.prematchInfo, "prematchTeams");
 		pm.speedButton = Build.Child(go, "speedButton");
 		Build.Child(pm.speedButton, "Label", typeof(UILabel));
 		pm.goalCardButton = Build.Child(go, "goalCardButton", typeof(UIButton));
@@ -67,6 +71,14 @@ static partial class Scenes
 		}
 		pm.userTouchPoints = new UITexture[0];
 		Build.Wire(go);
+	}
+
+	// A label with its tween, which stays off until the match plays it.
+	static UILabel Label(GameObject parent, string name, params Type[] tween)
+	{
+		GameObject go = Build.Child(parent, name, typeof(UILabel));
+		foreach (Type t in tween) ((Behaviour)go.AddComponent(t)).enabled = false;
+		return go.GetComponent<UILabel>();
 	}
 
 	// A ball the ghost's ODE can fly: radius 0.11 m, mass 0.43 kg.
