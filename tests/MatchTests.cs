@@ -44,12 +44,12 @@ public class MatchTests
 	{
 		StrikerSkills k = Engine().mySkills;
 		Vector3 b = GameObject.Find("soccer_ball").transform.position;
-		float dx = x - b.x, dz = 55.5f - b.z, dist = Mathf.Sqrt(dx * dx + dz * dz);
+		float dx = x - b.x, dz = 55.5f - b.z, dist = (float)System.Math.Sqrt(dx * dx + dz * dz);
 		Vector2 d = new Vector2(2f * dx, dz);
 		d.Normalize();
 		float speed = 2f * (k.fShotPowerMin + (k.fShotPower - k.fShotPowerMin) * 0.7f);
 		float t = 1.15f * dist / speed;
-		float rise = (1.0f + 4.9f * t * t) / dist * Mathf.Sqrt(d.x * d.x / 4f + d.y * d.y);
+		float rise = (1.0f + 4.9f * t * t) / dist * (float)System.Math.Sqrt(d.x * d.x / 4f + d.y * d.y);
 		float top = FlickHelper.CalculateRangeValue(k.shotPowerBottom, k.shotPowerTop, k.maxHeight, k.minMaxHeight, k.fShotPower);
 		float y = Mathf.Max(0f, Screen.height * 0.55f * (top - rise) / (top - k.minHeight));
 		float sx = Screen.width / 2 - 300f * d.x;
