@@ -66,7 +66,7 @@ public class MatchTests
 			Assert.True(Match().CanIShoot);
 			f.Run(SwipeAt(0f), "frames 60");
 			Assert.True(GoalDetection.goalScored);
-			Assert.Contains("iScoredLabel: Goal", f.Run("show"));
+			Assert.Contains("iScoredLabel: GOAL!", f.Run("show"));
 			Assert.Equal(1, Match().MyGoals);
 
 			f.Run("frames 600", "call _PlayMatch.SetGameEvent generatechance");
