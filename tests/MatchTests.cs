@@ -48,7 +48,7 @@ public class MatchTests
 		Vector2 d = new Vector2(2f * dx, dz);
 		d.Normalize();
 		float speed = 2f * (k.fShotPowerMin + (k.fShotPower - k.fShotPowerMin) * 0.7f);
-		float t = 1.15f * dist / speed;
+		float t = dist / (0.7f * speed);
 		float rise = (1.0f + 4.9f * t * t) / dist * (float)System.Math.Sqrt(d.x * d.x / 4f + d.y * d.y);
 		float top = FlickHelper.CalculateRangeValue(k.shotPowerBottom, k.shotPowerTop, k.maxHeight, k.minMaxHeight, k.fShotPower);
 		float y = Mathf.Max(0f, Screen.height * 0.55f * (top - rise) / (top - k.minHeight));
