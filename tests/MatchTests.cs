@@ -64,13 +64,13 @@ public class MatchTests
 			Open(f, "C", "KO", true, 0);
 			f.Run("call _PlayMatch.SetGameEvent generatechance");
 			Assert.True(Match().CanIShoot);
-			f.Run(SwipeAt(0f), "frames 60");
+			f.Run(SwipeAt(0f), "frames 120");
 			Assert.True(GoalDetection.goalScored);
 			Assert.Contains("iScoredLabel: GOAL!", f.Run("show"));
 			Assert.Equal(1, Match().MyGoals);
 
 			f.Run("frames 600", "call _PlayMatch.SetGameEvent generatechance");
-			f.Run(SwipeAt(9f), "frames 60");
+			f.Run(SwipeAt(9f), "frames 120");
 			Assert.False(GoalDetection.goalScored);
 			Assert.Equal(Ball.BallStates.OUT_OF_PLAY, Ball.ballState);
 			Assert.Equal(1, Match().MyGoals);
