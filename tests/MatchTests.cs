@@ -38,20 +38,27 @@ public class MatchTests
 		f.Run("scene PlayMatch", "frames 30", "swipe 960 300 960 300 20");
 	}
 
-	// The swipe that sends the ball from where it lies to (x, about 1.3 m) on the goal line: the swipe's line aims it (Shooting
-	// halves its sideways part), 100 ms gives its power and the start's height on the screen its rise.
+	// The swipe that sends the ball from where it lies over the goal line at x, about 1.3 m up: the swipe's line aims it
+	// (Shooting halves its sideways part), 100 ms gives its power, and the start's height on the screen its rise, which is
+	// found by flying the game's own ball.
 	static string SwipeAt(float x)
 	{
 		StrikerSkills k = Engine().mySkills;
 		Vector3 b = GameObject.Find("soccer_ball").transform.position;
-		float dx = x - b.x, dz = 55.5f - b.z, dist = (float)System.Math.Sqrt(dx * dx + dz * dz);
-		Vector2 d = new Vector2(2f * dx, dz);
+		Vector2 d = new Vector2(2f * (x - b.x), 55.15f - b.z);
 		d.Normalize();
-		float speed = 2f * (k.fShotPowerMin + (k.fShotPower - k.fShotPowerMin) * 0.7f);
-		float t = dist / (0.7f * speed);
-		float rise = (1.0f + 4.9f * t * t) / dist * (float)System.Math.Sqrt(d.x * d.x / 4f + d.y * d.y);
+		Vector2 flat = new Vector2(d.x / 2f, d.y);
+		float p = (275f - 100f) / 209f;
+		float speed = 2f * (k.fShotPowerMin + (k.fShotPower - k.fShotPowerMin) * p * p);
+		float rise = 0.02f;
+		for (; rise < 0.6f; rise += 0.01f) {
+			Vector3 v = new Vector3(flat.x, rise * flat.magnitude, flat.y).normalized * speed;
+			SoccerBall flight = new SoccerBall(b.x, b.z, b.y, v.x, v.z, v.y, 0, 0.43, 0.038, 1.2, 0.25, 0, 0, 0, 0, 0, 0, 0.11, 294);
+			for (int i = 0; i < 400 && flight.GetY() < 55.15; i++) flight.UpdateLocationAndVelocity(0.02);
+			if (flight.GetZ() > 1.3) break;
+		}
 		float top = FlickHelper.CalculateRangeValue(k.shotPowerBottom, k.shotPowerTop, k.maxHeight, k.minMaxHeight, k.fShotPower);
-		float y = Mathf.Max(0f, Screen.height * 0.55f * (top - rise) / (top - k.minHeight));
+		float y = Screen.height * 0.55f * Mathf.Min(0.98f, (top - rise * flat.magnitude) / (top - k.minHeight));
 		float sx = Screen.width / 2 - 300f * d.x;
 		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 100", sx, y, sx + 600f * d.x, y + 600f * d.y);
 	}
