@@ -39,7 +39,7 @@ public class MatchTests
 	}
 
 	// The swipe that sends the ball from where it lies over the goal line at x, about 1.3 m up: the swipe's line aims it
-	// (Shooting halves its sideways part), 100 ms gives its power, and the start's height on the screen its rise, which is
+	// (Shooting halves its sideways part), 66 ms (the quickest) gives its power, and the start's height on the screen its rise, which is
 	// found by flying the game's own ball.
 	static string SwipeAt(float x)
 	{
@@ -48,8 +48,7 @@ public class MatchTests
 		Vector2 d = new Vector2(2f * (x - b.x), 55.15f - b.z);
 		d.Normalize();
 		Vector2 flat = new Vector2(d.x / 2f, d.y);
-		float p = (275f - 100f) / 209f;
-		float speed = 2f * (k.fShotPowerMin + (k.fShotPower - k.fShotPowerMin) * p * p);
+		float speed = 2f * k.fShotPower;
 		float rise = 0.02f;
 		for (; rise < 0.6f; rise += 0.01f) {
 			Vector3 v = new Vector3(flat.x, rise * flat.magnitude, flat.y).normalized * speed;
@@ -58,9 +57,9 @@ public class MatchTests
 			if (flight.GetZ() > 1.3) break;
 		}
 		float top = FlickHelper.CalculateRangeValue(k.shotPowerBottom, k.shotPowerTop, k.maxHeight, k.minMaxHeight, k.fShotPower);
-		float y = Screen.height * 0.55f * Mathf.Min(0.98f, (top - rise * flat.magnitude) / (top - k.minHeight));
+		float y = Screen.height * 0.55f * Mathf.Clamp((top - rise * flat.magnitude) / (top - k.minHeight), 0f, 0.98f);
 		float sx = Screen.width / 2 - 300f * d.x;
-		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 100", sx, y, sx + 600f * d.x, y + 600f * d.y);
+		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 66", sx, y, sx + 600f * d.x, y + 600f * d.y);
 	}
 
 	[Fact]
