@@ -22,8 +22,8 @@ public class MatchTests
 		f.Run("scene CountryPicker", "frames 1", "call CountryPicker.ISOSelected 1", "scene ContractOffer", "frames 1", "call ContractOffer.onClickSign");
 	}
 
-	// Opens the match on a fixture written as the engine writes it, with the player starting or left out; waits for the
-	// screen to fade in and taps the pre-match panel away. speed is the clock speed (0 fastest, 3 a minute in 0.1 s).
+	// Opens the match on a fixture written as the engine writes it, with the player starting or left out and a near empty
+	// ground (fewer spectators to run); waits for the screen to fade in and taps the pre-match panel away. speed is the clock speed (0 fastest, 3 a minute in 0.1 s).
 	static void Open(HostFixture f, string type, string variety, bool starter, int speed)
 	{
 		MatchStatus status = Engine().matchStatus;
@@ -34,7 +34,7 @@ public class MatchTests
 		PlayerPrefs.SetInt("clockSpeedID", speed);
 		PlayerPrefs.SetString("PlayMatchParameters", string.Join(";", new string[] {
 			"Home FC", "10", "Away Town", "12", "Cup", type, "Final", variety, "0", "0", "", "0", "1", "2", "", "", "False",
-			"", "", "", "Cup Final", "0", "Trophies/CUP", "0", "50", "Cup" }));
+			"", "", "", "Cup Final", "0", "Trophies/CUP", "0", "0", "Cup" }));
 		f.Run("scene PlayMatch", "frames 30", "swipe 960 300 960 300 20");
 	}
 
@@ -62,20 +62,29 @@ public class MatchTests
 		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 66", sx, y, sx + 600f * d.x, y + 600f * d.y);
 	}
 
+	// A chance now, in the minute the clock shows, near enough to reach the goal in the air: the pass that would bring a
+	// through ball on from 30 m needs Unity's physics, so it stays where it starts.
+	static void Chance(HostFixture f)
+	{
+		do f.Run("call _PlayMatch.SetGameEvent generatechance");
+		while (GameObject.Find("soccer_ball").transform.position.z < 30f);
+	}
+
 	[Fact]
 	public void ASwipeAtGoalScoresAndOneWideMisses()
 	{
 		using (HostFixture f = new HostFixture()) {
 			StartCareer(f);
 			Open(f, "C", "KO", true, 0);
-			f.Run("call _PlayMatch.SetGameEvent generatechance");
+			Chance(f);
 			Assert.True(Match().CanIShoot);
 			f.Run(SwipeAt(0f), "frames 120");
 			Assert.True(GoalDetection.goalScored);
 			Assert.Contains("iScoredLabel: GOAL!", f.Run("show"));
 			Assert.Equal(1, Match().MyGoals);
 
-			f.Run("frames 600", "call _PlayMatch.SetGameEvent generatechance");
+			f.Run("frames 600");
+			Chance(f);
 			f.Run(SwipeAt(9f), "frames 120");
 			Assert.False(GoalDetection.goalScored);
 			Assert.Equal(Ball.BallStates.OUT_OF_PLAY, Ball.ballState);
