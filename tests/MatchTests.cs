@@ -87,7 +87,7 @@ public class MatchTests
 			Chance(f);
 			f.Run(SwipeAt(9f), "frames 120");
 			Assert.False(GoalDetection.goalScored);
-			Assert.Equal(Ball.BallStates.OUT_OF_PLAY, Ball.ballState);
+			Assert.True(Ball.outOfPlay, Ball.ballState + " " + GameObject.Find("soccer_ball").transform.position);
 			Assert.Equal(1, Match().MyGoals);
 		}
 	}
