@@ -38,7 +38,7 @@ public class HostSession
 		foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			if (m.Name.StartsWith("Register_")) m.Invoke(null, null);
 		SceneManager.LoadScene("Init");
-		StandIn.Frames(3);	// opens Init's scene, Init opens StartMenu, StartMenu starts
+		Settle();
 	}
 
 	// Runs one command and returns what it printed, errors included.
@@ -66,11 +66,11 @@ public class HostSession
 		switch (w[0]) {
 		case "scene":
 			SceneManager.LoadScene(w[1]);
-			StandIn.Frames(2);	// opens it, then its Start runs
+			Settle();
 			break;
 		case "call":
 			Call(w[1], w.GetRange(2, w.Count - 2));
-			StandIn.Frame();
+			Settle();
 			break;
 		case "frames":
 			StandIn.Frames(int.Parse(w[1]));
@@ -85,6 +85,16 @@ public class HostSession
 			Console.WriteLine("unknown command: " + w[0]);
 			break;
 		}
+	}
+
+	// Runs a frame, and another after each one that opened a scene, so the new scene has started.
+	static void Settle()
+	{
+		int opened, frames = 0;
+		do {
+			opened = StandIn.opened;
+			StandIn.Frame();
+		} while (opened != StandIn.opened && ++frames < 10);
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

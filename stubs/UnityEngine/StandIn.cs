@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static int templating;
 		internal static string pendingScene;
 		internal static string activeScene = "";
+		internal static int opened;	// scenes opened so far, for the host
 		static int building, frame;
 		static readonly List<MonoBehaviour> toAwake = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -120,6 +121,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null && !go.keep) DestroyNow(go);
 			activeScene = name;
+			opened++;
 			Action build;
 			if (scenes.TryGetValue(name, out build)) Build(delegate { build(); return null; });
 		}
