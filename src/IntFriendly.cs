@@ -286,19 +286,10 @@ public class IntFriendly
 	{ 
 		try
 		{
-			// The real score passed in is ignored, and the stored result comes from
-			// Helper.GenerateResult based on the two teams' strengths.
 			intFriendlyStatus[gameWeekF] = status.GetIntStatus;
-			int goalsScored = 0;
-			int goalsConcede = 0;
-			int mystrength = internationalTeams[myCareer.MyInternationalID()].Strength;
-			int toID = intFriendlyOpponent[gameWeekF];
-			int opponentstrength = internationalTeams[toID].Strength;
-
-			Helper.GenerateResult(mystrength, opponentstrength, ref goalsScored, ref goalsConcede); 				
-			
-			intFriendlyScored[gameWeekF] = goalsScored;
-			intFriendlyConceded[gameWeekF] = goalsConcede;
+			intFriendlyScored[gameWeekF] = game_scored;
+			intFriendlyConceded[gameWeekF] = game_conceded;
+			intFriendlyMyGoals[gameWeekF] = mygoals;
 		}
 		catch (Exception)
 		{ 
