@@ -50,15 +50,8 @@ namespace SoccerStrikerEngine
 		// matchday -> pairs of group slots (home, away)
 		static int[,] groupFixtures = new int[6, 4] { { 0, 3, 1, 2 }, { 2, 0, 3, 1 }, { 0, 1, 2, 3 }, { 3, 0, 2, 1 }, { 0, 2, 1, 3 }, { 1, 0, 3, 2 } };
 
-		public ClubCompetition(string type, string name, string code, string pfab, int pn, int rnk, int confederation)
+		public ClubCompetition()
 		{
-			TournamentType = type;
-			TournamentName = name;
-			TournamentCode = code;
-			prefab = pfab;
-			png = pn;
-			rank = rnk;
-			conf = confederation;
 			Allocate(0, 0);
 		}
 
@@ -138,33 +131,44 @@ namespace SoccerStrikerEngine
 		}
 
 		/// <summary>
-		/// Draws the season from the entrants, best ranked first: the groups take the largest power
-		/// of two (at most 8) that leaves at least one qualifying tie; the lowest ranked play the
-		/// ties. With fewer than 6 entrants the competition is not held.
+		/// Draws the season. The direct entrants (best first) take group places; others (best
+		/// first, the first `designated` of them entered for qualifying) play the qualifying ties.
+		/// The groups are the fewest (a power of two, at most 8) that leave at least one tie and a
+		/// tie for every designated club, as far as the entrants allow. Without enough entrants for
+		/// one group and a tie the competition is not held.
 		/// </summary>
-		public void Draw(List<int> entrants)
+		public void Draw(List<int> direct, List<int> others, int designated)
 		{
-			int n = entrants.Count;
 			int groups = 0;
-			for (int g = 1; g <= 8 && 4 * g + 2 <= n; g = g * 2)
+			for (int g = 1; g <= 8; g = g * 2)
 			{
+				int d = Mathf.Min(direct.Count, 4 * g - 1);
+				int ties = 4 * g - d;
+				if (2 * ties > others.Count + direct.Count - d)
+				{
+					break;
+				}
 				groups = g;
+				if (direct.Count < 4 * g && 2 * ties >= designated)
+				{
+					break;
+				}
 			}
 			if (groups == 0)
 			{
 				Allocate(0, 0);
 				return;
 			}
-			n = Mathf.Min(n, 8 * groups);
-			int ties = n - 4 * groups;
-			Allocate(groups, ties);
-			int direct = n - 2 * ties;
+			int dir = Mathf.Min(direct.Count, 4 * groups - 1);
+			Allocate(groups, 4 * groups - dir);
 			// pots: the k-th best direct entrant goes to group k % groups, slot k / groups
-			for (int k = 0; k < direct; k++)
+			for (int k = 0; k < dir; k++)
 			{
-				teamsT[k % groups][k / groups] = entrants[k];
+				teamsT[k % groups][k / groups] = direct[k];
 			}
-			List<int> q = entrants.GetRange(direct, 2 * ties);
+			List<int> q = direct.GetRange(dir, direct.Count - dir);
+			q.AddRange(others);
+			q = q.GetRange(0, 2 * numberOfTies);
 			Shuffle(q);
 			for (int i = 0; i < q.Count; i++)
 			{

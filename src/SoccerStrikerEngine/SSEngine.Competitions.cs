@@ -7,7 +7,7 @@ using SoccerStrikerEngine;
 /// The competitions beyond the domestic league and cup: the continental club competitions (cl),
 /// the confederation championships and the World Cup (interContinental) and the international
 /// friendlies. Their dates are spread over the season between the league rounds
-/// (CompetitionFixture); the career's fixtures among them carry eventID COMP_EVENT + date.
+/// (NextCompetitionFixture); the career's fixtures among them carry eventID COMPETITION_EVENTS + date.
 /// </summary>
 public partial class SSEngine
 {
@@ -15,7 +15,6 @@ public partial class SSEngine
 	public Competition[] interContinental;
 	public IntFriendly intFriendly;
 
-	public const int COMP_EVENT = 1000;
 	const int DATE_CLUB = 0;
 	const int DATE_INTERNATIONAL = 1;
 	const int DATE_FRIENDLY = 2;
@@ -27,14 +26,19 @@ public partial class SSEngine
 	static string[] confederationNames = { "CONCACAF", "UEFA", "CONMEBOL", "ASIA", "CAF", "OCEANIA" };
 	const string competitionsFile = "/competitions.dat";
 
-	void CreateCompetitions()
+	partial void CreateCompetitions()
 	{
 		cl = new ClubCompetition[7];
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < cl.Length; i++)
 		{
-			cl[i] = new ClubCompetition("CL", confederationNames[i] + " Champions Cup", "CL", "Trophies/CL", 0, 3, i);
+			cl[i] = new ClubCompetition();
+			cl[i].conf = i;
+			cl[i].TournamentType = i < 6 ? "CL" : "EL";
+			cl[i].TournamentCode = cl[i].TournamentType;
+			cl[i].TournamentName = i < 6 ? confederationNames[i] + " Champions Cup" : "Continental Cup";
+			cl[i].prefab = "Trophies/" + cl[i].TournamentType;
+			cl[i].rank = i < 6 ? 3 : 4;
 		}
-		cl[6] = new ClubCompetition("EL", "Continental Cup", "EL", "Trophies/EL", 0, 4, 6);
 		interContinental = new Competition[7];
 		for (int i = 0; i < interContinental.Length; i++)
 		{
@@ -80,7 +84,7 @@ public partial class SSEngine
 	/// every second season a new qualifying draw, otherwise the finals once qualifying is complete,
 	/// and the friendlies. Then the season's competition dates are laid out.
 	/// </summary>
-	void StartCompetitionSeason()
+	partial void StartCompetitionSeason()
 	{
 		DrawClubCompetitions();
 		int first = WorldCupSeason ? 6 : 0;
@@ -151,72 +155,92 @@ public partial class SSEngine
 	}
 
 	/// <summary>
-	/// The champions' competition of each confederation takes its top-league clubs in order of
-	/// final position (champions first, then runners-up, ...; countries in their order), two per
-	/// country; the second competition takes the next club of each country from every confederation.
+	/// Entry from the final positions of the top leagues (WorldLeagues.Qualification): the group
+	/// stage entrants of a confederation's champions' competition go straight into its groups,
+	/// the qualifying entrants play the qualifying ties, filled up with the next clubs of its top
+	/// leagues; the second competition takes the EL entrants of all confederations, filled up
+	/// with the best placed clubs left.
 	/// </summary>
 	void DrawClubCompetitions()
 	{
-		List<int> second = new List<int>();
+		List<int> elDirect = new List<int>();
+		List<int> rest = new List<int>();
 		for (int conf = 0; conf < 6; conf++)
 		{
-			List<int> ranked = RankedClubs(conf);
-			int countries = 0;
-			for (int k = 0; k < ranked.Count; k++)
+			List<int> direct = new List<int>();
+			List<int> others = new List<int>();
+			List<int> fill = new List<int>();
+			foreach (int id in RankedClubs(conf))
 			{
-				if (clubs[ranked[k]].lastLeaguePos == 1)
+				Club c = clubs[id];
+				int entry = worldLeagues.Qualification(conf, c.countryID, 0, c.lastLeaguePos, worldLeagues.numberOfTeamsInLeagueLength[conf][c.countryID][0]);
+				if (entry == WorldLeagues.CLS) direct.Add(id);
+				else if (entry == WorldLeagues.CLQ) others.Add(id);
+				else if (entry == WorldLeagues.EL) elDirect.Add(id);
+				else fill.Add(id);
+			}
+			int designated = others.Count;
+			others.AddRange(fill);
+			cl[conf].Draw(direct, others, designated);
+			foreach (int id in fill)
+			{
+				if (!cl[conf].InQualifying(id) && !cl[conf].InTable(id))
 				{
-					countries++;
+					rest.Add(id);
 				}
 			}
-			int places = Mathf.Min(ranked.Count, Mathf.Max(6, 2 * countries));
-			cl[conf].Draw(ranked.GetRange(0, places));
-			second.AddRange(ranked.GetRange(places, Mathf.Min(countries, ranked.Count - places)));
 		}
-		second.Sort(delegate (int a, int b)
-		{
-			if (clubs[a].lastLeaguePos != clubs[b].lastLeaguePos) return clubs[a].lastLeaguePos - clubs[b].lastLeaguePos;
-			return a - b;
-		});
-		cl[6].Draw(second);
+		elDirect.Sort(CompareFinish);
+		rest.Sort(CompareFinish);
+		cl[6].Draw(elDirect, rest, 0);
 	}
 
+	/// <summary>
+	/// Better final position first, then confederation and country order.
+	/// </summary>
+	int CompareFinish(int a, int b)
+	{
+		if (clubs[a].lastLeaguePos != clubs[b].lastLeaguePos) return clubs[a].lastLeaguePos - clubs[b].lastLeaguePos;
+		if (clubs[a].confID != clubs[b].confID) return clubs[a].confID - clubs[b].confID;
+		if (clubs[a].countryID != clubs[b].countryID) return clubs[a].countryID - clubs[b].countryID;
+		return a - b;
+	}
+
+	/// <summary>
+	/// The confederation's top-league clubs in order of finish.
+	/// </summary>
 	List<int> RankedClubs(int conf)
 	{
 		List<int> ids = new List<int>();
 		for (int i = 1; i < clubs.Count; i++)
 		{
-			if (clubs[i].confID == conf && clubs[i].lastLeagueIndex == 0 && clubs[i].lastLeaguePos > 0)
+			if (clubs[i].confID == conf && clubs[i].lastLeagueIndex == 0)
 			{
 				ids.Add(i);
 			}
 		}
-		ids.Sort(delegate (int a, int b)
-		{
-			if (clubs[a].lastLeaguePos != clubs[b].lastLeaguePos) return clubs[a].lastLeaguePos - clubs[b].lastLeaguePos;
-			if (clubs[a].countryID != clubs[b].countryID) return clubs[a].countryID - clubs[b].countryID;
-			return a - b;
-		});
+		ids.Sort(CompareFinish);
 		return ids;
 	}
 
 	/// <summary>
-	/// Plays the competition dates due before league round `round` of `rounds`, up to the first
-	/// one in which the career plays; that one is written to "PlayMatchParameters" and true is
-	/// returned. Called with round == rounds once the league is over.
+	/// Plays the competition dates due before league round leagueRound, up to the first one in
+	/// which the career plays; that match is opened and found set. Once the league is over
+	/// (leagueRound == its rounds) every date left is due.
 	/// </summary>
-	public bool CompetitionFixture(int round, int rounds)
+	partial void NextCompetitionFixture(int leagueRound, ref bool found)
 	{
-		while (compDateIdx < compDateKind.Count && compDatePlace[compDateIdx] * rounds / 1000 <= round)
+		int rounds = worldLeagues.domesticLeague.Rounds;
+		while (compDateIdx < compDateKind.Count && compDatePlace[compDateIdx] * rounds / 1000 <= leagueRound)
 		{
 			if (MyCompetitionFixture(compDateIdx))
 			{
-				return true;
+				found = true;
+				return;
 			}
 			PlayCompetitionDate(compDateIdx, false, 0, 0, 0, 0, 0, 0, 0, 0);
 			compDateIdx++;
 		}
-		return false;
 	}
 
 	/// <summary>
@@ -270,8 +294,12 @@ public partial class SSEngine
 			{
 				if (cl[i].NextFixture(me, ref tm2, ref ven, ref subType, ref variety, ref leg1For, ref leg1Against))
 				{
-					WriteCompetitionMatch(clubs[me], clubs[me].Clubname, clubs[tm2], clubs[tm2].Clubname, cl[i].TournamentName, cl[i].TournamentType,
-						Localization.Get(subType), variety, leg1For, leg1Against, ven, cl[i].TournamentCode + " " + Localization.Get(subType), idx, cl[i].prefab);
+					Club my = clubs[me];
+					Club opp = clubs[tm2];
+					string abbv = cl[i].TournamentCode + " " + Localization.Get(subType);
+					OpenMatch(my.Clubname, my.Strength, opp.Clubname, opp.Strength, cl[i].TournamentName, cl[i].TournamentType, Localization.Get(subType), variety,
+					          leg1For, leg1Against, ven, my.kitIndex, opp.kitIndex, my.ISO, opp.ISO, false, abbv, COMPETITION_EVENTS + idx, cl[i].prefab,
+					          Attendance(ven, my, opp, ven == 2), abbv);
 					return true;
 				}
 			}
@@ -311,53 +339,19 @@ public partial class SSEngine
 
 	void WriteNationMatch(int tm1, int tm2, string matchName, string type, string subType, string variety, int ven, string abbv, int idx, string trophy)
 	{
-		WriteCompetitionMatch(internationalTeams[tm1], internationalTeams[tm1].Country, internationalTeams[tm2], internationalTeams[tm2].Country,
-			matchName, type, subType, variety, 0, 0, ven, abbv, idx, trophy);
+		International me = internationalTeams[tm1];
+		International opp = internationalTeams[tm2];
+		OpenMatch(me.Country, me.Strength, opp.Country, opp.Strength, matchName, type, subType, variety, 0, 0, ven, me.kitIndex, opp.kitIndex,
+		          me.ISO, opp.ISO, false, abbv, COMPETITION_EVENTS + idx, trophy, 100, abbv);
 	}
 
 	/// <summary>
-	/// Writes "PlayMatchParameters" in the field order PlayMatch.GetMatchDetails reads.
-	/// </summary>
-	void WriteCompetitionMatch(Team me, string myName, Team opp, string oppName, string matchName, string type, string subType, string variety,
-		int leg1For, int leg1Against, int venue, string abbv, int idx, string trophy)
-	{
-		string[] p = new string[26];
-		p[0] = myName;
-		p[1] = me.Strength.ToString();
-		p[2] = oppName;
-		p[3] = opp.Strength.ToString();
-		p[4] = matchName;
-		p[5] = type;
-		p[6] = subType;
-		p[7] = variety;
-		p[8] = leg1For.ToString();
-		p[9] = leg1Against.ToString();
-		p[10] = "0";
-		p[11] = venue.ToString();
-		p[12] = me.kitIndex.ToString();
-		p[13] = opp.kitIndex.ToString();
-		p[14] = me.ISO;
-		p[15] = opp.ISO;
-		p[16] = false.ToString();
-		p[17] = "0";
-		p[18] = "0";
-		p[19] = "0";
-		p[20] = abbv;
-		p[21] = (COMP_EVENT + idx).ToString();
-		p[22] = trophy;
-		p[23] = matchStatus.yellowCards.ToString();
-		p[24] = (2500 * Mathf.Max(me.Strength, opp.Strength)).ToString();
-		p[25] = abbv;
-		PlayerPrefs.SetString("PlayMatchParameters", string.Join(";", p));
-	}
-
-	/// <summary>
-	/// Records the career's result of a competition date (eventID = COMP_EVENT + date) and plays
+	/// Records the career's result of a competition date (eventID = COMPETITION_EVENTS + date) and plays
 	/// the rest of that date; called by ProcessResult.
 	/// </summary>
-	public void ProcessCompetitionResult(int eventID, int scored, int conceded, int pens, int oppPens, int myGoals, int myShots, int myPens, int myPensTaken)
+	partial void ProcessCompetitionResult(int eventID, int scored, int conceded, int pens, int oppPens, int myGoals, int myShots, int myPens, int myPensTaken)
 	{
-		int idx = eventID - COMP_EVENT;
+		int idx = eventID - COMPETITION_EVENTS;
 		if (idx < compDateIdx || idx >= compDateKind.Count)
 		{
 			return;
@@ -467,7 +461,7 @@ public partial class SSEngine
 	/// At the end of the season: the dates left are played, the career's nation's championship
 	/// goes into the season record (ICAbbreviation) and his club's continental run into the CL record.
 	/// </summary>
-	void EndCompetitionSeason()
+	partial void EndCompetitionSeason()
 	{
 		while (compDateIdx < compDateKind.Count)
 		{
@@ -495,7 +489,7 @@ public partial class SSEngine
 		}
 	}
 
-	void SaveCompetitions(string path)
+	partial void SaveCompetitions(string path)
 	{
 		for (int i = 0; i < interContinental.Length; i++)
 		{
@@ -513,7 +507,7 @@ public partial class SSEngine
 		w.Close();
 	}
 
-	void LoadCompetitions(string path)
+	partial void LoadCompetitions(string path)
 	{
 		for (int i = 0; i < interContinental.Length; i++)
 		{
