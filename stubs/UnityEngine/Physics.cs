@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics components: they keep the values set on them; nothing is simulated, nothing collides, and a raycast hits nothing.
+// Stand-in for Unity's physics components: they keep the values set on them; nothing is simulated, nothing collides, and a raycast hits only sphere colliders.
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Impulse = 1 }
@@ -76,10 +76,24 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// There are no colliders to hit.
+		// The nearest enabled sphere collider of an active object that the ray passes through (radius scaled by the largest local scale axis).
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) {
 			hitInfo = new RaycastHit();
-			return false;
+			Vector3 d = direction.normalized;
+			float best = float.MaxValue;
+			foreach (GameObject go in StandIn.objects) {
+				SphereCollider c = go.GetComponent<SphereCollider>();
+				if (c == null || !c.enabled || !go.activeInHierarchy) continue;
+				Vector3 s = go.transform.localScale;
+				float r = c.radius * Mathf.Max(s.x, Mathf.Max(s.y, s.z));
+				Vector3 to = go.transform.position - origin;
+				float along = Vector3.Dot(to, d);
+				if (along < 0f || (to - d * along).magnitude > r || along >= best) continue;
+				best = along;
+				hitInfo.point = origin + d * along;
+				hitInfo.transform = go.transform;
+			}
+			return best < float.MaxValue;
 		}
 	}
 }
