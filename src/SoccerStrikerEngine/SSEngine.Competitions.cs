@@ -296,7 +296,7 @@ public partial class SSEngine
 				{
 					Club my = clubs[me];
 					Club opp = clubs[tm2];
-					string abbv = cl[i].TournamentCode + " " + Localization.Get(subType);
+					abbv = cl[i].TournamentCode + " " + Localization.Get(subType);
 					OpenMatch(my.Clubname, my.Strength, opp.Clubname, opp.Strength, cl[i].TournamentName, cl[i].TournamentType, Localization.Get(subType), variety,
 					          leg1For, leg1Against, ven, my.kitIndex, opp.kitIndex, my.ISO, opp.ISO, false, abbv, COMPETITION_EVENTS + idx, cl[i].prefab,
 					          Attendance(ven, my, opp, ven == 2), abbv);
