@@ -23,6 +23,8 @@ public class CoinPackViewController : StoreItemViewController {
 		}
 
 		GetStore.CheckDisplayIAP();
+		_product = GetStore.GetProductInformation (GetStore.productIdentifiers[index]);
+		LoadProductInformation (_product.productId, _product.title, images[index], _product.price);
 	}
 
 	void UserMessage( string header, string msg, string pic ) {
@@ -69,6 +71,7 @@ public class CoinPackViewController : StoreItemViewController {
 	}
 	
 	protected override void onClickPurchaseProduct() {
+		GetStore.TryPurchaseProduct (GetStore.productIdentifiers[index], this.gameObject);
 	}
 
 	protected void Close() {

@@ -87,8 +87,7 @@ public class proBannerViewController : StoreItemViewController
 	{
 		bool purchaseStarted = false;
 		
-		// The product bought is productIdentifiers[index]; this class doesn't assign index.
-		purchaseStarted = GetStore.TryPurchaseProduct (GetStore.productIdentifiers[index], this.gameObject);
+		purchaseStarted = GetStore.TryPurchaseProduct (_product.productId, this.gameObject);
 		
 		if (purchaseStarted) {
 			UserMessage ("Google Play", "Problem purchasing, please recheck setting.", "Textures/dropped");

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+
+// Stand-in for the Google Play billing plug-in, which can't be reached here. It holds the store's
+// product list with prices and answers every purchase unpaid; only a test's own call sets paid.
+namespace Prime31
+{
+	public class GoogleSkuInfo
+	{
+		public string productId;
+		public string title;
+		public string description;
+		public string price;
+
+		public GoogleSkuInfo(string productId, string title, string description, string price)
+		{
+			this.productId = productId;
+			this.title = title;
+			this.description = description;
+			this.price = price;
+		}
+	}
+
+	public static class GoogleBilling
+	{
+		// For tests only: nothing in the game or the host sets it.
+		public static bool paid;
+
+		static readonly GoogleSkuInfo[] listing = {
+			new GoogleSkuInfo("coinpack1", "10,000 Coins", "A small bag of coins.", "$0.99"),
+			new GoogleSkuInfo("coinpack2", "50,000 Coins", "A chest of coins.", "$2.99"),
+			new GoogleSkuInfo("coinpack3", "150,000 Coins", "A vault of coins.", "$5.99"),
+			new GoogleSkuInfo("prolicense", "Pro License", "View every competition's fixtures, tables and results, not only your own.", "$1.99")
+		};
+
+		public static List<GoogleSkuInfo> QueryProducts(string[] productIds)
+		{
+			List<GoogleSkuInfo> found = new List<GoogleSkuInfo>();
+			foreach (GoogleSkuInfo sku in listing)
+			{
+				if (System.Array.IndexOf(productIds, sku.productId) >= 0)
+					found.Add(sku);
+			}
+			return found;
+		}
+
+		// Returns null when the purchase is paid, else the error.
+		public static string Purchase(string productId)
+		{
+			if (paid)
+				return null;
+			return "Payment not completed: Google Play billing is not available.";
+		}
+	}
+}
