@@ -4,33 +4,27 @@ using System.Collections.Generic;
 // product list with prices and answers every purchase unpaid; only a test's own call sets paid.
 namespace Prime31
 {
-	public class GoogleSkuInfo
-	{
-		public string productId;
-		public string title;
-		public string description;
-		public string price;
-
-		public GoogleSkuInfo(string productId, string title, string description, string price)
-		{
-			this.productId = productId;
-			this.title = title;
-			this.description = description;
-			this.price = price;
-		}
-	}
-
 	public static class GoogleBilling
 	{
 		// For tests only: nothing in the game or the host sets it.
 		public static bool paid;
 
 		static readonly GoogleSkuInfo[] listing = {
-			new GoogleSkuInfo("coinpack1", "10,000 Coins", "A small bag of coins.", "$0.99"),
-			new GoogleSkuInfo("coinpack2", "50,000 Coins", "A chest of coins.", "$2.99"),
-			new GoogleSkuInfo("coinpack3", "150,000 Coins", "A vault of coins.", "$5.99"),
-			new GoogleSkuInfo("prolicense", "Pro License", "View every competition's fixtures, tables and results, not only your own.", "$1.99")
+			Sku("coinpack1", "10,000 Coins", "A small bag of coins.", "$0.99"),
+			Sku("coinpack2", "50,000 Coins", "A chest of coins.", "$2.99"),
+			Sku("coinpack3", "150,000 Coins", "A vault of coins.", "$5.99"),
+			Sku("prolicense", "Pro License", "View every competition's fixtures, tables and results, not only your own.", "$1.99")
 		};
+
+		static GoogleSkuInfo Sku(string productId, string title, string description, string price)
+		{
+			GoogleSkuInfo sku = new GoogleSkuInfo();
+			sku.productId = productId;
+			sku.title = title;
+			sku.description = description;
+			sku.price = price;
+			return sku;
+		}
 
 		public static List<GoogleSkuInfo> QueryProducts(string[] productIds)
 		{

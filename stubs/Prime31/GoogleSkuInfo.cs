@@ -4,6 +4,7 @@ namespace Prime31
 	public class GoogleSkuInfo
 	{
 		public string productId;
+		public string title;
 		public string description;
 		public string price;
 	}
