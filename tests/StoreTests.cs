@@ -1,0 +1,95 @@
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests
+{
+	static SSEngine Engine { get { return GameObject.Find("SSEngine").GetComponent<SSEngine>(); } }
+
+	static void Click(string button) { EventDelegate.Execute(GameObject.Find(button).GetComponent<UIButton>().onClick); }
+
+	static Color ProButton { get { return GameObject.Find("proLicense").GetComponent<UIButton>().defaultColor; } }
+
+	[Fact]
+	public void CoinPotShowsTheBalanceAndAgainAfterACoinChange()
+	{
+		using (HostFixture f = new HostFixture()) {
+			Assert.Contains("coinPot/coins: 999,999", f.Run("scene Store", "show"));
+			Engine.myCoins.SpendCoins(1000);
+			Assert.Contains("coinPot/coins: 998,999", f.Run("show"));
+		}
+	}
+
+	[Fact]
+	public void CoinPackShowsItsProductAndBuyEndsUnpaidInTheFailureMessage()
+	{
+		using (HostFixture f = new HostFixture()) {
+			string shown = f.Run("scene Store", "call coinPot.onClickCoins", "show");
+			Assert.Contains("CoinPack2/header: 50,000 Coins", shown);
+			Assert.Contains("CoinPack2/body: [texture coinpack2a]", shown);
+			Assert.Contains("CoinPack2/price: $2.99", shown);
+
+			Click("CoinPack2/buy");
+			shown = f.Run("frames 1", "show");
+			Assert.Contains("OKButton/header: iTunes & App Store", shown);
+			Assert.Contains("OKButton/message: Payment not completed", shown);
+			Assert.Contains("coinPot/coins: 999,999", shown);
+
+			Click("OKButton/ok");
+			Assert.DoesNotContain("ProPanel", f.Run("frames 1", "show"));
+		}
+	}
+
+	[Fact]
+	public void CompletedCoinPackCreditsTheCoinsAndRefreshesThePot()
+	{
+		using (HostFixture f = new HostFixture()) {
+			f.Run("scene Store", "call coinPot.onClickCoins");
+			GoogleBilling.paid = true;
+			try { Click("CoinPack3/buy"); }
+			finally { GoogleBilling.paid = false; }
+			string shown = f.Run("frames 1", "show");
+			Assert.Contains("coinPot/coins: 1,149,999", shown);
+			Assert.DoesNotContain("ProPanel", shown);
+			Assert.Equal(1149999, PlayerPrefs.GetInt("MyCoins"));
+		}
+	}
+
+	[Fact]
+	public void ProLicenseButtonIsGreyAndTheBannerBuyIsAnsweredUnpaid()
+	{
+		using (HostFixture f = new HostFixture()) {
+			f.Run("scene Store");
+			Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), ProButton);
+			string shown = f.Run("call proLicense.onClickPro", "show");
+			Assert.Contains("GoPro/header: Pro License", shown);
+			Assert.Contains("GoPro/body: View every competition", shown);
+			Assert.Contains("GoPro/price: $1.99", shown);
+
+			Click("GoPro/buy");
+			Assert.Contains("OKButton/message: Payment not completed", f.Run("frames 1", "show"));
+			Assert.False(Engine.proLicense.hasProLicense);
+			Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), ProButton);
+		}
+	}
+
+	[Fact]
+	public void CompletedProLicenseTurnsTheButtonWhiteAndIsSaved()
+	{
+		using (HostFixture f = new HostFixture()) {
+			f.Run("scene Store", "call proLicense.onClickPro");
+			GoogleBilling.paid = true;
+			try { Click("GoPro/buy"); }
+			finally { GoogleBilling.paid = false; }
+			f.Run("frames 1");
+			Assert.True(Engine.proLicense.hasProLicense);
+			Assert.Equal(Color.white, ProButton);
+
+			Assert.Contains("OKButton/message: Thank you for buying the Pro License!", f.Run("call proLicense.onClickPro", "show"));
+			Assert.Null(GameObject.Find("GoPro"));
+
+			new HostSession(f.DataPath).Execute("scene Store");
+			Assert.Equal(Color.white, ProButton);
+		}
+	}
+}
