@@ -77,8 +77,8 @@ public partial class SSEngine
 	/// </summary>
 	void StartDomesticSeason()
 	{
-		int c = myCareer.conf[0];
-		int k = myCareer.country[0];
+		int c = clubs[MyClub].confID;
+		int k = clubs[MyClub].countryID;
 		int level = clubs[MyClub].lastLeagueIndex;
 		myCareer.league[0] = level;
 		worldLeagues.domesticLeague = new DomesticLeague();
