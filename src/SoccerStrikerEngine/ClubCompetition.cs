@@ -457,13 +457,12 @@ namespace SoccerStrikerEngine
 		{
 			if (stage == 0)
 			{
-				// qualifying winners fill the empty group slots, group by group
-				int k = 0;
+				// qualifying winners, in the order of their ties, take the first empty group slot
 				for (int s = 0; s < 4; s++)
 				{
 					for (int g = 0; g < numberOfGroups; g++)
 					{
-						if (teamsT[g][s] == 0 && k++ == pair)
+						if (teamsT[g][s] == 0)
 						{
 							teamsT[g][s] = w;
 							return;
@@ -478,6 +477,50 @@ namespace SoccerStrikerEngine
 			else
 			{
 				koTeams[round + 1][pair] = w;
+			}
+		}
+
+		/// <summary>
+		/// The results of date d (home team, away team, score): the matchday of the club's group,
+		/// or every tie of the round.
+		/// </summary>
+		public void PrintResults(int d, int clubId, List<Club> clubs, List<string> team1, List<string> team2, List<string> result)
+		{
+			team1.Clear();
+			team2.Clear();
+			result.Clear();
+			int stage, round, leg;
+			Stage(d, out stage, out round, out leg);
+			if (stage == 1)
+			{
+				for (int g = 0; g < numberOfGroups; g++)
+				{
+					if (System.Array.IndexOf(teamsT[g], clubId) < 0)
+					{
+						continue;
+					}
+					for (int p = 0; p < 4; p += 2)
+					{
+						int h = groupFixtures[round, p];
+						int a = groupFixtures[round, p + 1];
+						team1.Add(clubs[teamsT[g][h]].Clubname);
+						team2.Add(clubs[teamsT[g][a]].Clubname);
+						result.Add(goalsT[g][round][h] + "-" + goalsT[g][round][a]);
+					}
+				}
+				return;
+			}
+			int[] teams = stage == 0 ? qTeams[0] : koTeams[round];
+			int[][] goals = stage == 0 ? qGoals[0] : koGoals[round];
+			for (int i = 0; i + 1 < teams.Length; i += 2)
+			{
+				int h = leg == 0 ? i : i + 1;
+				if (teams[i] > 0 && teams[i + 1] > 0 && goals[h][leg] >= 0)
+				{
+					team1.Add(clubs[teams[h]].Clubname);
+					team2.Add(clubs[teams[h ^ 1]].Clubname);
+					result.Add(goals[h][leg] + "-" + goals[h ^ 1][leg]);
+				}
 			}
 		}
 

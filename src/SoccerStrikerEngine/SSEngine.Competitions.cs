@@ -379,6 +379,8 @@ public partial class SSEngine
 				cl[i].PlayDate(clubs, me, my, scored, conceded, pens, oppPens);
 				if (my)
 				{
+					guiCompetitionName = cl[i].TournamentName;
+					cl[i].PrintResults(cl[i].date - 1, me, clubs, guiTeam1, guiTeam2, guiResult);
 					if (status.didPlay)
 					{
 						cl[i].myPlayed++;
@@ -408,7 +410,15 @@ public partial class SSEngine
 				int opp = intFriendly.intFriendlyOpponent[intFriendly.gameWeekF];
 				Helper.GenerateResult(internationalTeams[myCareer.MyInternationalID()].Strength, internationalTeams[opp].Strength, ref scored, ref conceded);
 			}
+			int k = intFriendly.gameWeekF;
 			intFriendly.ProcessInternationalFriendly(scored, conceded, myGoals, myShots, myPens, myPensTaken, myCareer, internationalTeams, status);
+			if (mine)
+			{
+				guiCompetitionName = IntFriendly.intFriendlyName;
+				guiTeam1.Add(internationalTeams[myCareer.MyInternationalID()].Country);
+				guiTeam2.Add(internationalTeams[intFriendly.intFriendlyOpponent[k]].Country);
+				guiResult.Add(intFriendly.intFriendlyScored[k] + "-" + intFriendly.intFriendlyConceded[k]);
+			}
 			return;
 		}
 		int first = WorldCupSeason ? 6 : 0;
@@ -459,7 +469,8 @@ public partial class SSEngine
 
 	/// <summary>
 	/// At the end of the season: the dates left are played, the career's nation's championship
-	/// goes into the season record (ICAbbreviation) and his club's continental run into the CL record.
+	/// goes into the season record (ICAbbreviation) and his club's continental run into the CL
+	/// record, each with a row of the EndOfSeason list (competition, winner, his stage).
 	/// </summary>
 	partial void EndCompetitionSeason()
 	{
@@ -470,9 +481,14 @@ public partial class SSEngine
 		}
 		int me = myCareer.MyInternationalID();
 		int ic = MyInternationalCompetition;
-		if (interContinental[ic].InCompetitionQualifying(me))
+		Competition c = interContinental[ic];
+		if (c.InCompetitionQualifying(me))
 		{
-			interContinental[ic].ICAbbreviation(ic, me, internationalTeams, myCareer.myConfederation, myCareer, proLicense);
+			c.ICAbbreviation(ic, me, internationalTeams, myCareer.myConfederation, myCareer, proLicense);
+			bool over = c.TournamentStarted() && c.gameWeekKO >= c.numberOfKnockoutRounds && c.finals.Count > 0;
+			guiTeam1.Add(over ? c.knockoutTournamentName : c.tournamentNameQ);
+			guiTeam2.Add(over ? internationalTeams[c.finals[c.finals.Count - 1].winintid].Country : string.Empty);
+			guiResult.Add(myCareer.seasonRecord[0].wcRecord.detail);
 		}
 		int club = myCareer.teamID[0];
 		for (int i = 0; i < cl.Length; i++)
@@ -485,6 +501,9 @@ public partial class SSEngine
 				cl[i].Record(club, ref detail, ref round, ref inQ, ref inT, ref inKO, ref alive);
 				myCareer.seasonRecord[0].clRecord.Update(myCareer.conf[0], myCareer.country[0], myCareer.league[0], club, cl[i].TournamentCode, detail,
 					cl[i].winner == club, round, cl[i].KORounds, inQ, inT, inKO, alive, cl[i].myPlayed, cl[i].myGoals, 999);
+				guiTeam1.Add(cl[i].TournamentName);
+				guiTeam2.Add(cl[i].winner > 0 ? clubs[cl[i].winner].Clubname : string.Empty);
+				guiResult.Add(detail);
 			}
 		}
 	}

@@ -65,6 +65,7 @@ public partial class SSEngine
 		myCareer.ClearSeasons();
 		myCareer.myName = internationalTeams[myCareer.MyInternationalID()].strikerName;
 		StartDomesticSeason();
+		StartCompetitionSeason();
 	}
 
 	partial void ClubChanged()
