@@ -1,30 +1,34 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using SoccerStrikerEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
 public class CompetitionTests
 {
-	readonly ITestOutputHelper log;
-	public CompetitionTests(ITestOutputHelper o) { log = o; }
+	const int ENGLAND = 17;
 
 	static SSEngine Engine { get { return GameObject.Find("SSEngine").GetComponent<SSEngine>(); } }
 
-	// A new career for the nation with that id, at the first offered club that the test accepts.
-	static void NewCareer(HostFixture f, int nation, Predicate<Club> club)
+	static Club TopClub(string iso, int pos)
+	{
+		return Engine.clubs.Find(delegate (Club c) { return c.clubID > 0 && c.ISO == iso && c.lastLeagueIndex == 0 && c.lastLeaguePos == pos; });
+	}
+
+	// A new career for the nation picked in CountryPicker, signing for the given club's offer.
+	static void NewCareer(HostFixture f, int nation, Func<Club> club)
 	{
 		f.Run("scene CountryPicker", "call CountryPicker.ISOSelected " + nation);
-		Engine.myCareer.reputation = 16;
-		Engine.GenerateTransferOffers();
-		int offer = Engine.xfers.offers.FindIndex(delegate (Offer o) { return club(Engine.clubs[o.teamID]); });
-		PlayerPrefs.SetInt("OfferID", offer);
+		Offer offer = new Offer();
+		offer.Make(club(), Engine.worldLeagues, Engine.myCareer.reputation, false);
+		Engine.xfers.offers.Insert(0, offer);
+		PlayerPrefs.SetInt("OfferID", 0);
 		f.Run("scene ContractOffer", "call ContractOffer.onClickSign");
 	}
 
-	// Opens the next fixture and ends it with that score; its match parameters, or null once the season is over.
+	// Opens the next fixture and ends it as PlayMatch does; its match parameters, or null once the season is over.
 	static string[] Play(HostFixture f, int scored, int conceded, int pens = 0, int oppPens = 0)
 	{
 		f.Run("call SSEngine.PlayNextFixture");
@@ -34,26 +38,188 @@ public class CompetitionTests
 		return p;
 	}
 
+	// Plays the rest of the season winning 2-1; the fixtures of the given match type, in order.
+	static List<string[]> PlaySeason(HostFixture f, string type)
+	{
+		List<string[]> fixtures = new List<string[]>();
+		for (string[] p = Play(f, 2, 1); p != null; p = Play(f, 2, 1)) {
+			if (p[5] == type) fixtures.Add(p);
+		}
+		Assert.Equal("EndOfSeason", SceneManager.GetActiveScene().name);
+		return fixtures;
+	}
+
+	static string Stages(List<string[]> fixtures)
+	{
+		return string.Join(",", fixtures.ConvertAll(delegate (string[] p) { return (p[6].StartsWith("Group ") ? "Group" : p[6]) + " " + p[7]; }));
+	}
+
 	[Fact]
-	public void Explore()
+	public void ClubFromQualifyingPlaysItsContinentalCompetitionToTheFinalBetweenItsLeagueRounds()
 	{
 		using (HostFixture f = new HostFixture()) {
-			NewCareer(f, 17, delegate (Club c) { return c.lastLeagueIndex == 0 && c.lastLeaguePos == 0; });
-			log.WriteLine("club " + Engine.clubs[Engine.myCareer.teamID[0]].Clubname + " nation " + Engine.myCareer.MyInternationalID() + " sel " + Engine.myCareer.ictSelection);
-			for (int season = 0; season < 4; season++) {
-			for (int i = 0; i < 80; i++) {
-				string[] p = Play(f, 2, 1);
-				if (p == null) { log.WriteLine("end: " + SceneManager.GetActiveScene().name); break; }
-				if (int.Parse(p[21]) >= 1000) log.WriteLine(string.Join("|", p));
+			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 2); }); // third: qualifying
+			int me = Engine.myCareer.teamID[0];
+			List<string> types = new List<string>();
+			List<string[]> cl = new List<string[]>();
+			for (string[] p = Play(f, 2, 1); p[6] != "Final" || p[5] != "CL"; p = Play(f, 2, 1)) {
+				types.Add(p[5]);
+				if (p[5] == "CL") cl.Add(p);
 			}
+			Assert.Equal("Qualifying L,Qualifying KO,Group L,Group L,Group L,Group L,Group L,Group L,"
+				+ "Quarter-final L,Quarter-final KO,Semi-final L,Semi-final KO", Stages(cl));
+			Assert.Equal(new string[] { "2", "1" }, new string[] { cl[1][8], cl[1][9] }); // second leg carries the first
+			Assert.Equal(Engine.clubs[me].Clubname, cl[0][0]);
+			Assert.True(types.IndexOf("CL") < types.LastIndexOf("L") && types.IndexOf("L") < types.LastIndexOf("CL"));
+			Assert.Equal("2", PlayerPrefs.GetString("PlayMatchParameters").Split(';')[11]); // the final at a neutral venue
+			Assert.Equal(me, Engine.cl[1].winner);
+			// the other ties were played: every qualifying tie, every group table, the other competitions' finals
+			ClubCompetition uefa = Engine.cl[1];
+			for (int i = 0; i < uefa.qTeams[0].Length; i++) Assert.True(uefa.qGoals[0][i][1] >= 0);
+			for (int g = 0; g < uefa.numberOfGroups; g++)
+				for (int s = 0; s < 4; s++) Assert.Equal(6, uefa.tableT[g][s][0]);
+			for (int i = 0; i < Engine.cl.Length; i++)
+				if (i != 1 && Engine.cl[i].numberOfGroups > 0) Assert.True(Engine.cl[i].winner > 0);
+		}
+	}
+
+	[Fact]
+	public void NationPlaysItsChampionshipAndTheWorldCupFromQualifyingToTheFinal()
+	{
+		using (HostFixture f = new HostFixture()) {
+			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 5); });
 			SSEngine e = Engine;
-			log.WriteLine("season " + e.CurrentSeason + " sel " + e.myCareer.ictSelection + " xp? honours " + e.myHonours.honours.Count);
-			foreach (Honour h in e.myHonours.honours) log.WriteLine("  honour " + h.title + " " + h.teamid + " " + h.international);
-			for (int i = 0; i < 7; i++) log.WriteLine("  cl" + i + " G" + e.cl[i].numberOfGroups + " ties " + e.cl[i].numberOfTies + " date " + e.cl[i].date + "/" + e.cl[i].Dates + " winner " + e.cl[i].winner);
-			for (int i = 0; i < 7; i++) { Competition c = e.interContinental[i]; log.WriteLine("  ic" + i + " Q" + c.gameWeekQ + " T" + c.gameWeekT + " KO" + c.gameWeekKO + " won " + c.wonCup + " finals " + c.finals.Count + " inQ " + c.InCompetitionQualifying(17)); }
-			log.WriteLine("  friendlies " + string.Join(",", e.intFriendly.intFriendlyScored) + " wc " + e.myCareer.seasonRecord[1].wcRecord.code + " cl " + e.myCareer.seasonRecord[1].clRecord.GetAbbv());
-			log.WriteLine("  " + string.Join(" / ", SSEngine.guiTeam1) + " | " + string.Join(" / ", SSEngine.guiResult));
+			Assert.True(e.myCareer.ictSelection);
+			Assert.Equal("Group L,Group L,Group L,Group L,Group L,Group L", Stages(PlaySeason(f, "IC")));
+			Competition ec = e.interContinental[1];
+			Assert.Equal(new int[] { 6, 6, 0, 0, 12, 6, 18 }, ec.leagueTableQ[ec.myLeagueQualifying][0]);
+			Assert.Equal("ECQ", e.myCareer.seasonRecord[1].wcRecord.code);
+			Assert.True(ec.PrintQualifiersTopScorers(e.internationalTeams, e.myCareer) < 999);
+			Assert.Contains(e.myCareer.MyName, Competition.guiTopScorerStriker);
+
+			Assert.Equal("Group L,Group L,Group L,Quarter-final KO,Semi-final KO,Final KO", Stages(PlaySeason(f, "IC")));
+			Assert.True(ec.wonCup);
+			Assert.Equal("Champions", e.myCareer.seasonRecord[1].wcRecord.detail);
+			Assert.Equal(e.myCareer.MyInternationalID(), ec.finals[0].winintid);
+			Assert.True(e.myHonours.honours.Exists(delegate (Honour h) { return h.title == "European Championship" && h.international; }));
+
+			Competition wc = e.interContinental[6];
+			// the qualifying groups of each confederation hold its own nations (Competition.groupLimits)
+			int[] firstGroup = { 0, 4, 12, 13, 17, 21, 22 };
+			for (int conf = 0; conf < 6; conf++)
+				for (int g = firstGroup[conf]; g < firstGroup[conf + 1]; g++)
+					foreach (int id in wc.teamsQ[g]) Assert.Equal(conf, e.internationalTeams[id].confID);
+			Assert.Equal(6, PlaySeason(f, "WC").Count);
+			Assert.Equal("Group L,Group L,Group L,Last 16 KO,Quarter-final KO,Semi-final KO,Final KO", Stages(PlaySeason(f, "WC")));
+			Assert.True(wc.wonCup);
+			Assert.True(e.myHonours.honours.Exists(delegate (Honour h) { return h.title == "World Cup"; }));
+		}
+	}
+
+	[Fact]
+	public void NationNotCalledUpHasNoFixturesButItsChampionshipIsPlayed()
+	{
+		using (HostFixture f = new HostFixture()) {
+			NewCareer(f, ENGLAND, delegate { return Engine.clubs.Find(delegate (Club c) { return c.ISO == "ENG" && c.lastLeagueIndex == 1; }); });
+			Assert.False(Engine.myCareer.ictSelection);
+			Assert.Empty(PlaySeason(f, "IC"));
+			Assert.True(Engine.interContinental[1].TournamentStarted()); // qualifying finished, finals drawn
+			Assert.Equal("ECQ", Engine.myCareer.seasonRecord[1].wcRecord.code);
+		}
+	}
+
+	[Fact]
+	public void FriendliesArePlayedAndRecorded()
+	{
+		using (HostFixture f = new HostFixture()) {
+			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 5); });
+			IntFriendly friendlies = Engine.intFriendly;
+			for (int k = 0; k < friendlies.numberOfIntFriendlies; ) {
+				string[] p = Play(f, 3, 1);
+				if (p[4] != IntFriendly.intFriendlyName) continue;
+				Assert.Equal("IFR #" + (k + 1), p[20]);
+				Assert.Equal(friendlies.intFriendlyOpponent[k], Engine.internationalTeams.FindIndex(delegate (International n) { return n.Country == p[2]; }));
+				k++;
+				Assert.Equal(k, friendlies.gameWeekF);
 			}
+			friendlies.PrintInternationalFriendlyResults(Engine.internationalTeams);
+			Assert.Equal(new string[] { "3-1", "3-1", "3-1", "3-1" }, IntFriendly.guiIntFriendlyResult.GetRange(0, 4).ToArray());
+			Assert.Equal("(4)", IntFriendly.guiIntFriendlyMyGoals[4]);
+		}
+	}
+
+	static string Saved(ClubCompetition c)
+	{
+		StreamWriter w = new StreamWriter(new MemoryStream());
+		c.SaveData(w);
+		w.Flush();
+		w.BaseStream.Position = 0;
+		return new StreamReader(w.BaseStream).ReadToEnd();
+	}
+
+	[Fact]
+	public void WinningAFinalAddsAnHonourAndXPAndEverythingResumes()
+	{
+		using (HostFixture f = new HostFixture()) {
+			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 0); });
+			int me = Engine.myCareer.teamID[0];
+			string[] p;
+			int xp;
+			do {
+				xp = Engine.xpBrain.xp;
+				p = Play(f, 2, 1);
+			} while (p[5] != "CL" || p[6] != "Final");
+			Assert.Equal(xp + (Engine.matchStatus.didPlay ? 250 : 0), Engine.xpBrain.xp);
+			Assert.True(Engine.myHonours.honours.Exists(delegate (Honour h) { return h.title == "UEFA Champions Cup" && h.teamid == me && !h.international; }));
+			Engine.SaveGameData(true);
+			string cl = Saved(Engine.cl[1]);
+			int[] table = (int[])Engine.interContinental[1].leagueTableQ[0][0].Clone();
+			int friendliesPlayed = Engine.intFriendly.gameWeekF;
+			int honours = Engine.myHonours.honours.Count;
+			string next = Play(f, 2, 1)[21];
+
+			new HostSession(f.DataPath);
+			Assert.Equal(cl, Saved(Engine.cl[1]));
+			Assert.Equal(table, Engine.interContinental[1].leagueTableQ[0][0]);
+			Assert.Equal(friendliesPlayed, Engine.intFriendly.gameWeekF);
+			Assert.Equal(honours, Engine.myHonours.honours.Count);
+			Assert.Equal(next, Play(f, 2, 1)[21]);
+		}
+	}
+
+	[Fact]
+	public void TwoLeggedTieLevelOnAggregateGoesToAwayGoalsThenPenalties()
+	{
+		List<Club> clubs = new List<Club>();
+		for (int i = 0; i < 6; i++) {
+			Club c = new Club();
+			c.clubID = i;
+			c.Strength = 10;
+			clubs.Add(c);
+		}
+		ClubCompetition cup = new ClubCompetition();
+		cup.Draw(new List<int> { 1, 2, 3 }, new List<int> { 4, 5 }, 2);
+		int me = cup.qTeams[0][0], opp = cup.qTeams[0][1];
+		cup.PlayDate(clubs, me, true, 1, 2, 0, 0); // at home
+		cup.PlayDate(clubs, me, true, 1, 0, 0, 0); // away: 2-2, but they scored two away
+		Assert.Equal(opp, cup.teamsT[0][3]);
+
+		cup.Draw(new List<int> { 1, 2, 3 }, new List<int> { 4, 5 }, 2);
+		me = cup.qTeams[0][0];
+		cup.PlayDate(clubs, me, true, 1, 1, 0, 0);
+		cup.PlayDate(clubs, me, true, 1, 1, 4, 3); // 2-2, one away goal each: penalties
+		Assert.Equal(me, cup.teamsT[0][3]);
+	}
+
+	[Fact]
+	public void CompetitionMenuShowsTheCareersTrophiesAndATapOpensTheView()
+	{
+		using (HostFixture f = new HostFixture()) {
+			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 0); });
+			f.Run("scene CompetitionMenu");
+			foreach (string trophy in new string[] { "IC", "CL", "LGE", "CUP" }) Assert.NotNull(GameObject.Find(trophy));
+			Assert.Contains("scene: ICQualifierTable", f.Run("swipe 763 540 763 540 12", "frames 1", "show"));
+			Assert.Contains("scene: CLTable", f.Run("scene CompetitionMenu", "swipe 885 540 885 540 12", "frames 1", "show"));
 		}
 	}
 }
