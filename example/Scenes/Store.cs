@@ -14,7 +14,7 @@ static partial class Scenes
 			Build.Child(box, "header", typeof(UILabel));
 			Build.Child(box, "message", typeof(UILabel));
 			Build.Child(box, "pic", typeof(UITexture));
-			Build.Child(box, "ok", typeof(UILabel), typeof(UIButton));
+			Build.Child(box, "ok", typeof(UILabel), typeof(UIButton)).GetComponent<UILabel>().text = "OK";
 			return box;
 		});
 
