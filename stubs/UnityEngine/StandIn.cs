@@ -77,14 +77,10 @@ namespace UnityEngine
 			Settle();
 		}
 
-		// Destroys every object (DontDestroyOnLoad ones too) without calling their messages; clears input and time.
+		// Destroys every object (DontDestroyOnLoad ones too), with OnDisable and OnDestroy as when the player quits; clears input and time.
 		public static void Reset()
 		{
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 			templates.Clear();
 			toAwake.Clear();
 			coroutines.Clear();
