@@ -9,7 +9,9 @@ static partial class Scenes
 	{
 		StandIn.RegisterScene("CompetitionMenu", delegate {
 			Build.Obj("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -5f);
-			Build.Wire(Build.Obj("CompetitionMenu", typeof(CompetitionMenu)));
+			GameObject menu = Build.Obj("CompetitionMenu", typeof(CompetitionMenu));
+			menu.GetComponent<CompetitionMenu>().proLicense = Build.Child(menu, "proLicense", typeof(UIButton), typeof(proLicenseViewController));
+			Build.Wire(menu);
 		});
 		foreach (string trophy in new string[] { "IC", "WC", "CL", "EL" }) {
 			string name = trophy;

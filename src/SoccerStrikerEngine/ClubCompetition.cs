@@ -11,7 +11,7 @@ namespace SoccerStrikerEngine
 	/// marks an empty slot. Every stage advances one date at a time (PlayDate); the career club's
 	/// match takes the result it is given, the others are played with Helper.GenerateResult.
 	/// </summary>
-	public class ClubCompetition
+	public partial class ClubCompetition
 	{
 		public string TournamentType = string.Empty;
 		public string TournamentName = string.Empty;
