@@ -79,12 +79,12 @@ namespace SoccerStrikerEngine
 		}
 
 		/// <summary>
-		/// The rows of club (0 = every club, and his nation's games too): league, cup, each club
+		/// The rows of club (0 = every club, then his nation's games): league, cup, each club
 		/// competition he played in, then the total.
 		/// </summary>
 		void CountRows(int club, WorldLeagues worldLeagues, ClubCompetition[] cl)
 		{
-			int[] played = new int[3 + cl.Length];
+			int[] played = new int[2 + cl.Length];
 			int[] goals = new int[played.Length];
 			for (int s = 0; s < seasonRecord.Count; s++)
 			{
@@ -105,30 +105,30 @@ namespace SoccerStrikerEngine
 					{
 						if (cl[i].TournamentCode == r.clRecord.code && (cl[i].conf == r.clRecord.conf || cl[i].conf == 6))
 						{
-							played[3 + i] += r.clRecord.played;
-							goals[3 + i] += r.clRecord.goals;
+							played[2 + i] += r.clRecord.played;
+							goals[2 + i] += r.clRecord.goals;
 							break;
 						}
 					}
 				}
-				if (club == 0)
+			}
+			// This season's club competition games are held by the competitions until the season's record is written.
+			if (seasonRecord.Count > 0 && seasonRecord[0].clRecord.code == string.Empty && (club == 0 || club == teamID[0]))
+			{
+				for (int i = 0; i < cl.Length; i++)
 				{
-					played[2] += r.wcRecord.playedQ + r.wcRecord.playedT;
-					goals[2] += r.wcRecord.goalsQ + r.wcRecord.goalsT;
+					played[2 + i] += cl[i].myPlayed;
+					goals[2 + i] += cl[i].myGoals;
 				}
 			}
 			AddRow(Localization.Get("League"), played[0], goals[0]);
 			AddRow(Localization.Get("Cup"), played[1], goals[1]);
 			for (int i = 0; i < cl.Length; i++)
 			{
-				if (played[3 + i] > 0)
+				if (played[2 + i] > 0)
 				{
-					AddRow(cl[i].TournamentName, played[3 + i], goals[3 + i]);
+					AddRow(cl[i].TournamentName, played[2 + i], goals[2 + i]);
 				}
-			}
-			if (club == 0)
-			{
-				AddRow(Localization.Get("International"), played[2], goals[2]);
 			}
 			int totalPlayed = 0;
 			int totalGoals = 0;
@@ -136,6 +136,13 @@ namespace SoccerStrikerEngine
 			{
 				totalPlayed += played[i];
 				totalGoals += goals[i];
+			}
+			if (club == 0)
+			{
+				// His nation's games, friendlies too, are the career's games that no club record holds.
+				AddRow(Localization.Get("International"), TotalCareerGames() - totalPlayed, TotalCareerGoals() - totalGoals);
+				totalPlayed = TotalCareerGames();
+				totalGoals = TotalCareerGoals();
 			}
 			AddRow(Localization.Get("Total"), totalPlayed, totalGoals);
 		}
