@@ -152,4 +152,53 @@ public class ViewsTests
 			Assert.Contains("CareerClubTotal/Total/goals: " + Engine.myCareer.TotalCareerGoals(), shown);
 		}
 	}
+
+	static List<Club> Clubs(int n)
+	{
+		List<Club> clubs = new List<Club>();
+		for (int i = 0; i < n; i++) {
+			Club c = new Club();
+			c.clubID = i;
+			c.Clubname = "C" + i;
+			c.Strength = 10;
+			clubs.Add(c);
+		}
+		return clubs;
+	}
+
+	[Fact]
+	public void ClubCompetitionViewsAddTheLegsShowPenaltiesAndKeepOtherGroupsBehindTheLicence()
+	{
+		List<Club> clubs = Clubs(10);
+		ClubCompetition cup = new ClubCompetition();
+		cup.Draw(new List<int> { 1, 2, 3, 4, 5, 6, 7 }, new List<int> { 8, 9 }, 2); // two groups, one qualifying tie
+		int me = cup.qTeams[0][0];
+		cup.PlayDate(clubs, me, true, 1, 2, 0, 0);
+		cup.PrintQualifying(clubs);
+		Assert.Equal(new string[] { "1-2" }, Competition.guiKOAggResult.ToArray());
+		cup.PlayDate(clubs, me, true, 2, 1, 0, 0);
+		cup.PrintQualifying(clubs);
+		Assert.Equal(new string[] { "3-3" }, Competition.guiKOAggResult.ToArray());
+
+		// club 1 heads group A; group B is shown only with the licence
+		ProLicense licence = new ProLicense();
+		licence.hasProLicense = false;
+		Assert.True(cup.PrintTable(0, 1, clubs, licence));
+		Assert.Equal(1, Competition.guiLeagueStyle[Competition.guiTeamId.IndexOf(1)]);
+		Assert.False(cup.PrintTable(1, 1, clubs, licence));
+		Assert.Empty(Competition.guiTeam);
+		licence.hasProLicense = true;
+		Assert.True(cup.PrintTable(1, 1, clubs, licence));
+		Assert.Equal(4, Competition.guiTeam.Count);
+
+		for (int d = 0; d < 8; d++) cup.PlayDate(clubs, 0, false, 0, 0, 0, 0); // the groups, then the semi-finals
+		cup.PrintKO(clubs);
+		Assert.Equal(new string[] { Localization.Get("Final"), Localization.Get("SemiFinal") }, Competition.guiKORoundName.ToArray());
+		Assert.Equal(new int[] { 1, 2 }, Competition.guiKOGames.ToArray());
+		Assert.Equal("v", Competition.guiKOAggResult[0]);
+		for (int t = 1; t < 3; t++) {
+			string[] score = Competition.guiKOAggResult[t].Split('-');
+			if (Competition.guiKOPens[t] != string.Empty) Assert.Equal(score[0], score[1]); // penalties only after a level tie
+		}
+	}
 }
