@@ -74,7 +74,9 @@ public class CareerTests
 			Assert.True(first.gambledGoalBonus);
 			Assert.InRange(first.goalbonusOfferIndex, 0, 4);
 
-			Assert.Contains("scene: MainMenu", f.Run("call ContractOffer.onClickSign", "show"));
+			// Sign asks first; OK signs and opens the main menu.
+			Assert.Contains("CancelOKButton/message: Do you want to sign for " + first.clubname, f.Run("call ContractOffer.Sign", "show"));
+			Assert.Contains("scene: MainMenu", f.Run("call CancelOKButton/ok.OnClick", "show"));
 			Career career = Engine().myCareer;
 			Assert.True(career.HasAClub());
 			club = career.teamID[0];

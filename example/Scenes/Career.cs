@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 static partial class Scenes
@@ -25,24 +24,18 @@ static partial class Scenes
 			return row;
 		});
 
-		// ContractOffer joins the build with the club competitions and the message panel; until then it is found by name.
 		StandIn.RegisterScene("ContractOffer", delegate {
 			GameObject screen = Build.Obj("ContractOffer");
-			Type type = Type.GetType("ContractOffer, Game");
-			if (type == null) return;
-			Component offer = screen.AddComponent(type);
-			type.GetField("signbtn").SetValue(offer, Build.Child(screen, "SignBtn", typeof(UITexture)));
-			type.GetField("negbtn").SetValue(offer, Build.Child(screen, "NegBtn", typeof(UITexture)));
-			UILabel[] wages = new UILabel[5], goalbonus = new UILabel[5];
-			UITexture[] highlighter = new UITexture[5];
+			ContractOffer offer = screen.AddComponent<ContractOffer>();
+			offer.signbtn = Build.Child(screen, "SignBtn", typeof(UITexture));
+			offer.negbtn = Build.Child(screen, "NegBtn", typeof(UITexture));
+			offer.goalbonus = new UILabel[5];
+			offer.highlighter = new UITexture[5];
 			for (int i = 0; i < 5; i++) {
-				wages[i] = Build.Child(screen, "wage" + i, typeof(UILabel)).GetComponent<UILabel>();
-				goalbonus[i] = Build.Child(screen, "goalbonus" + i, typeof(UILabel)).GetComponent<UILabel>();
-				highlighter[i] = Build.Child(screen, "highlighter" + i, typeof(UITexture)).GetComponent<UITexture>();
+				offer.goalbonus[i] = Build.Child(screen, "goalbonus" + i, typeof(UILabel)).GetComponent<UILabel>();
+				offer.highlighter[i] = Build.Child(screen, "highlighter" + i, typeof(UITexture)).GetComponent<UITexture>();
+				offer.highlighter[i].gameObject.SetActive(false);
 			}
-			type.GetField("wages").SetValue(offer, wages);
-			type.GetField("goalbonus").SetValue(offer, goalbonus);
-			type.GetField("highlighter").SetValue(offer, highlighter);
 			Build.Wire(screen);
 		});
 	}

@@ -62,6 +62,9 @@ public class UIButtonColor : MonoBehaviour
 public class UIButton : UIButtonColor
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	// NGUI sends OnClick to the pressed button; the host presses one with "call PATH.OnClick".
+	void OnClick() { EventDelegate.Execute(onClick); }
 }
 
 public static class NGUITools
