@@ -125,6 +125,15 @@ public class CareerTests
 			Assert.Equal(WorldLeagues.CLQ, world.Qualification(2, 0, 0, 1, 8));
 			Assert.Equal(WorldLeagues.NONE, world.Qualification(2, 0, 0, 2, 8));
 			Assert.Equal(WorldLeagues.NONE, world.Qualification(1, 0, 1, 0, 8));
+
+			// The line ContractOffer shows names the competition: the confederation's CL, or the EL (cl[6]).
+			int spot = 0;
+			Assert.Equal(Engine().cl[5].TournamentName + " (group stage)", world.IdentifyQualification(5, 0, 0, 0, 8, ref spot, Engine().cl));
+			Assert.Equal(5, spot);
+			Assert.Equal(Engine().cl[6].TournamentName, world.IdentifyQualification(1, 0, 0, 3, 8, ref spot, Engine().cl));
+			Assert.Equal(6, spot);
+			Assert.Equal("", world.IdentifyQualification(1, 0, 0, 7, 8, ref spot, Engine().cl));
+			Assert.Equal(-1, spot);
 		}
 	}
 
