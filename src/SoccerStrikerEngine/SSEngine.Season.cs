@@ -65,6 +65,7 @@ public partial class SSEngine
 		myCareer.ClearSeasons();
 		myCareer.myName = internationalTeams[myCareer.MyInternationalID()].strikerName;
 		StartDomesticSeason();
+		StartCompetitionSeason();
 	}
 
 	partial void ClubChanged()
@@ -279,7 +280,8 @@ public partial class SSEngine
 			          lr.played + played, lr.goals + goals, 999, 999);
 		}
 
-		myCareer.CountMatch(matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0);
+		// International friendlies come as matchType L, with an eventID of the other competitions.
+		myCareer.CountMatch(eventID >= COMPETITION_EVENTS && matchType == "L" ? "IFR" : matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0);
 		matchStatus.AfterMatch(injury, yc, rc);
 		allTime.Update(matchStatus, myGoals, myShots);
 		MoveCalendarOn();
