@@ -1,4 +1,5 @@
 using Prime31;
+using SoccerStrikerEngine;
 using UnityEngine;
 using Xunit;
 
@@ -55,11 +56,26 @@ public class StoreTests
 		}
 	}
 
+	// A career whose club is in no champions' competition (the first offer), at the competition menu and its pro button.
+	static SSEngine CareerAtCompetitionMenu(HostFixture f)
+	{
+		f.Run("call SSEngine.GenerateTransferOffers");
+		Offer o = Engine.xfers.offers[0];
+		f.Run("call SSEngine.InitialiseNewGame " + o.iConf + " " + o.iCountry + " " + o.iLeague + " 0 2", "scene CompetitionMenu");
+		return Engine;
+	}
+
+	// Whether a qualifying group that he is not in is listed.
+	static bool OtherGroupListed(SSEngine e)
+	{
+		return e.interContinental[1].PrintLeagueTableQualifying(1, 0, e.myCareer.MyInternationalID(), e.internationalTeams, e.proLicense);
+	}
+
 	[Fact]
-	public void ProLicenseButtonIsGreyAndTheBannerBuyIsAnsweredUnpaid()
+	public void ProLicenseIsAnsweredUnpaidAndItsGatesStayClosed()
 	{
 		using (HostFixture f = new HostFixture()) {
-			f.Run("scene Store");
+			SSEngine e = CareerAtCompetitionMenu(f);
 			Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), ProButton);
 			string shown = f.Run("call proLicense.onClickPro", "show");
 			Assert.Contains("GoPro/header: Pro License", shown);
@@ -68,25 +84,35 @@ public class StoreTests
 
 			Click("GoPro/buy");
 			Assert.Contains("OKButton/message: Payment not completed", f.Run("frames 1", "show"));
-			Assert.False(Engine.proLicense.hasProLicense);
+			Assert.False(e.proLicense.hasProLicense);
 			Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), ProButton);
+
+			f.Run("call OKButton.onClickDestroy");
+			Assert.Contains("OKButton/message: " + Localization.Get("CLNotAllowed"), f.Run("call CompetitionMenu.LoadCL", "show"));
+			Assert.False(OtherGroupListed(e));
+			// The box's OK calls the menu back by name: it brightens the pro button.
+			Click("OKButton/ok");
+			Assert.Equal(Color.white, ProButton);
 		}
 	}
 
 	[Fact]
-	public void CompletedProLicenseTurnsTheButtonWhiteAndIsSaved()
+	public void CompletedProLicenseTurnsTheButtonWhiteOpensTheGatesAndIsSaved()
 	{
 		using (HostFixture f = new HostFixture()) {
-			f.Run("scene Store", "call proLicense.onClickPro");
+			SSEngine e = CareerAtCompetitionMenu(f);
+			f.Run("call proLicense.onClickPro");
 			GoogleBilling.paid = true;
 			try { Click("GoPro/buy"); }
 			finally { GoogleBilling.paid = false; }
 			f.Run("frames 1");
-			Assert.True(Engine.proLicense.hasProLicense);
+			Assert.True(e.proLicense.hasProLicense);
 			Assert.Equal(Color.white, ProButton);
+			Assert.True(OtherGroupListed(e));
 
 			Assert.Contains("OKButton/message: Thank you for buying the Pro License!", f.Run("call proLicense.onClickPro", "show"));
 			Assert.Null(GameObject.Find("GoPro"));
+			Assert.Contains("scene: CLTable", f.Run("call CompetitionMenu.LoadCL", "show"));
 
 			new HostSession(f.DataPath).Execute("scene Store");
 			Assert.Equal(Color.white, ProButton);
