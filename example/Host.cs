@@ -144,7 +144,7 @@ public class HostSession
 		StandIn.SetTouches();
 	}
 
-	// Labels, sprites and textures of the live objects, one a line.
+	// Labels, sprites and textures of the live objects, and buttons tinted other than white, one a line.
 	static void Show()
 	{
 		Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
@@ -157,6 +157,8 @@ public class HostSession
 				else if (w is UISprite) Console.WriteLine(path + ": [sprite " + ((UISprite)w).spriteName + "]");
 				else if (w is UITexture) Console.WriteLine(path + ": [texture " + (((UITexture)w).mainTexture == null ? "none" : ((UITexture)w).mainTexture.name) + "]");
 			}
+			UIButton button = go.GetComponent<UIButton>();
+			if (button && !button.defaultColor.Equals(Color.white)) Console.WriteLine(go.transform.Path() + ": [button " + button.defaultColor + "]");
 		}
 	}
 
