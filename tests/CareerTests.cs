@@ -138,7 +138,7 @@ public class CareerTests
 	}
 
 	[Fact]
-	public void NewOffersForAPlayerWithAClubStartWithHisOwnClubAtNoFee()
+	public void APlayerWithAClubIsOfferedHisOwnClubFirstAndReSignsOrMoves()
 	{
 		using (HostFixture f = new HostFixture()) {
 			SSEngine engine = Engine();
@@ -151,7 +151,15 @@ public class CareerTests
 			Assert.Equal("Free", engine.xfers.offers[0].TransferFee);
 			Assert.NotEqual("Free", engine.xfers.offers[1].TransferFee);
 
+			// Signing his own club's offer re-signs: same club, the new terms.
+			Offer stay = engine.xfers.offers[0];
+			Assert.Contains("scene: MainMenu", f.Run("scene ContractOffer", "call ContractOffer.onClickSign", "show"));
+			Assert.Equal(new List<int> { club }, engine.myCareer.teamID);
+			Assert.Equal(stay.contract, engine.myCareer.contract);
+			Assert.Empty(engine.xfers.offers);
+
 			// A move keeps the old club in the history and makes the new one current.
+			engine.GenerateTransferOffers();
 			Offer move = engine.xfers.offers[1];
 			engine.Sign(move.iConf, move.iCountry, move.internationalID, move.iLeague, 1, move.goalbonusOfferIndex);
 			Assert.Equal(new List<int> { move.teamID, club }, engine.myCareer.teamID);
