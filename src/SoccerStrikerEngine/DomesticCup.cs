@@ -10,7 +10,7 @@ namespace SoccerStrikerEngine
 	/// round before it is over. Draws hold club ids in pairs (2i at home to 2i+1); club id 0, the
 	/// empty club, is a bye, which only the first round has.
 	/// </summary>
-	public class DomesticCup
+	public partial class DomesticCup
 	{
 		public int conf;
 		public int country;

@@ -10,7 +10,7 @@ namespace SoccerStrikerEngine
 	/// (rounds built by the circle method), and the table is counted from the results. Team
 	/// indexes below index teams; teams holds club ids.
 	/// </summary>
-	public class DomesticLeague
+	public partial class DomesticLeague
 	{
 		public int conf;
 		public int country;
