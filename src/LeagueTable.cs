@@ -1,4 +1,5 @@
 using UnityEngine;
+using SoccerStrikerEngine;
 
 /// <summary>
 /// The career club's league table (CompetitionMenu.LoadLeague), its row picked by TeamIdPicker.
@@ -8,7 +9,7 @@ public class LeagueTable : CompetitionView
 	protected override void BuildView()
 	{
 		GetEngine.worldLeagues.domesticLeague.PrintLeagueTable(PlayerPrefs.GetInt("TeamIdPicker"), GetEngine.clubs, GetEngine.worldLeagues);
-		Title(SoccerStrikerEngine.Competition.guiCompetitionName, SoccerStrikerEngine.Competition.myLeaguePosition);
+		Title(Competition.guiCompetitionName, Competition.myLeaguePosition);
 		Table("table");
 	}
 }
