@@ -201,4 +201,32 @@ public class ViewsTests
 			if (Competition.guiKOPens[t] != string.Empty) Assert.Equal(score[0], score[1]); // penalties only after a level tie
 		}
 	}
+
+	[Fact]
+	public void LeagueTableRanksByPointsThenGoalDifferenceAndCupViewLeavesOutByes()
+	{
+		List<Club> clubs = Clubs(6);
+		DomesticLeague league = new DomesticLeague();
+		league.Initialise(1, 0, 1, "Second", new int[] { 1, 2, 3, 4 });
+		int venue = 0;
+		int opp = league.Opponent(0, 1, ref venue);
+		league.PlayRound(0, 1, 3, 0, clubs);
+		league.PrintLeagueTable(opp, clubs, new WorldLeagues());
+		Assert.Equal("C1", Competition.guiTeam[0]);
+		Assert.Equal("+3", Competition.guiGD[0]);
+		Assert.Equal("C" + opp, Competition.guiTeam[3]);
+		Assert.Equal(new int[] { 0, 0, 0, 1 }, Competition.guiLeagueStyle.ToArray());
+		Assert.Equal("4", Competition.myLeaguePosition);
+		Assert.All(Competition.guiQualification, delegate (string q) { Assert.Equal(string.Empty, q); }); // not a top league
+
+		DomesticCup cup = new DomesticCup();
+		cup.Initialise(1, 0, "Cup", new List<int> { 1, 2, 3, 4, 5 });
+		cup.Draw();
+		cup.PlayRound(0, 0, 0, 0, 0, clubs);
+		cup.Draw();
+		cup.PrintCupResults(clubs);
+		Assert.Equal(new int[] { 2, 1 }, Competition.guiKOGames.ToArray()); // 8 slots, 3 byes: one tie in the first round
+		Assert.Equal(new string[] { "v", "v" }, Competition.guiKOAggResult.GetRange(0, 2).ToArray());
+		Assert.NotEqual("v", Competition.guiKOAggResult[2]);
+	}
 }
