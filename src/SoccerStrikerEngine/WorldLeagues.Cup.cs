@@ -8,9 +8,12 @@ namespace SoccerStrikerEngine
 		public DomesticLeague domesticLeague;
 		public DomesticCup domesticCup;
 
+		/// <summary>
+		/// Whether the cup has been drawn yet this season (its first round is drawn a round ahead).
+		/// </summary>
 		public bool CupDrawMade()
 		{
-			return domesticCup != null && domesticCup.DrawMade();
+			return domesticCup != null && domesticCup.draw.Count > 0;
 		}
 	}
 }
