@@ -86,6 +86,8 @@ public partial class SSEngine
 	/// </summary>
 	partial void StartCompetitionSeason()
 	{
+		// called up while playing in a top league
+		myCareer.ictSelection = myCareer.HasAClub() && myCareer.league[0] == 0;
 		DrawClubCompetitions();
 		int first = WorldCupSeason ? 6 : 0;
 		int end = WorldCupSeason ? 7 : 6;
@@ -115,8 +117,6 @@ public partial class SSEngine
 			}
 		}
 		intFriendly.InitialiseFriendlies(internationalTeams, myCareer.MyInternationalID());
-		// called up while playing in a top league
-		myCareer.ictSelection = myCareer.HasAClub() && myCareer.league[0] == 0;
 		compDateKind.Clear();
 		compDatePlace.Clear();
 		compDateIdx = 0;
