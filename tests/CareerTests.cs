@@ -74,7 +74,9 @@ public class CareerTests
 			Assert.True(first.gambledGoalBonus);
 			Assert.InRange(first.goalbonusOfferIndex, 0, 4);
 
-			Assert.Contains("scene: MainMenu", f.Run("call ContractOffer.onClickSign", "show"));
+			// Sign asks first; OK signs and opens the main menu.
+			Assert.Contains("CancelOKButton/message: Do you want to sign for " + first.clubname, f.Run("call ContractOffer.Sign", "show"));
+			Assert.Contains("scene: MainMenu", f.Run("call CancelOKButton/ok.OnClick", "show"));
 			Career career = Engine().myCareer;
 			Assert.True(career.HasAClub());
 			club = career.teamID[0];
@@ -123,11 +125,20 @@ public class CareerTests
 			Assert.Equal(WorldLeagues.CLQ, world.Qualification(2, 0, 0, 1, 8));
 			Assert.Equal(WorldLeagues.NONE, world.Qualification(2, 0, 0, 2, 8));
 			Assert.Equal(WorldLeagues.NONE, world.Qualification(1, 0, 1, 0, 8));
+
+			// The line ContractOffer shows names the competition: the confederation's CL, or the EL (cl[6]).
+			int spot = 0;
+			Assert.Equal(Engine().cl[5].TournamentName + " (group stage)", world.IdentifyQualification(5, 0, 0, 0, 8, ref spot, Engine().cl));
+			Assert.Equal(5, spot);
+			Assert.Equal(Engine().cl[6].TournamentName, world.IdentifyQualification(1, 0, 0, 3, 8, ref spot, Engine().cl));
+			Assert.Equal(6, spot);
+			Assert.Equal("", world.IdentifyQualification(1, 0, 0, 7, 8, ref spot, Engine().cl));
+			Assert.Equal(-1, spot);
 		}
 	}
 
 	[Fact]
-	public void NewOffersForAPlayerWithAClubStartWithHisOwnClubAtNoFee()
+	public void APlayerWithAClubIsOfferedHisOwnClubFirstAndReSignsOrMoves()
 	{
 		using (HostFixture f = new HostFixture()) {
 			SSEngine engine = Engine();
@@ -140,7 +151,15 @@ public class CareerTests
 			Assert.Equal("Free", engine.xfers.offers[0].TransferFee);
 			Assert.NotEqual("Free", engine.xfers.offers[1].TransferFee);
 
+			// Signing his own club's offer re-signs: same club, the new terms.
+			Offer stay = engine.xfers.offers[0];
+			Assert.Contains("scene: MainMenu", f.Run("scene ContractOffer", "call ContractOffer.onClickSign", "show"));
+			Assert.Equal(new List<int> { club }, engine.myCareer.teamID);
+			Assert.Equal(stay.contract, engine.myCareer.contract);
+			Assert.Empty(engine.xfers.offers);
+
 			// A move keeps the old club in the history and makes the new one current.
+			engine.GenerateTransferOffers();
 			Offer move = engine.xfers.offers[1];
 			engine.Sign(move.iConf, move.iCountry, move.internationalID, move.iLeague, 1, move.goalbonusOfferIndex);
 			Assert.Equal(new List<int> { move.teamID, club }, engine.myCareer.teamID);
