@@ -72,9 +72,7 @@ public class ViewsTests
 			Assert.Contains("ICQualifierTable/table/England/p: 1", shown);
 			Assert.Contains("ICQualifierTable/fixtures/fixture0/result: 2-1", shown);
 			Assert.Contains("striker: " + Engine.myCareer.MyName, shown);
-			// the cup can be viewed once its next round is drawn
 			PlayUntil(f, "C", "");
-			while (!Engine.worldLeagues.CupDrawMade()) Play(f);
 			Assert.Matches("Cup/ko/tie\\d+/result: 2-1", Open(f, "LoadCup"));
 			Assert.Contains("LeagueTable/table/" + me + "/team: " + me, Open(f, "LoadLeague"));
 			Assert.Contains("IntFriendly/fixtures/fixture0/opponent: ", f.Run("scene CompetitionMenu", "call CompetitionMenu.IntFriendlyTapped", "show"));
