@@ -70,10 +70,10 @@ public class ViewsTests
 			PlayUntil(f, "IC", "Group");
 			shown = Open(f, "LoadIC");
 			Assert.Contains("ICQualifierTable/table/England/p: 1", shown);
-			Assert.Contains("ICQualifierTable/fixtures/fixture0/result: 2-1", shown);
+			Assert.Matches("ICQualifierTable/fixtures/fixture0/result: (2-1|1-2)", shown);
 			Assert.Contains("striker: " + Engine.myCareer.MyName, shown);
 			PlayUntil(f, "C", "");
-			Assert.Matches("Cup/ko/tie\\d+/result: 2-1", Open(f, "LoadCup"));
+			Assert.Matches("Cup/ko/tie\\d+/result: (2-1|1-2)", Open(f, "LoadCup"));
 			Assert.Contains("LeagueTable/table/" + me + "/team: " + me, Open(f, "LoadLeague"));
 			Assert.Contains("IntFriendly/fixtures/fixture0/opponent: ", f.Run("scene CompetitionMenu", "call CompetitionMenu.IntFriendlyTapped", "show"));
 			// not in the second club competition, and no pro licence

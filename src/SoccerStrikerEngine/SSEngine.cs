@@ -167,6 +167,7 @@ public partial class SSEngine : MonoBehaviour
 			try
 			{
 				myCareer.LoadData(reader);
+				LoadSeason(path);
 				xfers.LoadData(reader, clubs, worldLeagues, myCareer);
 				for (int i = 0; i < xfers.offers.Count; i++)
 				{
@@ -181,7 +182,6 @@ public partial class SSEngine : MonoBehaviour
 			fileStream.Close();
 
 			myHonours.LoadData(path);
-			LoadSeason(path);
 			LoadCompetitions(path);
 		}
 		allTime.LoadData(myCareer);
