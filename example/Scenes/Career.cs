@@ -29,13 +29,12 @@ static partial class Scenes
 			ContractOffer offer = screen.AddComponent<ContractOffer>();
 			offer.signbtn = Build.Child(screen, "SignBtn", typeof(UITexture));
 			offer.negbtn = Build.Child(screen, "NegBtn", typeof(UITexture));
-			offer.wages = new UILabel[5];
 			offer.goalbonus = new UILabel[5];
 			offer.highlighter = new UITexture[5];
 			for (int i = 0; i < 5; i++) {
-				offer.wages[i] = Build.Child(screen, "wage" + i, typeof(UILabel)).GetComponent<UILabel>();
 				offer.goalbonus[i] = Build.Child(screen, "goalbonus" + i, typeof(UILabel)).GetComponent<UILabel>();
 				offer.highlighter[i] = Build.Child(screen, "highlighter" + i, typeof(UITexture)).GetComponent<UITexture>();
+				offer.highlighter[i].gameObject.SetActive(false);
 			}
 			Build.Wire(screen);
 		});

@@ -65,6 +65,7 @@ public partial class SSEngine
 		myCareer.ClearSeasons();
 		myCareer.myName = internationalTeams[myCareer.MyInternationalID()].strikerName;
 		StartDomesticSeason();
+		StartCompetitionSeason();
 	}
 
 	partial void ClubChanged()
@@ -77,8 +78,8 @@ public partial class SSEngine
 	/// </summary>
 	void StartDomesticSeason()
 	{
-		int c = myCareer.conf[0];
-		int k = myCareer.country[0];
+		int c = clubs[MyClub].confID;
+		int k = clubs[MyClub].countryID;
 		int level = clubs[MyClub].lastLeagueIndex;
 		myCareer.league[0] = level;
 		worldLeagues.domesticLeague = new DomesticLeague();
@@ -279,7 +280,8 @@ public partial class SSEngine
 			          lr.played + played, lr.goals + goals, 999, 999);
 		}
 
-		myCareer.CountMatch(matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0);
+		// International friendlies come as matchType L, with an eventID of the other competitions.
+		myCareer.CountMatch(eventID >= COMPETITION_EVENTS && matchType == "L" ? "IFR" : matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0);
 		matchStatus.AfterMatch(injury, yc, rc);
 		allTime.Update(matchStatus, myGoals, myShots);
 		MoveCalendarOn();

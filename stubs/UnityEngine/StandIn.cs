@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static int templating;
 		internal static string pendingScene;
 		internal static string activeScene = "";
+		internal static int opened;	// scenes opened so far, for the host
 		static int building, frame;
 		static readonly List<MonoBehaviour> toAwake = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -76,14 +77,10 @@ namespace UnityEngine
 			Settle();
 		}
 
-		// Destroys every object (DontDestroyOnLoad ones too) without calling their messages; clears input and time.
+		// Destroys every object (DontDestroyOnLoad ones too), with OnDisable and OnDestroy as when the player quits; clears input and time.
 		public static void Reset()
 		{
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 			templates.Clear();
 			toAwake.Clear();
 			coroutines.Clear();
@@ -120,6 +117,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null && !go.keep) DestroyNow(go);
 			activeScene = name;
+			opened++;
 			Action build;
 			if (scenes.TryGetValue(name, out build)) Build(delegate { build(); return null; });
 		}
