@@ -1,6 +1,7 @@
 using System.Globalization;
 using SoccerStrikerEngine;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The match: the fixture and the clock, a chance taken by a swipe (goal and miss), penalties, and the result.
@@ -22,9 +23,10 @@ public class MatchTests
 		f.Run("scene CountryPicker", "frames 1", "call CountryPicker.ISOSelected 1", "scene ContractOffer", "frames 1", "call ContractOffer.onClickSign");
 	}
 
-	// Opens the match on a fixture written as the engine writes it, with the player starting or left out and a near empty
-	// ground (fewer spectators to run); waits for the screen to fade in and taps the pre-match panel away. speed is the clock speed (0 fastest, 3 a minute in 0.1 s).
-	static void Open(HostFixture f, string type, string variety, bool starter, int speed)
+	// Opens the match on a cup fixture written as the engine writes it (venue 0 home, 1 away), with the player starting or
+	// left out and a near empty ground (fewer spectators to run); waits for the screen to fade in and taps the pre-match
+	// panel away. speed is the clock speed: 0 runs empty minutes at once, 3 takes 0.1 s a minute.
+	static void Open(HostFixture f, string variety, int venue, int oppStrength, bool starter, int speed)
 	{
 		MatchStatus status = Engine().matchStatus;
 		status.isStarter = starter;
@@ -33,9 +35,17 @@ public class MatchTests
 		status.didPlay = starter;
 		PlayerPrefs.SetInt("clockSpeedID", speed);
 		PlayerPrefs.SetString("PlayMatchParameters", string.Join(";", new string[] {
-			"Home FC", "10", "Away Town", "12", "Cup", type, "Final", variety, "0", "0", "", "0", "1", "2", "", "", "False",
-			"", "", "", "Cup Final", "0", "Trophies/CUP", "0", "0", "Cup" }));
+			"Home FC", "10", "Away Town", oppStrength.ToString(), "Cup", "C", "Semi-final", variety, "0", "0", "", venue.ToString(),
+			"1", "2", "", "", "False", "", "", "", "Cup SF", "0", "Trophies/CUP", "0", "0", "Cup" }));
 		f.Run("scene PlayMatch", "frames 30", "swipe 960 300 960 300 20");
+	}
+
+	// Runs the clock ten frames at a time until the screen shows text.
+	static string Until(HostFixture f, string text)
+	{
+		string shown = "";
+		for (int i = 0; i < 300 && !shown.Contains(text); i++) shown = f.Run("frames 10", "show");
+		return shown;
 	}
 
 	// The swipe that sends the ball from where it lies over the goal line at x, about 1.3 m up: the swipe's line aims it
@@ -71,14 +81,51 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void TheMatchOpensOnItsFixtureAndALevelCupTieGoesToExtraTime()
+	{
+		using (HostFixture f = new HostFixture()) {
+			StartCareer(f);
+			// Away from home, left out: the team's simulated goals are as many as the opponent's, so it is level at 90.
+			Open(f, "KO", 1, 12, false, 3);
+			string shown = f.Run("show");
+			Assert.Contains("homeTeamLabel: Away Town", shown);
+			Assert.Contains("awayTeamLabel: Home FC", shown);
+			Assert.Contains("matchDescription: Cup SF", shown);
+			Assert.DoesNotContain("prematchTeams", shown);
+
+			shown = Until(f, "ht: Half time");
+			Assert.Contains("timeLabel: 45", shown);
+			shown = Until(f, "et: Extra time");
+			Assert.Contains("timeLabel: 90", shown);
+			Assert.Equal(Match().Scored, Match().Conceded);
+			string home = shown.Substring(shown.IndexOf("homeTeamScoreLabel: ")).Split('\n')[0];
+			Assert.Equal(home.Replace("home", "away"), shown.Substring(shown.IndexOf("awayTeamScoreLabel: ")).Split('\n')[0]);
+		}
+	}
+
+	[Fact]
 	public void ASwipeAtGoalScoresAndOneWideMisses()
 	{
 		using (HostFixture f = new HostFixture()) {
 			StartCareer(f);
-			Open(f, "C", "KO", true, 0);
+			// A strong opponent brings both defenders.
+			Open(f, "KO", 0, 16, true, 0);
 			Chance(f);
 			Assert.True(Match().CanIShoot);
-			f.Run(SwipeAt(0f), "frames 120");
+			Vector3 def = GameObject.Find("DEF").transform.position, def2 = GameObject.Find("DEF2").transform.position;
+			f.Run(SwipeAt(0f));
+			// The keeper goes where the ghost ball says the shot will pass him, and the defenders go for the ball.
+			Assert.NotEqual(GoalkeeperAI.GKState.IDLE, GoalkeeperAI.stateOfGK);
+			Transform ball = GameObject.Find("soccer_ball").transform, wayPoint = (GameObject.Find("GKM1(Clone)WayPoint") ?? GameObject.Find("GKM2(Clone)WayPoint")).transform;
+			// The ghost flew the same kick, one physics step at a time, to the first step that reached the keeper's line.
+			int steps = 0;
+			do f.Run("frames 1");
+			while (++steps < 100 && ball.position.z < wayPoint.position.z);
+			Assert.Equal(wayPoint.position.x, ball.position.x, 2);
+			Assert.NotEqual(def, GameObject.Find("DEF").transform.position);
+			Assert.NotEqual(def2, GameObject.Find("DEF2").transform.position);
+
+			f.Run("frames 100");
 			Assert.True(GoalDetection.goalScored);
 			Assert.Contains("iScoredLabel: GOAL!", f.Run("show"));
 			Assert.Equal(1, Match().MyGoals);
@@ -90,5 +137,116 @@ public class MatchTests
 			Assert.True(Ball.outOfPlay, Ball.ballState + " " + GameObject.Find("soccer_ball").transform.position);
 			Assert.Equal(1, Match().MyGoals);
 		}
+	}
+
+	[Fact]
+	public void APenaltyInPlayCountsAndALevelTieEndsInAShootOut()
+	{
+		using (HostFixture f = new HostFixture()) {
+			StartCareer(f);
+			Open(f, "KO", 0, 12, true, 0);
+			// One chance in 27 is a penalty.
+			for (int i = 0; i < 400 && GameObject.Find("soccer_ball").transform.position.z != 43.9f; i++) f.Run("call _PlayMatch.SetGameEvent generatechance");
+			Assert.Contains("penaltyAwarded: Penalty!", f.Run("show"));
+			f.Run(SwipeAt(1.5f), "frames 100");
+			Assert.Equal(1, Match().MyGoals);
+			Assert.Equal(1, Match().MyPenalties);
+
+			// Left out of a tie that is level after extra time, the player still takes the last kick of the shoot-out.
+			for (int i = 0; i < 60 && !Match().isPenaltyShootout; i++) {
+				Open(f, "KO", 0, 12, false, 0);
+				f.Run("frames 40");
+			}
+			Assert.True(Match().isPenaltyShootout);
+			Assert.True(Match().CanIShoot);
+			int scored = Match().Penalties;
+			Assert.Contains("homePensLabel: Pens " + scored + "/4", f.Run("show"));
+			f.Run(SwipeAt(-1.5f), "frames 600");
+			string shown = Until(f, "ft: Full time");
+			Assert.Contains("homePensLabel: Pens " + (scored + 1) + "/5", shown);
+			Assert.Equal(0, Match().MyGoals);
+			Assert.NotEqual(Match().Penalties, Match().OpponentPenalties);
+		}
+	}
+
+	[Fact]
+	public void TheEndOfTheMatchRecordsTheResultSavesItAndOpensTheResults()
+	{
+		using (HostFixture f = new HostFixture()) {
+			StartCareer(f);
+			f.Run("call SSEngine.PlayNextFixture", "frames 30", "swipe 960 300 960 300 20");
+			bool played = Engine().matchStatus.didPlay;
+			string fixture = PlayerPrefs.GetString("PlayMatchParameters");
+			int goals = 0;
+			for (int i = 0; i < 300 && SceneManager.GetActiveScene().name == "PlayMatch"; i++) {
+				goals = Match().MyGoals;
+				if (Match().CanIShoot) f.Run(SwipeAt(0f));
+				if (f.Run("frames 50", "show").Contains("ft: Full time")) f.Run("call _PlayMatch.onClickReturnToMM");
+			}
+			Assert.Contains(SceneManager.GetActiveScene().name, new string[] { "Results", "MainMenu" });
+			Assert.Contains("Goals " + goals + ", Shots ", PlayerPrefs.GetString("MatchResult"));
+			Assert.Equal(played ? goals : 0, Engine().myCareer.TotalCareerGoals());
+
+			// The career was saved with the match played: it goes on to the next fixture.
+			new HostSession(f.DataPath);
+			Assert.Equal(played ? goals : 0, Engine().myCareer.TotalCareerGoals());
+			f.Run("call SSEngine.PlayNextFixture");
+			Assert.NotEqual(fixture, PlayerPrefs.GetString("PlayMatchParameters"));
+		}
+	}
+
+	// The goal line is crossed where the ball passes it between two steps: wholly over, inside the posts, under the bar.
+	[Fact]
+	public void AGoalIsTheWholeBallOverTheLineBetweenThePostsAndUnderTheBar()
+	{
+		using (HostFixture f = new HostFixture()) {
+			StartCareer(f);
+			Open(f, "L", 0, 5, true, 0);
+			Chance(f);
+			f.Run("call GK.Rest");
+			Transform ball = GameObject.Find("soccer_ball").transform;
+			// On the line, not wholly over it; then wide of the post, curling in behind the goal; then over the bar.
+			Vector3[] misses = { new Vector3(0f, 1f, 54.9f), new Vector3(0f, 1f, 55.05f), new Vector3(4.5f, 1f, 54.9f), new Vector3(2.5f, 1f, 56f),
+				new Vector3(0f, 2.65f, 54.9f), new Vector3(0f, 2.65f, 55.5f) };
+			foreach (Vector3 p in misses) {
+				ball.position = p;
+				f.Run("frames 1");
+			}
+			Assert.False(GoalDetection.goalScored);
+			ball.position = new Vector3(3.5f, 0.3f, 55f);
+			f.Run("frames 1");
+			ball.position = new Vector3(3.5f, 0.3f, 55.5f);
+			f.Run("frames 1");
+			Assert.True(GoalDetection.goalScored);
+			Assert.Equal(Ball.BallStates.GOAL, Ball.ballState);
+			Assert.Equal(1, Match().MyGoals);
+			// Once only.
+			ball.position = new Vector3(0f, 1f, 54f);
+			f.Run("frames 1");
+			ball.position = new Vector3(0f, 1f, 56f);
+			f.Run("frames 1");
+			Assert.Equal(1, Match().MyGoals);
+		}
+	}
+
+	// The ball's flight: drag slows it, and spin about the upright axis curls it to the side the kick's rotation gives.
+	[Fact]
+	public void SpinCurlsTheBallAndTheAirSlowsIt()
+	{
+		SoccerBall plain = Kick(0), curled = Kick(4);
+		Assert.Equal(0, plain.GetX(), 3);
+		Assert.InRange(curled.GetX(), 0.3, 2);
+		Assert.InRange(plain.GetVy(), 20, 29);
+		Assert.InRange(plain.GetZ(), 0.5, 1.8);
+	}
+
+	// 30 m/s along the pitch, 10 degrees up, from the penalty spot to the goal line; spin in turns a second.
+	static SoccerBall Kick(double spin)
+	{
+		double a = 10 * System.Math.PI / 180;
+		SoccerBall b = new SoccerBall(0, 43.9, 0.27, 0, 30 * System.Math.Cos(a), 30 * System.Math.Sin(a), 0, 0.43, 0.038, 1.2, 0.25, 0, 0,
+			0, 0, 1, spin * 2 * System.Math.PI, 0.11, 294);
+		while (b.GetY() < 55) b.UpdateLocationAndVelocity(0.02);
+		return b;
 	}
 }
