@@ -29,7 +29,6 @@ static partial class Scenes
 			return s;
 		});
 		StandIn.RegisterPrefab("Prefabs/PlayMatch/Stadium4", delegate { return StadiumObj("Stadium4", typeof(Stadium4)); });
-		StandIn.RegisterPrefab("Prefabs/PlayMatch/dirLightShadows", delegate { return Build.Obj("dirLightShadows"); });
 		StandIn.RegisterPrefab("Prefabs/PlayMatch/Flare", delegate { return Build.Obj("Flare", typeof(Rigidbody), typeof(ParticleSystem)); });
 		for (int i = 0; i < 8; i++) {
 			string name = "Supporter" + i;
