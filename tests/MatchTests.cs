@@ -48,9 +48,9 @@ public class MatchTests
 		return shown;
 	}
 
-	// The swipe that sends the ball from where it lies over the goal line at x, about 1.3 m up: the swipe's line aims it
-	// (Shooting halves its sideways part), 66 ms (the quickest) gives its power, and the start's height on the screen its rise, which is
-	// found by flying the game's own ball.
+	// The swipe that sends the ball from where it lies over the goal line at x, about 1.6 m up: the swipe's line aims it
+	// (Shooting halves its sideways part), its speed the power (any swipe quicker than 66 ms has the most), and the start's
+	// height on the screen its rise, which is found by flying the game's own ball.
 	static string SwipeAt(float x)
 	{
 		StrikerSkills k = Engine().mySkills;
@@ -64,12 +64,12 @@ public class MatchTests
 			Vector3 v = new Vector3(flat.x, rise * flat.magnitude, flat.y).normalized * speed;
 			SoccerBall flight = new SoccerBall(b.x, b.z, b.y, v.x, v.z, v.y, 0, 0.43, 0.038, 1.2, 0.25, 0, 0, 0, 0, 0, 0, 0.11, 294);
 			for (int i = 0; i < 400 && flight.GetY() < 55.15; i++) flight.UpdateLocationAndVelocity(0.02);
-			if (flight.GetZ() > 1.3) break;
+			if (flight.GetZ() > 1.6) break;
 		}
 		float top = FlickHelper.CalculateRangeValue(k.shotPowerBottom, k.shotPowerTop, k.maxHeight, k.minMaxHeight, k.fShotPower);
 		float y = Screen.height * 0.55f * Mathf.Clamp((top - rise * flat.magnitude) / (top - k.minHeight), 0f, 0.98f);
 		float sx = Screen.width / 2 - 300f * d.x;
-		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 66", sx, y, sx + 600f * d.x, y + 600f * d.y);
+		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 12", sx, y, sx + 600f * d.x, y + 600f * d.y);
 	}
 
 	// A chance now, in the minute the clock shows, near enough to reach the goal in the air: the pass that would bring a
