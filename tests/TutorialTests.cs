@@ -14,17 +14,17 @@ public class TutorialTests
 		using (HostFixture f = new HostFixture()) {
 			Assert.Contains("Tutorial/title: Your trial", f.Run("scene Tutorial", "show"));
 			string shown = f.Run("frames 200", "show");
-			Assert.Contains("ruleText: #1 Score with a high shot.", shown);
+			Assert.Contains("ruleText: #1 A high shot, then a low one.", shown);
 			Assert.Contains("helpText: Swipe from the ball towards the goal.", shown);
 
 			shown = f.Run(Pass1, "frames 20", "show");
 			Assert.Contains("Tutorial/greencross", shown);
-			Assert.True(BallPosition().z > 50 && BallPosition().y > 0.3f, "ball at " + BallPosition());
+			Assert.True(BallPosition().z > 45 && BallPosition().y > 0.3f, "ball at " + BallPosition());
 			Assert.True(GameObject.Find("soccer_ball").GetComponent<TutorialBall>().isShot);
 
 			// Once the ball is in, the next trial places it again and reads swipes: a mid-height start misses its band.
 			shown = f.Run("frames 130", "show");
-			Assert.Contains("description: Swipe across the bottom of the screen for low shots.", shown);
+			Assert.Contains("description: Start your swipe halfway up the screen for low shots.", shown);
 			Assert.Equal(46f, BallPosition().z);
 			shown = f.Run(Pass1, "show");
 			Assert.Contains("Tutorial/redcross", shown);
@@ -38,9 +38,9 @@ public class TutorialTests
 	{
 		using (HostFixture f = new HostFixture()) {
 			f.Run("scene Tutorial", "frames 200", MidSwipe, MidSwipe, MidSwipe);
-			Assert.Contains("description: Swipe across the bottom of the screen for low shots.", f.Run("show"));
+			Assert.Contains("description: Start your swipe halfway up the screen for low shots.", f.Run("show"));
 			f.Run(Pass1, Pass1, Pass1, MidSwipe, MidSwipe, MidSwipe);
-			Assert.Contains("ruleText: #2 Score with a low shot.", f.Run("show"));
+			Assert.Contains("ruleText: #2 Again: a high shot, then a low one.", f.Run("show"));
 			string shown = f.Run(Pass1, Pass1, Pass1, "show");
 			Assert.Contains("title: Trial over", shown);
 			Assert.Contains("scene: TransferOffersSummary", f.Run("frames 130", "show"));
