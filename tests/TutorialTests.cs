@@ -47,11 +47,17 @@ public class TutorialTests
 		}
 	}
 
+	// Opened with no engine, the tutorial makes its own (the shot power comes from it); no swipe is read while the ball flies.
 	[Fact]
-	public void NoSwipeIsReadWhileTheBallFlies()
+	public void StandaloneTrialMakesItsEngineAndReadsNoSwipeWhileTheBallFlies()
 	{
 		using (HostFixture f = new HostFixture()) {
-			f.Run("scene Tutorial", "frames 200", Pass1);
+			Object.Destroy(GameObject.Find("SSEngine"));
+			f.Run("frames 1");
+			Assert.Null(GameObject.Find("SSEngine"));
+			f.Run("scene Tutorial", "frames 200");
+			Assert.NotNull(GameObject.Find("SSEngine").GetComponent<SSEngine>());
+			Assert.Contains("Tutorial/greencross", f.Run(Pass1, "show"));
 			Assert.DoesNotContain("Tutorial/redcross", f.Run(MidSwipe, "show"));
 		}
 	}
