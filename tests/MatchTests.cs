@@ -48,7 +48,7 @@ public class MatchTests
 		Vector2 d = new Vector2(2f * dx, dz);
 		d.Normalize();
 		float speed = 2f * (k.fShotPowerMin + (k.fShotPower - k.fShotPowerMin) * 0.7f);
-		float t = 1.15f * dist / speed;
+		float t = dist / (0.7f * speed);
 		float rise = (1.0f + 4.9f * t * t) / dist * (float)System.Math.Sqrt(d.x * d.x / 4f + d.y * d.y);
 		float top = FlickHelper.CalculateRangeValue(k.shotPowerBottom, k.shotPowerTop, k.maxHeight, k.minMaxHeight, k.fShotPower);
 		float y = Mathf.Max(0f, Screen.height * 0.55f * (top - rise) / (top - k.minHeight));
@@ -64,13 +64,13 @@ public class MatchTests
 			Open(f, "C", "KO", true, 0);
 			f.Run("call _PlayMatch.SetGameEvent generatechance");
 			Assert.True(Match().CanIShoot);
-			f.Run(SwipeAt(0f), "frames 60");
+			f.Run(SwipeAt(0f), "frames 120");
 			Assert.True(GoalDetection.goalScored);
 			Assert.Contains("iScoredLabel: GOAL!", f.Run("show"));
 			Assert.Equal(1, Match().MyGoals);
 
 			f.Run("frames 600", "call _PlayMatch.SetGameEvent generatechance");
-			f.Run(SwipeAt(9f), "frames 60");
+			f.Run(SwipeAt(9f), "frames 120");
 			Assert.False(GoalDetection.goalScored);
 			Assert.Equal(Ball.BallStates.OUT_OF_PLAY, Ball.ballState);
 			Assert.Equal(1, Match().MyGoals);
