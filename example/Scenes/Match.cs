@@ -118,6 +118,7 @@ static partial class Scenes
 		Build.Child(goal, "netting", typeof(Renderer), typeof(Netting));
 		Build.Child(goal, "MissBox", typeof(BoxCollider), typeof(MissBox));
 		Build.Child(goal, "NetRoof", typeof(BoxCollider), typeof(NetRoofCollider));
+		Build.Child(goal, "NetBack", typeof(BoxCollider), typeof(NetBackCollider));
 		Build.Child(goal, "SideNetLeft", typeof(BoxCollider), typeof(SideNetCollider));
 		Build.Child(goal, "SideNetRight", typeof(BoxCollider), typeof(SideNetCollider));
 		return goal;
