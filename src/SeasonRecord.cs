@@ -10,6 +10,8 @@ public class SeasonRecord
 	public CupRecord cupRecord = new CupRecord();
 	public CLRecord clRecord = new CLRecord();
 	public WCRecord wcRecord = new WCRecord();
+	// Penalties he scored: league, cup, club competition, his nation.
+	public int[] pens = new int[4];
 
 	public void SaveData(StreamWriter writer)
 	{
@@ -17,6 +19,8 @@ public class SeasonRecord
 		cupRecord.SaveData(writer);
 		clRecord.SaveData(writer);
 		wcRecord.SaveData(writer);
+		for (int i = 0; i < pens.Length; i++)
+			writer.WriteLine(pens[i]);
 	}
 
 	public void LoadData(StreamReader reader)
@@ -25,5 +29,7 @@ public class SeasonRecord
 		cupRecord.LoadData(reader);
 		clRecord.LoadData(reader);
 		wcRecord.LoadData(reader);
+		for (int i = 0; i < pens.Length; i++)
+			pens[i] = int.Parse(reader.ReadLine());
 	}
 }

@@ -35,12 +35,12 @@ public class ViewsTests
 	}
 
 	// Opens the next fixture and ends it 2-1 with his goal, as PlayMatch does; its parameters, or null after the season.
-	static string[] Play(HostFixture f)
+	static string[] Play(HostFixture f, int pens = 0)
 	{
 		f.Run("call SSEngine.PlayNextFixture");
 		if (SceneManager.GetActiveScene().name != "PlayMatch") return null;
 		string[] p = PlayerPrefs.GetString("PlayMatchParameters").Split(';');
-		f.Run("call SSEngine.ProcessResult " + p[21] + " " + p[5] + " 2 1 0 0 1 3 0 0 90 False 0 0 " + p[3]);
+		f.Run("call SSEngine.ProcessResult " + p[21] + " " + p[5] + " 2 1 0 0 1 3 " + pens + " " + pens + " 90 False 0 0 " + p[3]);
 		return p;
 	}
 
@@ -126,7 +126,7 @@ public class ViewsTests
 			while (Play(f) != null) {}
 			SignFor(f, TopClub(4));
 			Club second = Engine.clubs[Engine.myCareer.teamID[0]];
-			Play(f);
+			Play(f, 1);
 
 			string shown = f.Run("scene CareerStatus", "show");
 			Assert.Contains("CareerStatus/flag: [texture ENG]", shown);
@@ -137,6 +137,7 @@ public class ViewsTests
 			shown = f.Run("scene CareerClubDetail", "show");
 			Assert.Contains("clubLabel: " + second.Clubname, shown);
 			Assert.Contains("CareerClubDetail/League/played: 1", shown);
+			Assert.Contains("CareerClubDetail/League/pens: 1", shown);
 			shown = f.Run("call CareerClubDetail.DistantClub", "show");
 			Assert.Contains("clubLabel: " + first.Clubname, shown);
 			Assert.Contains("soldLabel: " + (Engine.myCareer.fee[0] == 0 ? "Free" : Engine.myCareer.fee[0].ToString("N0")), shown);
@@ -148,6 +149,7 @@ public class ViewsTests
 			shown = f.Run("scene CareerClubTotal", "show");
 			Assert.Contains("CareerClubTotal/League/played: " + (firstLeague + 1), shown);
 			Assert.Contains("CareerClubTotal/Total/goals: " + Engine.myCareer.TotalCareerGoals(), shown);
+			Assert.Contains("CareerClubTotal/Total/pens: 1", shown);
 		}
 	}
 

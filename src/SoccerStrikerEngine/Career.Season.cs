@@ -86,7 +86,7 @@ namespace SoccerStrikerEngine
 		/// Counts one game of the player's team: matchType L is the league, C the cup, CL and EL
 		/// the club competitions, anything else his nation's games.
 		/// </summary>
-		public void CountMatch(string matchType, MatchStatus status, int goals, int shots)
+		public void CountMatch(string matchType, MatchStatus status, int goals, int shots, int pens)
 		{
 			List<List<int>> statuses = seasonInternationalStatus;
 			if (matchType == "L") statuses = seasonLeagueStatus;
@@ -94,6 +94,7 @@ namespace SoccerStrikerEngine
 			else if (matchType == "CL") statuses = seasonCLStatus;
 			else if (matchType == "EL") statuses = seasonELStatus;
 			statuses[0].Add(status.GetIntStatus);
+			seasonRecord[0].pens[statuses == seasonLeagueStatus ? 0 : statuses == seasonCupStatus ? 1 : statuses == seasonInternationalStatus ? 3 : 2] += pens;
 
 			if (status.didPlay)
 			{

@@ -86,6 +86,7 @@ namespace SoccerStrikerEngine
 		{
 			int[] played = new int[2 + cl.Length];
 			int[] goals = new int[played.Length];
+			int[] pens = new int[played.Length + 1];
 			for (int s = 0; s < seasonRecord.Count; s++)
 			{
 				SeasonRecord r = seasonRecord[s];
@@ -93,11 +94,13 @@ namespace SoccerStrikerEngine
 				{
 					played[0] += r.leagueRecord.played;
 					goals[0] += r.leagueRecord.goals;
+					pens[0] += r.pens[0];
 				}
 				if (club == 0 || r.cupRecord.teamid == club)
 				{
 					played[1] += r.cupRecord.played;
 					goals[1] += r.cupRecord.goals;
+					pens[1] += r.pens[1];
 				}
 				if (club == 0 || r.clRecord.teamid == club)
 				{
@@ -107,10 +110,12 @@ namespace SoccerStrikerEngine
 						{
 							played[2 + i] += r.clRecord.played;
 							goals[2 + i] += r.clRecord.goals;
+							pens[2 + i] += r.pens[2];
 							break;
 						}
 					}
 				}
+				pens[played.Length] += club == 0 ? r.pens[3] : 0;
 			}
 			// This season's club competition games are held by the competitions until the season's record is written.
 			if (seasonRecord.Count > 0 && seasonRecord[0].clRecord.code == string.Empty && (club == 0 || club == teamID[0]))
@@ -119,42 +124,45 @@ namespace SoccerStrikerEngine
 				{
 					played[2 + i] += cl[i].myPlayed;
 					goals[2 + i] += cl[i].myGoals;
+					pens[2 + i] += cl[i].myPlayed > 0 ? seasonRecord[0].pens[2] : 0;
 				}
 			}
-			AddRow(Localization.Get("League"), played[0], goals[0]);
-			AddRow(Localization.Get("Cup"), played[1], goals[1]);
+			AddRow(Localization.Get("League"), played[0], goals[0], pens[0]);
+			AddRow(Localization.Get("Cup"), played[1], goals[1], pens[1]);
 			for (int i = 0; i < cl.Length; i++)
 			{
 				if (played[2 + i] > 0)
 				{
-					AddRow(cl[i].TournamentName, played[2 + i], goals[2 + i]);
+					AddRow(cl[i].TournamentName, played[2 + i], goals[2 + i], pens[2 + i]);
 				}
 			}
 			int totalPlayed = 0;
 			int totalGoals = 0;
+			int totalPens = 0;
 			for (int i = 0; i < played.Length; i++)
 			{
 				totalPlayed += played[i];
 				totalGoals += goals[i];
+				totalPens += pens[i];
 			}
 			if (club == 0)
 			{
 				// His nation's games, friendlies too, are the career's games that no club record holds.
-				AddRow(Localization.Get("International"), TotalCareerGames() - totalPlayed, TotalCareerGoals() - totalGoals);
+				AddRow(Localization.Get("International"), TotalCareerGames() - totalPlayed, TotalCareerGoals() - totalGoals, pens[played.Length]);
+				totalPens += pens[played.Length];
 				totalPlayed = TotalCareerGames();
 				totalGoals = TotalCareerGoals();
 			}
-			AddRow(Localization.Get("Total"), totalPlayed, totalGoals);
+			AddRow(Localization.Get("Total"), totalPlayed, totalGoals, totalPens);
 		}
 
-		static void AddRow(string hdr, int played, int goals)
+		static void AddRow(string hdr, int played, int goals, int pens)
 		{
 			guiClubDetailHdr.Add(hdr);
 			guiClubDetailPlayed.Add(played.ToString());
 			guiClubDetailGoals.Add(goals.ToString());
 			guiClubDetailRatio.Add(played > 0 ? ((float)goals / played).ToString("0.00") : "0.00");
-			// Penalties are not counted by the season records.
-			guiClubDetailPens.Add(string.Empty);
+			guiClubDetailPens.Add(pens.ToString());
 		}
 	}
 }

@@ -281,7 +281,7 @@ public partial class SSEngine
 		}
 
 		// International friendlies come as matchType L, with an eventID of the other competitions.
-		myCareer.CountMatch(eventID >= COMPETITION_EVENTS && matchType == "L" ? "IFR" : matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0);
+		myCareer.CountMatch(eventID >= COMPETITION_EVENTS && matchType == "L" ? "IFR" : matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0, matchStatus.didPlay ? myPens : 0);
 		matchStatus.AfterMatch(injury, yc, rc);
 		allTime.Update(matchStatus, myGoals, myShots);
 		MoveCalendarOn();
