@@ -210,10 +210,10 @@ public class ViewsTests
 		league.Initialise(1, 0, 1, "Second", new int[] { 1, 2, 3, 4 });
 		int venue = 0;
 		int opp = league.Opponent(0, 1, ref venue);
-		league.PlayRound(0, 1, 3, 0, clubs);
+		league.PlayRound(0, 1, 9, 0, clubs); // a margin the other, simulated, game can't beat
 		league.PrintLeagueTable(opp, clubs, new WorldLeagues());
 		Assert.Equal("C1", Competition.guiTeam[0]);
-		Assert.Equal("+3", Competition.guiGD[0]);
+		Assert.Equal("+9", Competition.guiGD[0]);
 		Assert.Equal("C" + opp, Competition.guiTeam[3]);
 		Assert.Equal(new int[] { 0, 0, 0, 1 }, Competition.guiLeagueStyle.ToArray());
 		Assert.Equal("4", Competition.myLeaguePosition);
