@@ -113,11 +113,7 @@ public partial class SSEngine : MonoBehaviour
 		matchStatus = new MatchStatus();
 		xpBrain = new XPBrain();
 		mySkills = new StrikerSkills();
-		myCareer.JoinClub(iConf, iCountry, iLeague, offer.teamID, 0);
-		myCareer.ReSign(offer.wageOffer, offer.goalbonusGamble[goalbonusOfferIndex], offer.winbonus, offer.contract);
-		myCoins.CollectSignFee(offer.signingFee);
-		xfers.offers.Clear();
-		contracts.ClearAll();
+		JoinClub(iConf, iCountry, iLeague, offer, 0, goalbonusOfferIndex);
 		InitialiseSeason();
 		SaveGameData(automatic);
 	}
@@ -128,13 +124,18 @@ public partial class SSEngine : MonoBehaviour
 	public void Sign(int iConf, int iCountry, int internationalID, int iLeague, int offerId, int goalbonusOfferIndex)
 	{
 		Offer offer = xfers.offers[offerId];
-		myCareer.JoinClub(iConf, iCountry, iLeague, offer.teamID, offer.transferFee);
+		JoinClub(iConf, iCountry, iLeague, offer, offer.transferFee, goalbonusOfferIndex);
+		ClubChanged();
+		SaveGameData(automatic);
+	}
+
+	void JoinClub(int iConf, int iCountry, int iLeague, Offer offer, int fee, int goalbonusOfferIndex)
+	{
+		myCareer.JoinClub(iConf, iCountry, iLeague, offer.teamID, fee);
 		myCareer.ReSign(offer.wageOffer, offer.goalbonusGamble[goalbonusOfferIndex], offer.winbonus, offer.contract);
 		myCoins.CollectSignFee(offer.signingFee);
 		xfers.offers.Clear();
 		contracts.ClearAll();
-		ClubChanged();
-		SaveGameData(automatic);
 	}
 
 	public void SaveGameData(bool automatic)
