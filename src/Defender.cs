@@ -481,7 +481,7 @@ public class Defender : Player {
           TwistInPlace(GetBall.transform.position - GetCharacterController.transform.position, skills.TwistSpeed);
           Vector3 relativeBall = GetCharacterController.transform.InverseTransformPoint(GetBall.transform.position);
           relativeBall.Normalize();
-          // Once normalised, relative.z > 0.5 means the ball is within about 60 degrees of the
+          // Once normalised, relativeBall.z > 0.5 means the ball is within about 60 degrees of the
           // facing direction. The reaction also waits for Reflexes seconds, which SetSkills sets
           // to 0.
           if ((relativeBall.z > 0.5f) && (reflexesTimer > skills.Reflexes)) {

@@ -1,3 +1,4 @@
+using UnityEngine;
 namespace SoccerStrikerEngine
 {
 	/// <summary>
@@ -6,7 +7,7 @@ namespace SoccerStrikerEngine
 	/// unit forward (Shoot builds the kick from the normalized swipe), so 0.05 keeps a shot low and
 	/// 0.23 lifts it just under the bar from the edge of the box.
 	/// </summary>
-	public partial class StrikerSkills
+	public class StrikerSkills
 	{
 		// Swipes are ignored while the ball is higher than this (metres).
 		public float VolleyRange = 1.5f;
@@ -25,5 +26,17 @@ namespace SoccerStrikerEngine
 
 		// The most curl (revolutions a second) a curled shot gets.
 		public float FinesseMatch = 4.0f;
+
+		// The chances of a card and of an injury in a match. seasons is the number of seasons played
+		// (Career.seasonLeaguePlayed.Count): experience makes a card rarer and an injury likelier.
+		public bool TestDiscipline(int seasons)
+		{
+			return Random.Range(0, 100) < Mathf.Max(4, 12 - seasons);
+		}
+
+		public bool TestInjury(int seasons)
+		{
+			return Random.Range(0, 100) < Mathf.Min(10, 3 + seasons / 2);
+		}
 	}
 }

@@ -10,7 +10,7 @@ namespace SoccerStrikerEngine
 	/// and each country's leagues by level, read from Data/world and Data/clubs. UEFA countries come
 	/// strongest first: up to uefaCream they are the elite leagues, below uefaMilk the strong ones.
 	/// </summary>
-	public partial class WorldLeagues
+	public class WorldLeagues
 	{
 		public static int uefaCream;
 		public static int uefaMilk;
@@ -278,6 +278,40 @@ namespace SoccerStrikerEngine
 			if (pos == 0) return CLS;
 			if (pos == 1) return CLQ;
 			return NONE;
+		}
+
+		// This season's league and cup of the career club's country.
+		public DomesticLeague domesticLeague;
+		public DomesticCup domesticCup;
+
+		/// <summary>
+		/// Whether the cup has been drawn yet this season (its first round is drawn a round ahead).
+		/// </summary>
+		public bool CupDrawMade()
+		{
+			return domesticCup != null && domesticCup.draw.Count > 0;
+		}
+
+		/// <summary>
+		/// The club competition a final position leads to, as a line of text; clSpot is its index
+		/// in cl (the confederation's CL, or 6 for the EL), -1 for none.
+		/// </summary>
+		public string IdentifyQualification(int conf, int country, int league, int pos, int numberOfTeams, ref int clSpot, ClubCompetition[] cl)
+		{
+			switch (Qualification(conf, country, league, pos, numberOfTeams))
+			{
+			case CLS:
+				clSpot = conf;
+				return cl[conf].TournamentName + " (group stage)";
+			case CLQ:
+				clSpot = conf;
+				return cl[conf].TournamentName + " (qualifying)";
+			case EL:
+				clSpot = 6;
+				return cl[6].TournamentName;
+			}
+			clSpot = -1;
+			return string.Empty;
 		}
 	}
 }
