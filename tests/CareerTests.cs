@@ -3,7 +3,7 @@ using SoccerStrikerEngine;
 using UnityEngine;
 using Xunit;
 
-// Starting a career: the engine, the world, the nationality, the transfer offers, signing, saving and resuming.
+// Starting a career: the engine, the world, the nationality, the transfer offers and signing.
 public class CareerTests
 {
 	static SSEngine Engine()
@@ -51,10 +51,8 @@ public class CareerTests
 	}
 
 	[Fact]
-	public void SigningStartsTheCareerThatAnotherRunResumes()
+	public void SigningStartsTheCareer()
 	{
-		string dataPath;
-		int club;
 		using (HostFixture f = new HostFixture()) {
 			f.Run("scene CountryPicker", "frames 1", "call CountryPicker.ISOSelected " + England());
 			string shown = f.Run("scene ContractOffer", "frames 1", "show");
@@ -72,23 +70,16 @@ public class CareerTests
 			// The goal bonus is gambled once: the bid lands two seconds later on one of the tiers.
 			f.Run("call ContractOffer.Negotiate", "frames 20", "call ContractOffer.Bid", "frames 110");
 			Assert.True(first.gambledGoalBonus);
-			Assert.InRange(first.goalbonusOfferIndex, 0, 4);
+			Assert.Contains("ContractOffer/goalbonusLabel: " + first.goalbonusFormatted[first.goalbonusOfferIndex], f.Run("show"));
 
 			// Sign asks first; OK signs and opens the main menu.
 			Assert.Contains("CancelOKButton/message: Do you want to sign for " + first.clubname, f.Run("call ContractOffer.Sign", "show"));
 			Assert.Contains("scene: MainMenu", f.Run("call CancelOKButton/ok.OnClick", "show"));
 			Career career = Engine().myCareer;
 			Assert.True(career.HasAClub());
-			club = career.teamID[0];
-			Assert.Equal(first.teamID, club);
+			Assert.Equal(first.teamID, career.teamID[0]);
 			Assert.Equal(first.goalbonusGamble[first.goalbonusOfferIndex], career.goalBonus);
-			dataPath = f.DataPath;
-
-			// A run that starts on the same folder finds the career where it was.
-			HostSession again = new HostSession(dataPath);
-			Assert.Equal(club, Engine().myCareer.teamID[0]);
-			Assert.Equal("ENG", Engine().myCareer.myISO);
-			Assert.Equal(first.wageOffer, Engine().myCareer.wage);
+			Assert.Equal(first.wageOffer, career.wage);
 		}
 	}
 

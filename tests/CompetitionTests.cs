@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using SoccerStrikerEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -55,14 +54,15 @@ public class CompetitionTests
 	}
 
 	[Fact]
-	public void ClubFromQualifyingPlaysItsContinentalCompetitionToTheFinalBetweenItsLeagueRounds()
+	public void ClubFromQualifyingPlaysItsContinentalCompetitionBetweenItsLeagueRoundsAndWinningTheFinalAddsAnHonourAndXP()
 	{
 		using (HostFixture f = new HostFixture()) {
 			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 2); }); // third: qualifying
 			int me = Engine.myCareer.teamID[0];
 			List<string> types = new List<string>();
 			List<string[]> cl = new List<string[]>();
-			for (string[] p = Play(f, 2, 1); p[6] != "Final" || p[5] != "CL"; p = Play(f, 2, 1)) {
+			int xp = Engine.xpBrain.xp;
+			for (string[] p = Play(f, 2, 1); p[6] != "Final" || p[5] != "CL"; xp = Engine.xpBrain.xp, p = Play(f, 2, 1)) {
 				types.Add(p[5]);
 				if (p[5] == "CL") cl.Add(p);
 			}
@@ -73,6 +73,8 @@ public class CompetitionTests
 			Assert.True(types.IndexOf("CL") < types.LastIndexOf("L") && types.IndexOf("L") < types.LastIndexOf("CL"));
 			Assert.Equal("2", PlayerPrefs.GetString("PlayMatchParameters").Split(';')[11]); // the final at a neutral venue
 			Assert.Equal(me, Engine.cl[1].winner);
+			Assert.Equal(xp + (Engine.matchStatus.didPlay ? 250 : 0), Engine.xpBrain.xp);
+			Assert.True(Engine.myHonours.honours.Exists(delegate (Honour h) { return h.title == "UEFA Champions Cup" && h.teamid == me && !h.international; }));
 			// the other ties were played: every qualifying tie, every group table, the other competitions' finals
 			ClubCompetition uefa = Engine.cl[1];
 			for (int i = 0; i < uefa.qTeams[0].Length; i++) Assert.True(uefa.qGoals[0][i][1] >= 0);
@@ -145,45 +147,6 @@ public class CompetitionTests
 			friendlies.PrintInternationalFriendlyResults(Engine.internationalTeams);
 			Assert.Equal(new string[] { "3-1", "3-1", "3-1", "3-1" }, IntFriendly.guiIntFriendlyResult.GetRange(0, 4).ToArray());
 			Assert.Equal("(4)", IntFriendly.guiIntFriendlyMyGoals[4]);
-		}
-	}
-
-	static string Saved(ClubCompetition c)
-	{
-		StreamWriter w = new StreamWriter(new MemoryStream());
-		c.SaveData(w);
-		w.Flush();
-		w.BaseStream.Position = 0;
-		return new StreamReader(w.BaseStream).ReadToEnd();
-	}
-
-	[Fact]
-	public void WinningAFinalAddsAnHonourAndXPAndEverythingResumes()
-	{
-		using (HostFixture f = new HostFixture()) {
-			NewCareer(f, ENGLAND, delegate { return TopClub("ENG", 0); });
-			int me = Engine.myCareer.teamID[0];
-			string[] p;
-			int xp;
-			do {
-				xp = Engine.xpBrain.xp;
-				p = Play(f, 2, 1);
-			} while (p[5] != "CL" || p[6] != "Final");
-			Assert.Equal(xp + (Engine.matchStatus.didPlay ? 250 : 0), Engine.xpBrain.xp);
-			Assert.True(Engine.myHonours.honours.Exists(delegate (Honour h) { return h.title == "UEFA Champions Cup" && h.teamid == me && !h.international; }));
-			Engine.SaveGameData(true);
-			string cl = Saved(Engine.cl[1]);
-			int[] table = (int[])Engine.interContinental[1].leagueTableQ[0][0].Clone();
-			int friendliesPlayed = Engine.intFriendly.gameWeekF;
-			int honours = Engine.myHonours.honours.Count;
-			string next = Play(f, 2, 1)[21];
-
-			new HostSession(f.DataPath);
-			Assert.Equal(cl, Saved(Engine.cl[1]));
-			Assert.Equal(table, Engine.interContinental[1].leagueTableQ[0][0]);
-			Assert.Equal(friendliesPlayed, Engine.intFriendly.gameWeekF);
-			Assert.Equal(honours, Engine.myHonours.honours.Count);
-			Assert.Equal(next, Play(f, 2, 1)[21]);
 		}
 	}
 

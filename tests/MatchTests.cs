@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using SoccerStrikerEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -169,6 +170,14 @@ public class MatchTests
 		}
 	}
 
+	// The saved game: every .dat file, in a fixed order.
+	static string Saves(HostFixture f)
+	{
+		string[] files = Directory.GetFiles(f.DataPath, "*.dat");
+		System.Array.Sort(files);
+		return string.Join("\n", System.Array.ConvertAll(files, File.ReadAllText));
+	}
+
 	[Fact]
 	public void TheEndOfTheMatchRecordsTheResultSavesItAndOpensTheResults()
 	{
@@ -176,7 +185,7 @@ public class MatchTests
 			StartCareer(f);
 			f.Run("call SSEngine.PlayNextFixture", "frames 30", "swipe 960 300 960 300 20");
 			bool played = Engine().matchStatus.didPlay;
-			string fixture = PlayerPrefs.GetString("PlayMatchParameters");
+			string saved = Saves(f);
 			int goals = 0;
 			for (int i = 0; i < 300 && SceneManager.GetActiveScene().name == "PlayMatch"; i++) {
 				goals = Match().MyGoals;
@@ -186,12 +195,7 @@ public class MatchTests
 			Assert.Contains(SceneManager.GetActiveScene().name, new string[] { "Results", "MainMenu" });
 			Assert.Contains("Goals " + goals + ", Shots ", PlayerPrefs.GetString("MatchResult"));
 			Assert.Equal(played ? goals : 0, Engine().myCareer.TotalCareerGoals());
-
-			// The career was saved with the match played: it goes on to the next fixture.
-			new HostSession(f.DataPath);
-			Assert.Equal(played ? goals : 0, Engine().myCareer.TotalCareerGoals());
-			f.Run("call SSEngine.PlayNextFixture");
-			Assert.NotEqual(fixture, PlayerPrefs.GetString("PlayMatchParameters"));
+			Assert.NotEqual(saved, Saves(f)); // saved with the match played
 		}
 	}
 

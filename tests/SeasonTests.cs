@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using SoccerStrikerEngine;
 using UnityEngine;
 using Xunit;
@@ -143,6 +144,16 @@ public class SeasonTests
 		}
 	}
 
+	static string Saved(ClubCompetition c)
+	{
+		StreamWriter w = new StreamWriter(new MemoryStream());
+		c.SaveData(w);
+		w.Flush();
+		w.BaseStream.Position = 0;
+		return new StreamReader(w.BaseStream).ReadToEnd();
+	}
+
+	// The one test of saving and resuming: the career, the season and the other competitions.
 	[Fact]
 	public void TheCareerIsSavedAfterEachMatchAndResumesWhereItStopped()
 	{
@@ -157,6 +168,10 @@ public class SeasonTests
 			int[] points = engine.worldLeagues.domesticLeague.points;
 			int goals = engine.myCareer.TotalCareerGoals();
 			int games = engine.myCareer.seasonLeagueStatus[0].Count + engine.myCareer.seasonCupStatus[0].Count;
+			string cl = Saved(engine.cl[1]);
+			int[] table = (int[])engine.interContinental[1].leagueTableQ[0][0].Clone();
+			int friendliesPlayed = engine.intFriendly.gameWeekF;
+			int honours = engine.myHonours.honours.Count;
 
 			new HostSession(f.DataPath);
 			SSEngine again = Engine();
@@ -166,6 +181,10 @@ public class SeasonTests
 			Assert.Equal(3, games);
 			Assert.Equal(games, again.myCareer.seasonLeagueStatus[0].Count + again.myCareer.seasonCupStatus[0].Count);
 			Assert.Equal(4, again.matchStatus.yellowCards);
+			Assert.Equal(cl, Saved(again.cl[1]));
+			Assert.Equal(table, again.interContinental[1].leagueTableQ[0][0]);
+			Assert.Equal(friendliesPlayed, again.intFriendly.gameWeekF);
+			Assert.Equal(honours, again.myHonours.honours.Count);
 			again.matchStatus.form = 10;
 			string[] resumed = NextDomestic(f);
 			Assert.Equal(new string[] { next[2], next[5], next[21] }, new string[] { resumed[2], resumed[5], resumed[21] });
@@ -232,6 +251,11 @@ public class SeasonTests
 		for (int i = 0; i < 8; i += 2) {
 			if (five.draw[0][i + 1] == 0) Assert.Contains(five.draw[0][i], five.draw[1]);
 		}
+		// The cup view lists the rounds drawn, the latest first, and leaves out the byes: one tie in the first round.
+		five.PrintCupResults(clubs);
+		Assert.Equal(new int[] { 2, 1 }, Competition.guiKOGames.ToArray());
+		Assert.Equal(new string[] { "v", "v" }, Competition.guiKOAggResult.GetRange(0, 2).ToArray());
+		Assert.NotEqual("v", Competition.guiKOAggResult[2]);
 		five.PlayRound(-1, 0, 0, 0, 0, clubs);
 		five.Draw();
 		five.PlayRound(-1, 0, 0, 0, 0, clubs);

@@ -191,19 +191,21 @@ public class ViewsTests
 		Assert.True(cup.PrintTable(1, 1, clubs, licence));
 		Assert.Equal(4, Competition.guiTeam.Count);
 
-		for (int d = 0; d < 8; d++) cup.PlayDate(clubs, 0, false, 0, 0, 0, 0); // the groups, then the semi-finals
+		for (int d = 0; d < 6; d++) cup.PlayDate(clubs, 0, false, 0, 0, 0, 0); // the groups
+		int semi = cup.koTeams[0][0];
+		cup.PlayDate(clubs, semi, true, 1, 1, 0, 0);
+		cup.PlayDate(clubs, semi, true, 1, 1, 4, 3); // level, one away goal each: penalties
 		cup.PrintKO(clubs);
 		Assert.Equal(new string[] { Localization.Get("Final"), Localization.Get("SemiFinal") }, Competition.guiKORoundName.ToArray());
 		Assert.Equal(new int[] { 1, 2 }, Competition.guiKOGames.ToArray());
-		Assert.Equal("v", Competition.guiKOAggResult[0]);
-		for (int t = 1; t < 3; t++) {
-			string[] score = Competition.guiKOAggResult[t].Split('-');
-			if (Competition.guiKOPens[t] != string.Empty) Assert.Equal(score[0], score[1]); // penalties only after a level tie
-		}
+		Assert.Equal(new string[] { "v", "2-2" }, Competition.guiKOAggResult.GetRange(0, 2).ToArray());
+		Assert.Equal(string.Empty, Competition.guiKOPens[0]);
+		Assert.Equal("4-3", Competition.guiKOPens[1]);
+		Assert.Equal(semi, cup.koTeams[1][0]);
 	}
 
 	[Fact]
-	public void LeagueTableRanksByPointsThenGoalDifferenceAndCupViewLeavesOutByes()
+	public void LeagueTableRanksByPointsThenGoalDifference()
 	{
 		List<Club> clubs = Clubs(6);
 		DomesticLeague league = new DomesticLeague();
@@ -218,15 +220,5 @@ public class ViewsTests
 		Assert.Equal(new int[] { 0, 0, 0, 1 }, Competition.guiLeagueStyle.ToArray());
 		Assert.Equal("4", Competition.myLeaguePosition);
 		Assert.All(Competition.guiQualification, delegate (string q) { Assert.Equal(string.Empty, q); }); // not a top league
-
-		DomesticCup cup = new DomesticCup();
-		cup.Initialise(1, 0, "Cup", new List<int> { 1, 2, 3, 4, 5 });
-		cup.Draw();
-		cup.PlayRound(0, 0, 0, 0, 0, clubs);
-		cup.Draw();
-		cup.PrintCupResults(clubs);
-		Assert.Equal(new int[] { 2, 1 }, Competition.guiKOGames.ToArray()); // 8 slots, 3 byes: one tie in the first round
-		Assert.Equal(new string[] { "v", "v" }, Competition.guiKOAggResult.GetRange(0, 2).ToArray());
-		Assert.NotEqual("v", Competition.guiKOAggResult[2]);
 	}
 }
