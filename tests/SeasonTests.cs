@@ -73,6 +73,8 @@ public class SeasonTests
 			Assert.True(engine.matchStatus.isStarter);
 
 			int goals = engine.myCareer.TotalCareerGoals();
+			int coins = engine.myCoins.GetCoins;
+			engine.myCareer.goalBonus = 500;
 			f.Run(Result(p, 3, 1, 2));
 			DomesticLeague league = engine.worldLeagues.domesticLeague;
 			int me = league.teams.IndexOf(club);
@@ -81,6 +83,8 @@ public class SeasonTests
 			Assert.All(league.played, delegate (int played) { Assert.Equal(1, played); });
 			Assert.Equal(4, SSEngine.guiResult.Count);
 			Assert.Equal(goals + 2, engine.myCareer.TotalCareerGoals());
+			// His two goals earn twice his goal bonus, saved at once.
+			Assert.Equal(coins + 1000, PlayerPrefs.GetInt("MyCoins"));
 			Assert.Equal(1, engine.myCareer.seasonLeaguePlayed[0]);
 			Assert.Equal(new List<int> { MatchStatus.STARTED }, engine.myCareer.seasonLeagueStatus[0]);
 			Assert.Equal(1, engine.myCareer.seasonRecord[0].leagueRecord.played);

@@ -948,7 +948,8 @@ public class SSEngine : MonoBehaviour
 	/// The result of the career's match, as PlayMatch reports it: recorded in its competition,
 	/// with the rest of that round played; then the season's statistics, cards, bans and
 	/// injuries, and the calendar moved on to the next fixture. rc is the length of a red card's
-	/// ban. Fills guiTeam1/guiTeam2/guiResult with the round's results.
+	/// ban. Fills guiTeam1/guiTeam2/guiResult with the round's results. Each goal he scored
+	/// earns his goal bonus in coins.
 	/// </summary>
 	public void ProcessResult(int eventID, string matchType, int scored, int conceded, int pens, int oppPens, int myGoals, int myShots,
 	                          int myPens, int myPensTaken, int mins, bool injury, int yc, int rc, int oppStrength)
@@ -1002,6 +1003,7 @@ public class SSEngine : MonoBehaviour
 
 		// International friendlies come as matchType L, with an eventID of the other competitions.
 		myCareer.CountMatch(eventID >= COMPETITION_EVENTS && matchType == "L" ? "IFR" : matchType, matchStatus, goals, matchStatus.didPlay ? myShots : 0, matchStatus.didPlay ? myPens : 0);
+		myCoins.CollectCoins(goals * myCareer.goalBonus);
 		matchStatus.AfterMatch(injury, yc, rc);
 		allTime.Update(matchStatus, myGoals, myShots);
 		MoveCalendarOn();
