@@ -65,6 +65,10 @@ public class HostSession
 		if (w.Count == 0) return;
 		switch (w[0]) {
 		case "scene":
+			if (Array.IndexOf(Scenes.MenuViews, w[1]) >= 0) {
+				Console.WriteLine(w[1] + " opens from CompetitionMenu");
+				break;
+			}
 			SceneManager.LoadScene(w[1]);
 			Settle();
 			break;

@@ -77,7 +77,12 @@ public class CoinPotViewcontroller : MonoBehaviour {
 	}
 
 	public void onClickTapCoins() {
-
+		if (GetStore.CheckDisplayIAP()) {
+			coinVC = (GameObject)Instantiate(Resources.Load ("Prefabs/IAP/CoinIAPViewcontroller"));
+			coinVC.name = "CoinIAPViewcontroller";
+		} else {
+			UserMessage ("Google Play", "Problem purchasing, please recheck setting.", "Textures/dropped");
+		}
 	}
 
 	enum Result {

@@ -31,17 +31,17 @@ public class FCSStore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// False when the product can't be offered; otherwise billing's answer has been reported to
-	/// the caller.
+	/// True when the purchase can't be handed to billing (no product information); false once
+	/// billing's answer has been reported to the caller.
 	/// </summary>
 	public bool TryPurchaseProduct(string productId, GameObject caller) {
 		if (!CheckDisplayIAP() || GetProductInformation(productId) == null)
-			return false;
+			return true;
 
 		string error = GoogleBilling.Purchase(productId);
 		if (error != null) {
 			caller.SendMessage("TransactionFailed", error);
-			return true;
+			return false;
 		}
 
 		SSEngine engine = GameObject.Find("SSEngine").GetComponent<SSEngine>();
@@ -50,6 +50,6 @@ public class FCSStore : MonoBehaviour {
 		else
 			engine.myCoins.PurchaseCoinPack(packCoins[System.Array.IndexOf(productIdentifiers, productId)]);
 		caller.SendMessage("TransactionComplete");
-		return true;
+		return false;
 	}
 }

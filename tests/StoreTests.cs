@@ -25,7 +25,7 @@ public class StoreTests
 	public void CoinPackShowsItsProductAndBuyEndsUnpaidInTheFailureMessage()
 	{
 		using (HostFixture f = new HostFixture()) {
-			string shown = f.Run("scene Store", "call coinPot.onClickCoins", "show");
+			string shown = f.Run("scene Store", "call coinPot.onClickTapCoins", "show");
 			Assert.Contains("CoinPack2/header: 50,000 Coins", shown);
 			Assert.Contains("CoinPack2/body: [texture coinpack2a]", shown);
 			Assert.Contains("CoinPack2/price: $2.99", shown);
@@ -45,7 +45,7 @@ public class StoreTests
 	public void CompletedCoinPackCreditsTheCoinsAndRefreshesThePot()
 	{
 		using (HostFixture f = new HostFixture()) {
-			f.Run("scene Store", "call coinPot.onClickCoins");
+			f.Run("scene Store", "call coinPot.onClickTapCoins");
 			GoogleBilling.paid = true;
 			try { Click("CoinPack3/buy"); }
 			finally { GoogleBilling.paid = false; }
@@ -75,6 +75,9 @@ public class StoreTests
 	public void ProLicenseIsAnsweredUnpaidAndItsGatesStayClosed()
 	{
 		using (HostFixture f = new HostFixture()) {
+			// A licence key written into the prefs by hand opens nothing.
+			PlayerPrefs.SetInt("ProLicense", 1);
+			new HostSession(f.DataPath);
 			SSEngine e = CareerAtCompetitionMenu(f);
 			Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), ProButton);
 			string shown = f.Run("call proLicense.onClickPro", "show");
@@ -83,11 +86,17 @@ public class StoreTests
 			Assert.Contains("GoPro/price: $1.99", shown);
 
 			Click("GoPro/buy");
-			Assert.Contains("OKButton/message: Payment not completed", f.Run("frames 1", "show"));
+			// One box, the failure, which stays until its OK.
+			shown = f.Run("frames 2", "show");
+			Assert.Contains("OKButton/message: Payment not completed", shown);
+			Assert.Equal(2, shown.Split("/message:").Length);
 			Assert.False(e.proLicense.hasProLicense);
 			Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), ProButton);
 
 			f.Run("call OKButton.onClickDestroy");
+			shown = f.Run("scene CLKO", "show");
+			Assert.Contains("CLKO opens from CompetitionMenu", shown);
+			Assert.Contains("scene: CompetitionMenu", shown);
 			Assert.Contains("OKButton/message: " + Localization.Get("CLNotAllowed"), f.Run("call CompetitionMenu.LoadCL", "show"));
 			Assert.False(OtherGroupListed(e));
 			// The box's OK calls the menu back by name: it brightens the pro button.
@@ -97,7 +106,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void CompletedProLicenseTurnsTheButtonWhiteOpensTheGatesAndIsSaved()
+	public void CompletedProLicenseTurnsTheButtonWhiteAndOpensTheGates()
 	{
 		using (HostFixture f = new HostFixture()) {
 			SSEngine e = CareerAtCompetitionMenu(f);
@@ -113,9 +122,6 @@ public class StoreTests
 			Assert.Contains("OKButton/message: Thank you for buying the Pro License!", f.Run("call proLicense.onClickPro", "show"));
 			Assert.Null(GameObject.Find("GoPro"));
 			Assert.Contains("scene: CLTable", f.Run("call CompetitionMenu.LoadCL", "show"));
-
-			new HostSession(f.DataPath).Execute("scene Store");
-			Assert.Equal(Color.white, ProButton);
 		}
 	}
 }

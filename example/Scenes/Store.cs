@@ -3,7 +3,7 @@ using UnityEngine;
 static partial class Scenes
 {
 	// The store object, the shared panel and message boxes, the pro licence banner and the coin packs, and a "Store" scene
-	// standing in for the menus (not in src) that hold the coin pot and the pro licence button and open the coin packs.
+	// standing in for the menus (not in src) that hold the coin pot and the pro licence button.
 	static void Register_Store()
 	{
 		StandIn.RegisterPrefab("Data/Store", delegate { return Build.Obj("Store", typeof(FCSStore)); });
@@ -49,7 +49,7 @@ static partial class Scenes
 		StandIn.RegisterScene("Store", delegate {
 			if (!GameObject.Find("SSEngine"))
 				Object.Instantiate(Resources.Load("Data/SSEngine")).name = "SSEngine";
-			GameObject pot = Build.Obj("coinPot", typeof(CoinPotViewcontroller), typeof(StoreMenu));
+			GameObject pot = Build.Obj("coinPot", typeof(CoinPotViewcontroller));
 			Build.Child(pot, "coins", typeof(UILabel));
 			Build.Obj("proLicense", typeof(UIButton), typeof(proLicenseViewController));
 		});
@@ -62,14 +62,5 @@ static partial class Scenes
 		Build.Child(item, "price", typeof(UILabel));
 		Build.Child(item, "buy", typeof(UIButton));
 		return item;
-	}
-}
-
-// The menu's part that src lacks: a tap on the coin pot opens the coin packs.
-public class StoreMenu : MonoBehaviour
-{
-	public void onClickCoins()
-	{
-		Object.Instantiate(Resources.Load("Prefabs/IAP/CoinIAPViewcontroller")).name = "CoinIAPViewcontroller";
 	}
 }

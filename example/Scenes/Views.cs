@@ -3,6 +3,9 @@ using UnityEngine;
 
 static partial class Scenes
 {
+	// The views that CompetitionMenu opens after its checks: the host's scene command opens none of them.
+	public static readonly string[] MenuViews = { "LeagueTable", "Cup", "CLQuals", "CLTable", "CLKO", "ICQualifierTable", "ICTournamentTable", "ICTournamentKO", "IntFriendly" };
+
 	// The competition views the trophy menu opens, the Results list after a match, the career screens (status with the
 	// national flag, club history, trophy cabinet), their row prefabs, and the league and cup trophies.
 	static void Register_Views()

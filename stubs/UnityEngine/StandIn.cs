@@ -57,6 +57,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			// What a call between frames destroyed goes first, as at the end of the frame that took the tap.
+			DestroyDue();
 			frame++;
 			Time.Advance();
 			List<MonoBehaviour> live = new List<MonoBehaviour>();
@@ -77,7 +79,7 @@ namespace UnityEngine
 			Settle();
 		}
 
-		// Destroys every object (DontDestroyOnLoad ones too), with OnDisable and OnDestroy as when the player quits; clears input and time.
+		// Destroys every object (DontDestroyOnLoad ones too), with OnDisable and OnDestroy as when the player quits; clears input, time and billing's purchases.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
@@ -87,6 +89,7 @@ namespace UnityEngine
 			doomed.Clear();
 			Resources.loaded.Clear();
 			PlayerPrefs.file = null;
+			Prime31.GoogleBilling.bought.Clear();
 			pendingScene = null;
 			activeScene = "";
 			building = templating = frame = 0;
@@ -105,12 +108,7 @@ namespace UnityEngine
 		// Runs the due destroys and opens a pending scene: the end of a frame.
 		static void Settle()
 		{
-			for (int i = 0; i < doomed.Count; i++)
-				if (doomed[i].Value <= Time.time) {
-					Object o = doomed[i].Key;
-					doomed.RemoveAt(i--);
-					DestroyNow(o);
-				}
+			DestroyDue();
 			if (pendingScene == null) return;
 			string name = pendingScene;
 			pendingScene = null;
@@ -120,6 +118,16 @@ namespace UnityEngine
 			opened++;
 			Action build;
 			if (scenes.TryGetValue(name, out build)) Build(delegate { build(); return null; });
+		}
+
+		static void DestroyDue()
+		{
+			for (int i = 0; i < doomed.Count; i++)
+				if (doomed[i].Value <= Time.time) {
+					Object o = doomed[i].Key;
+					doomed.RemoveAt(i--);
+					DestroyNow(o);
+				}
 		}
 
 		internal static void DestroyLater(Object o, float delay) { doomed.Add(new KeyValuePair<Object, float>(o, Time.time + delay)); }
