@@ -76,7 +76,8 @@ public class HostSession
 			StandIn.Frames(int.Parse(w[1]));
 			break;
 		case "swipe":
-			Swipe(new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4])), int.Parse(w[5]));
+			Vector2 a = new Vector2(F(w[1]), F(w[2])), b = new Vector2(F(w[3]), F(w[4]));
+			Swipe(a, w.Count > 7 ? new Vector2(F(w[6]), F(w[7])) : new Vector2((a.x + b.x) / 2, (a.y + b.y) / 2), b, int.Parse(w[5]));
 			break;
 		case "show":
 			Show();
@@ -124,15 +125,17 @@ public class HostSession
 		throw new ArgumentException("no method " + name + " with " + args.Count + " argument(s) on " + path);
 	}
 
-	// One touch from a to b over ms milliseconds of wall time, a frame at each step.
-	static void Swipe(Vector2 a, Vector2 b, int ms)
+	// One touch from a, straight to m, then straight to b, over ms milliseconds of wall time, a frame at each step.
+	static void Swipe(Vector2 a, Vector2 m, Vector2 b, int ms)
 	{
 		const int steps = 6;
 		Vector2 last = a;
 		for (int i = 0; i <= steps; i++) {
 			if (i > 0) Thread.Sleep(ms / steps);
-			float k = (float)i / steps;
-			Vector2 p = new Vector2(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k);
+			float k = (float)i * 2 / steps;
+			Vector2 from = k <= 1 ? a : m, to = k <= 1 ? m : b;
+			if (k > 1) k -= 1;
+			Vector2 p = new Vector2(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k);
 			Touch t = new Touch();
 			t.position = p;
 			t.deltaPosition = p - last;

@@ -33,7 +33,7 @@ public class EndOfSeason : MonoBehaviour
 
     void BuildTable()
     {
-        competition.text = Localization.Get("EndOfSeason");
+        competition.text = SceneManager.GetActiveScene().name == "Results" ? SSEngine.guiCompetitionName : Localization.Get("EndOfSeason");
         // guiTeam1 and guiTeam2 must hold at least guiResult.Count entries.
         table = new GameObject[SSEngine.guiResult.Count];
         for (int i = 0; i < table.Length; i++)

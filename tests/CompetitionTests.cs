@@ -169,6 +169,10 @@ public class CompetitionTests
 				xp = Engine.xpBrain.xp;
 				p = Play(f, 2, 1);
 			} while (p[5] != "CL" || p[6] != "Final");
+			// the final reported again is refused: it is not counted twice
+			int clGames = Engine.myCareer.seasonCLStatus[0].Count;
+			Assert.Contains(" reported, ", f.Run("call SSEngine.ProcessResult " + p[21] + " CL 2 1 0 0 1 3 0 0 90 False 0 0 " + p[3]));
+			Assert.Equal(clGames, Engine.myCareer.seasonCLStatus[0].Count);
 			Assert.Equal(xp + (Engine.matchStatus.didPlay ? 250 : 0), Engine.xpBrain.xp);
 			Assert.True(Engine.myHonours.honours.Exists(delegate (Honour h) { return h.title == "UEFA Champions Cup" && h.teamid == me && !h.international; }));
 			Engine.SaveGameData(true);

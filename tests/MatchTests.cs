@@ -72,6 +72,18 @@ public class MatchTests
 		return string.Format(CultureInfo.InvariantCulture, "swipe {0} {1} {2} {3} 12", sx, y, sx + 600f * d.x, y + 600f * d.y);
 	}
 
+	// How far the ball just kicked turns aside from its line: its sideways move over frames 10 to 20, less the one its
+	// heading over the first ten frames gives.
+	static float Curl(HostFixture f)
+	{
+		Transform ball = GameObject.Find("soccer_ball").transform;
+		Vector3 a = ball.position;
+		f.Run("frames 10");
+		Vector3 b = ball.position;
+		f.Run("frames 10");
+		return ball.position.x - b.x - (b.x - a.x) * (ball.position.z - b.z) / (b.z - a.z);
+	}
+
 	// A chance now, in the minute the clock shows, near enough to reach the goal in the air: the pass that would bring a
 	// through ball on from 30 m needs Unity's physics, so it stays where it starts.
 	static void Chance(HostFixture f)
@@ -100,6 +112,8 @@ public class MatchTests
 			Assert.Equal(Match().Scored, Match().Conceded);
 			string home = shown.Substring(shown.IndexOf("homeTeamScoreLabel: ")).Split('\n')[0];
 			Assert.Equal(home.Replace("home", "away"), shown.Substring(shown.IndexOf("awayTeamScoreLabel: ")).Split('\n')[0]);
+			// The paused match's speed button, at the slowest speed, moves on to the quickest.
+			Assert.Contains("_PlayMatch/speedButton/speedButtonText: >>>>", f.Run("call _PlayMatch.PauseMatch", "call _PlayMatch.onClickSpeed", "show"));
 		}
 	}
 
@@ -132,10 +146,25 @@ public class MatchTests
 
 			f.Run("frames 600");
 			Chance(f);
-			f.Run(SwipeAt(9f), "frames 120");
+			f.Run(SwipeAt(9f));
+			Assert.Equal(0f, Curl(f), 2);
+			f.Run("frames 100");
 			Assert.False(GoalDetection.goalScored);
 			Assert.True(Ball.outOfPlay, Ball.ballState + " " + GameObject.Find("soccer_ball").transform.position);
 			Assert.Equal(1, Match().MyGoals);
+		}
+	}
+
+	[Fact]
+	public void ASwipeBentOnItsWayCurlsTheShot()
+	{
+		using (HostFixture f = new HostFixture()) {
+			StartCareer(f);
+			Open(f, "L", 0, 5, true, 0);
+			Chance(f);
+			// It bends to the right, and so does the ball.
+			f.Run("swipe 1108 226 813 748 12 900 400");
+			Assert.InRange(Curl(f), 0.1f, 2f);
 		}
 	}
 

@@ -102,8 +102,9 @@ public class ViewsTests
 		using (HostFixture f = new HostFixture()) {
 			NewCareer(f, 5);
 			string me = Engine.clubs[Engine.myCareer.teamID[0]].Clubname;
-			Play(f);
+			PlayUntil(f, "L", "Round");
 			string shown = f.Run("scene Results", "show");
+			Assert.Contains("Results/competition: " + PlayerPrefs.GetString("PlayMatchParameters").Split(';')[20], shown); // the league's round
 			Assert.Matches("Results/[^/]+/team[12]: " + me, shown);
 			Assert.Equal(SSEngine.guiResult.Count, shown.Split("/result: ").Length - 1);
 			while (Play(f) != null) {}

@@ -60,7 +60,7 @@ static partial class Scenes
 		pm.prematchSubType = Label(pm.prematchInfo, "prematchSubType");
 		pm.prematchTeams = Label(pm.prematchInfo, "prematchTeams");
 		pm.speedButton = Build.Child(go, "speedButton");
-		Build.Child(pm.speedButton, "Label", typeof(UILabel));
+		pm.speedButtonText = Label(pm.speedButton, "speedButtonText");
 		pm.goalCardButton = Build.Child(go, "goalCardButton", typeof(UIButton));
 		pm.screenFader = Build.Child(go, "screenFader", typeof(Fader));
 		pm.goalIcons = new UITexture[5];

@@ -524,10 +524,6 @@ public class SSEngine : MonoBehaviour
 	void ProcessCompetitionResult(int eventID, int scored, int conceded, int pens, int oppPens, int myGoals, int myShots, int myPens, int myPensTaken)
 	{
 		int idx = eventID - COMPETITION_EVENTS;
-		if (idx < compDateIdx || idx >= compDateKind.Count)
-		{
-			return;
-		}
 		PlayCompetitionDate(idx, true, scored, conceded, pens, oppPens, myGoals, myShots, myPens, myPensTaken);
 		compDateIdx = idx + 1;
 	}
@@ -961,6 +957,11 @@ public class SSEngine : MonoBehaviour
 
 		if (eventID >= COMPETITION_EVENTS)
 		{
+			if (eventID - COMPETITION_EVENTS < compDateIdx || eventID - COMPETITION_EVENTS >= compDateKind.Count)
+			{
+				D.error("SSEngine: competition date " + (eventID - COMPETITION_EVENTS) + " reported, date " + compDateIdx + " is next");
+				return;
+			}
 			ProcessCompetitionResult(eventID, scored, conceded, pens, oppPens, myGoals, myShots, myPens, myPensTaken);
 		}
 		else if (matchType == "C")
