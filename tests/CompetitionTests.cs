@@ -71,10 +71,15 @@ public class CompetitionTests
 			Assert.Equal(new string[] { "2", "1" }, new string[] { cl[1][8], cl[1][9] }); // second leg carries the first
 			Assert.Equal(Engine.clubs[me].Clubname, cl[0][0]);
 			Assert.True(types.IndexOf("CL") < types.LastIndexOf("L") && types.IndexOf("L") < types.LastIndexOf("CL"));
-			Assert.Equal("2", PlayerPrefs.GetString("PlayMatchParameters").Split(';')[11]); // the final at a neutral venue
+			string[] final = PlayerPrefs.GetString("PlayMatchParameters").Split(';');
+			Assert.Equal("2", final[11]); // the final at a neutral venue
 			Assert.Equal(me, Engine.cl[1].winner);
 			Assert.Equal(xp + (Engine.matchStatus.didPlay ? 250 : 0), Engine.xpBrain.xp);
 			Assert.True(Engine.myHonours.honours.Exists(delegate (Honour h) { return h.title == "UEFA Champions Cup" && h.teamid == me && !h.international; }));
+			// the final reported again is refused: it is not counted twice
+			int clGames = Engine.myCareer.seasonCLStatus[0].Count;
+			Assert.Contains(" reported, ", f.Run("call SSEngine.ProcessResult " + final[21] + " CL 2 1 0 0 1 3 0 0 90 False 0 0 " + final[3]));
+			Assert.Equal(clGames, Engine.myCareer.seasonCLStatus[0].Count);
 			// the other ties were played: every qualifying tie, every group table, the other competitions' finals
 			ClubCompetition uefa = Engine.cl[1];
 			for (int i = 0; i < uefa.qTeams[0].Length; i++) Assert.True(uefa.qGoals[0][i][1] >= 0);
