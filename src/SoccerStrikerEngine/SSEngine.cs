@@ -958,9 +958,10 @@ public class SSEngine : MonoBehaviour
 
 		if (eventID >= COMPETITION_EVENTS)
 		{
-			if (eventID - COMPETITION_EVENTS < compDateIdx || eventID - COMPETITION_EVENTS >= compDateKind.Count)
+			int date = eventID - COMPETITION_EVENTS;
+			if (date < compDateIdx || date >= compDateKind.Count)
 			{
-				D.error("SSEngine: competition date " + (eventID - COMPETITION_EVENTS) + " reported, date " + compDateIdx + " is next");
+				D.error("SSEngine: competition date " + date + " reported, date " + compDateIdx + " is next");
 				return;
 			}
 			ProcessCompetitionResult(eventID, scored, conceded, pens, oppPens, myGoals, myShots, myPens, myPensTaken);
