@@ -60,6 +60,10 @@ public class ContractOffer : MonoBehaviour
 
     void Start()
     {
+        if (!ssEngine)
+        {
+            return;
+        }
         if(PlayerPrefs.HasKey("OfferID"))
         {
             offerId = PlayerPrefs.GetInt("OfferID");
@@ -271,7 +275,7 @@ public class ContractOffer : MonoBehaviour
         // The offer is marked as gambled when the bid is made, before the result is applied two
         // seconds later.
         GetEngine.xfers.offers[offerId].gambledGoalBonus = true;
-        goalbonusLabel.text = GetEngine.xfers.offers[offerId].goalbonusFormatted[GetEngine.xfers.offers[offerId].goalbonusOfferIndex];
+        goalbonusLabel.text = GetEngine.xfers.offers[offerId].goalbonusFormatted[highlight] + Localization.Get("coins");
     }
 
     SSEngine GetEngine
@@ -336,7 +340,7 @@ public class ContractOffer : MonoBehaviour
                     {
                         D.error(e.ToString());
                     }
-                    goalbonusLabel.text = GetEngine.xfers.offers[offerId].goalbonusFormatted[GetEngine.xfers.offers[offerId].goalbonusOfferIndex];
+                    goalbonusLabel.text = GetEngine.xfers.offers[offerId].goalbonusFormatted[GetEngine.xfers.offers[offerId].goalbonusOfferIndex] + Localization.Get("coins");
                     contractPlate.SetActive(true);
                     negotiate.SetActive(false);
                     bidPressed = false;

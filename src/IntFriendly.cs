@@ -71,13 +71,13 @@ public class IntFriendly
 		int minStrength = myStrength - 1;
 		int maxStrength = myStrength + 1;
 		
-		// Each pass adds every team in the window again, so the same team can appear more than
-		// once and be drawn twice. If fewer than four other teams exist, this loop never ends.
+		// A team already found is not added again, so no opponent can be drawn twice. If fewer
+		// than four other teams exist, this loop never ends.
 		while (potentialOpponents.Count < 4)
 		{ 
 			for (int i = 0; i < internationalTeams.Count; i++)
 			{ 
-				if (internationalTeams[i].Strength >= minStrength && internationalTeams[i].Strength <= maxStrength && intID != internationalTeams[i].internationalID)
+				if (internationalTeams[i].Strength >= minStrength && internationalTeams[i].Strength <= maxStrength && intID != internationalTeams[i].internationalID && !potentialOpponents.Contains(internationalTeams[i]))
 				{
 					potentialOpponents.Add(internationalTeams[i]);
 				}

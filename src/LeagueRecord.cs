@@ -107,9 +107,8 @@ public class LeagueRecord
 	
 	public bool ChampionshipTopLeague()
 	{ 
-		// Pos 0 counts as the title here, so pos appears to be stored zero-based in these checks.
-		// This differs from the one-based ordinal text in GetLeaguePos.
-		if ((goals > 10 && conf == 1 && country <= WorldLeagues.uefaCream && league == 0 && pos == 0) || (goals > 10 && conf == 2 && country <= 1 && league == 0 && pos == 0))
+		// Pos is one-based, as in the ordinal text of GetLeaguePos: pos 1 is the title.
+		if ((goals > 10 && conf == 1 && country <= WorldLeagues.uefaCream && league == 0 && pos == 1) || (goals > 10 && conf == 2 && country <= 1 && league == 0 && pos == 1))
 		{ 
 			return true;
 		}
@@ -121,7 +120,7 @@ public class LeagueRecord
 	
 	public bool RunnerupTopLeague()
 	{ 
-		if ((goals > 10 && conf == 1 && country <= WorldLeagues.uefaCream && league == 0 && pos >= 1 && pos <= 6) || (goals > 10 && conf == 2 && country <= 1 && league == 0 && pos >= 1 && pos <= 6))
+		if ((goals > 10 && conf == 1 && country <= WorldLeagues.uefaCream && league == 0 && pos >= 2 && pos <= 6) || (goals > 10 && conf == 2 && country <= 1 && league == 0 && pos >= 2 && pos <= 6))
 		{ 
 			return true;
 		}

@@ -113,8 +113,9 @@ public class TrophyCabinet : MonoBehaviour {
 	public void NextHonour()
 	{
 		TimeSpan s = DateTime.Now - then;
-		// Calls within 500 ms of the last step are ignored, so a quick repeat advances only once.
-		if(s.TotalMilliseconds > 500)
+		// Calls within 500 ms of the last step are ignored, so a quick repeat advances only once;
+		// with no honours there is nothing to step to.
+		if(s.TotalMilliseconds > 500 && honours.Length > 0)
 		{
 			int lastgui = viewhonour;
 			viewhonour++;

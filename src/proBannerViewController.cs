@@ -131,7 +131,7 @@ public class proBannerViewController : StoreItemViewController
 		bool KeyEsc = Input.GetKeyDown(KeyCode.Escape);
 		if(KeyEsc)
 		{
-			Destroy (this);
+			onClickClose ();
 		}
 	}
 }

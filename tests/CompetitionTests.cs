@@ -152,6 +152,17 @@ public class CompetitionTests
 			friendlies.PrintInternationalFriendlyResults(Engine.internationalTeams);
 			Assert.Equal(new string[] { "3-1", "3-1", "3-1", "3-1" }, IntFriendly.guiIntFriendlyResult.GetRange(0, 4).ToArray());
 			Assert.Equal("(4)", IntFriendly.guiIntFriendlyMyGoals[4]);
+
+			// one team near his strength, the rest far off: the window widens, and no opponent comes twice
+			List<International> nations = new List<International>();
+			for (int i = 0; i < 5; i++) {
+				International n = new International();
+				n.internationalID = i;
+				n.Strength = i < 2 ? 10 + i : 20;
+				nations.Add(n);
+			}
+			friendlies.InitialiseFriendlies(nations, 0);
+			Assert.Equal(4, new HashSet<int>(friendlies.intFriendlyOpponent).Count);
 		}
 	}
 

@@ -135,7 +135,10 @@ public class SeasonTests
 
 			Assert.Equal(1, engine.CurrentSeason);
 			Assert.Equal(2, engine.myHonours.honours.Count);
-			Assert.Equal(0, engine.myCareer.seasonRecord[1].leagueRecord.pos);
+			LeagueRecord title = engine.myCareer.seasonRecord[1].leagueRecord;
+			Assert.Equal("1st/8", title.GetStatus());
+			title.league = 0; // the same title in the top division
+			Assert.True(title.ChampionshipTopLeague() && !title.RunnerupTopLeague());
 			Assert.True(engine.myCareer.seasonRecord[1].cupRecord.woncup);
 			Assert.Equal(0, engine.myCareer.seasonRecord[0].leagueRecord.played);
 			Assert.NotEmpty(engine.xfers.offers);

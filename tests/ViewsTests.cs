@@ -123,6 +123,10 @@ public class ViewsTests
 			// nothing won yet: the honours button is off; no game for England yet: no flag
 			Assert.DoesNotContain("CareerStatus/flag", f.Run("scene CareerStatus", "show"));
 			Assert.False(GameObject.Find("honoursGO").GetComponent<BoxCollider>().enabled);
+			// an empty cabinet: the next button, pressed after its half second, has nothing to step to
+			f.Run("scene CareerHonours");
+			System.Threading.Thread.Sleep(600);
+			Assert.DoesNotContain("error", f.Run("call TrophyCabinet.NextHonour"));
 			Club first = Engine.clubs[Engine.myCareer.teamID[0]];
 			while (Play(f) != null) {}
 			SignFor(f, TopClub(4));

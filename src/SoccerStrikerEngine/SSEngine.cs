@@ -999,7 +999,7 @@ public class SSEngine : MonoBehaviour
 			league.PlayRound(eventID, MyClub, scored, conceded, clubs);
 			league.PrintRoundResults(eventID, clubs);
 			LeagueRecord lr = record.leagueRecord;
-			lr.Update(league.conf, league.country, league.level, MyClub, league.Position(MyClub), league.teams.Count,
+			lr.Update(league.conf, league.country, league.level, MyClub, league.Position(MyClub) + 1, league.teams.Count,
 			          lr.played + played, lr.goals + goals, 999, 999);
 		}
 
@@ -1045,7 +1045,7 @@ public class SSEngine : MonoBehaviour
 		guiResult.Add(cup.winner == MyClub ? Localization.Get("Champions") : Localization.Get(cup.RoundName(cup.RoundReached(MyClub))));
 
 		LeagueRecord lr = record.leagueRecord;
-		lr.Update(league.conf, league.country, league.level, MyClub, pos, final.Count, lr.played, lr.goals, 999, 999);
+		lr.Update(league.conf, league.country, league.level, MyClub, pos + 1, final.Count, lr.played, lr.goals, 999, 999);
 		if (pos == 0)
 		{
 			myHonours.AddHonour(league.name, leaguePrefabs[Mathf.Min(league.level, leaguePrefabs.Length - 1)], 0, 10 + league.level, MyClub, false, "LGE");
