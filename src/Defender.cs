@@ -196,7 +196,7 @@ public class Defender : Player {
   public override void Cutback_L2R() {
     ResetShotParameters();
     if (skills.TestAbility()) {
-      GetCharacterController.transform.position = new Vector3(UnityEngine.Random.Range(-5f, 2f), yPos, UnityEngine.Random.Range(minZ, maxZ));
+      GetCharacterController.transform.position = new Vector3(UnityEngine.Random.Range(-5f, -2f), yPos, UnityEngine.Random.Range(minZ, maxZ));
       stateOfDEF = DEFState.STRAFE;
     } else {
       GetCharacterController.transform.position = new Vector3(UnityEngine.Random.Range(2f, 8f), yPos, UnityEngine.Random.Range(43, maxZ));
@@ -392,7 +392,7 @@ public class Defender : Player {
       if ((diff.TotalSeconds) > 1) {
         // A defender with teammates twists to face the ball and then intercepts. A lone defender
         // goes back to jockeying and clears playerShot.
-        if (teammates.Length > 0) {
+        if (teammates.Length > 1) {
           stateOfDEF = DEFState.TWIST;
           Anim.CrossFade(penaltyStrafeLeftState, 0);
         } else {

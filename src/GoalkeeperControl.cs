@@ -43,8 +43,8 @@ public class GoalkeeperControl : MonoBehaviour {
 				
 				anim.SetFloat("Strafe", localHit.x);
 
-			} else if (t.phase == TouchPhase.Ended) {
-				// Lifting the finger stops strafing.
+			} else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
+				// Lifting the finger, or losing the touch, stops strafing.
 				anim.SetFloat("Strafe", 0.0f);
 			}
 		}

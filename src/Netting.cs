@@ -52,6 +52,7 @@ public class Netting : MonoBehaviour {
 		GetComponent<Renderer>().material.SetFloat("_ScaleFactor", scale);
 		GetComponent<Renderer>().material.SetFloat("_Frequency", freq);
 			
+		StopCoroutine("RippleNet");
 		StartCoroutine("RippleNet", 0.3f);
 	}
 	
@@ -60,6 +61,7 @@ public class Netting : MonoBehaviour {
 		if((DateTime.Now.Subtract(then)).TotalSeconds > 1) {
 			then = DateTime.Now;
 			RippleShader();
+			StopCoroutine("RippleNet");
 			StartCoroutine("RippleNet", 3.0f);
 		}
 	}
@@ -68,6 +70,7 @@ public class Netting : MonoBehaviour {
 		if((DateTime.Now.Subtract(then)).TotalSeconds > 1) {
 			then = DateTime.Now;
 			RippleShader();
+			StopCoroutine("RippleNet");
 			StartCoroutine("RippleNet", 0.5f);
 		}
 	}	
@@ -78,7 +81,7 @@ public class Netting : MonoBehaviour {
 	/// </summary>
 	IEnumerator RippleNet(float secs) {
 		yield return new WaitForSeconds(secs);
-		// Halves whatever values are current, so two overlapping coroutines compound the halving.
+		// Halves whatever values are current; a new hit stops the ripple before it starts another.
 		freq = freq/2.0f;
 		scale = scale/2.0f;
 		GetComponent<Renderer>().material.SetFloat("_ScaleFactor", scale);

@@ -319,7 +319,7 @@ public class SoccerBallGhost : MonoBehaviour {
 			
 			// same as above without 10m constraint.
 			counter++;
-			time += Time.deltaTime;
+			time += Time.fixedDeltaTime;
 			
 			soccerBall.UpdateLocationAndVelocity (Time.fixedDeltaTime);
 			DrawBall ();
@@ -622,7 +622,7 @@ public class SoccerBallGhost : MonoBehaviour {
         }
         else
         {
-            GetComponent<Rigidbody>().AddForce(0, 0, 0);
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
             GetComponent<Rigidbody>().rotation = new Quaternion(0, 0, 0, 1);
         }
 	}

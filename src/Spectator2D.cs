@@ -86,7 +86,8 @@ public class Spectator2D : MonoBehaviour {
         PlayMatch.OnClapTeam += new PlayMatch.ClapTeam(HandleOnClapTeam);
         PlayMatch.OnStandIdle += new PlayMatch.StandIdle(HandleOnStandIdle);
         PlayMatch.OnCloseMiss += new PlayMatch.CloseMiss(HandleOnCloseMiss);
-        PlayMatch.OnBounce += new PlayMatch.Bounce(HandleOnBounce);
+        if (flare == null)
+            PlayMatch.OnBounce += new PlayMatch.Bounce(HandleOnBounce);
         GoalkeeperAI.OnCloseMiss += new GoalkeeperAI.CloseMiss(HandleOnCloseMiss);
         PlayMatch.OnRipple += new PlayMatch.Ripple(HandleOnRipple);
     }
@@ -405,7 +406,7 @@ public class Spectator2D : MonoBehaviour {
                 transform.position = new Vector3(transform.position.x, StartPosition.y + Mathf.PingPong(Time.time * 2, bounceThreshold), transform.position.z);
                 bounceTimer += Time.deltaTime;
                 if (bounceTimer > bounceTimerThreshold) {
-                    float d = Mathf.PingPong(Time.time,bounceThreshold);
+                    float d = Mathf.PingPong(Time.time * 2,bounceThreshold);
                     if (d < 0.05f) {
                         HandleOnStandIdle();
                     }
@@ -424,7 +425,7 @@ public class Spectator2D : MonoBehaviour {
                 transform.position = new Vector3(transform.position.x, StartPosition.y + Mathf.PingPong(Time.time * 2, bounceThreshold), transform.position.z);
                 bounceTimer += Time.deltaTime;
                 if (bounceTimer > bounceTimerThreshold) {
-                    float d = Mathf.PingPong(Time.time,bounceThreshold);
+                    float d = Mathf.PingPong(Time.time * 2,bounceThreshold);
                     if (d < 0.05f) {
                         HandleOnStandIdle();
                     }
@@ -443,7 +444,7 @@ public class Spectator2D : MonoBehaviour {
                 transform.position = new Vector3(transform.position.x, StartPosition.y + Mathf.PingPong(Time.time * 2, bounceThreshold), transform.position.z);
                 bounceTimer += Time.deltaTime;
                 if (bounceTimer > bounceTimerThreshold) {
-                    float d = Mathf.PingPong(Time.time,bounceThreshold);
+                    float d = Mathf.PingPong(Time.time * 2,bounceThreshold);
                     if (d < 0.05f) {
                         HandleOnStandIdle();
                     }
@@ -464,7 +465,7 @@ public class Spectator2D : MonoBehaviour {
                 // A close miss uses a fixed 0.1 s in place of bounceTimerThreshold, so it ends at
                 // the first low point of the bounce.
                 if (bounceTimer > 0.1f) {
-                    float d = Mathf.PingPong(Time.time,bounceThreshold);
+                    float d = Mathf.PingPong(Time.time * 2,bounceThreshold);
                     if (d < 0.05f) {
                         HandleOnStandIdle();
                     }
@@ -536,10 +537,11 @@ public class Spectator2D : MonoBehaviour {
                 break;
             case SpectatorStates.test:
                 testTimer += Time.deltaTime;
-                // Each step reads sequence[testseq] without wrapping, so the seventh step goes
-                // past the end of the 7-frame arrays.
                 if (testTimer > 5) {
                     testseq++;
+                    if (testseq >= sequence.GetLength(0)) {
+                        testseq = 0;
+                    }
                     GetComponent<Renderer>().material.mainTexture = images[sequence[testseq]];
                     testTimer = 0;
                     if (sequence[testseq] > 4) {

@@ -59,12 +59,9 @@ public class SpectatorQuad : MonoBehaviour {
         state = SpectatorStates.goal;
     }
 
-    /// <summary>
-    /// closeTimer is not reset here, so the first frame step of a new close miss can come early.
-    /// </summary>
     void HandleOnCloseMiss() {
         seq = 0;
-        goalTimer = 0;
+        closeTimer = 0;
         GetComponent<Renderer>().material.mainTexture = frames[closeSequence[seq]];
         state = SpectatorStates.closemiss;
     }

@@ -228,6 +228,25 @@ public class MatchTests
 		}
 	}
 
+	// A chance not taken ends after 30 s with the ball at rest. A crowd figure stepping through its seven frames, five
+	// seconds each, goes round them again.
+	[Fact]
+	public void AChanceNotTakenEndsWithTheBallAtRestAndAFigureGoesRoundItsFrames()
+	{
+		using (HostFixture f = new HostFixture()) {
+			StartCareer(f);
+			Open(f, "L", 0, 5, true, 3);
+			Chance(f);
+			for (int i = 0; i < 2000 && Match().CanIShoot; i++) f.Run("frames 1");
+			Assert.Equal(Vector3.zero, GameObject.Find("soccer_ball").GetComponent<Rigidbody>().velocity);
+
+			// Left out, at a speed with no crowd reactions: nothing moves the crowd before the match is over.
+			Open(f, "L", 0, 5, false, 2);
+			((Spectator2D)Object.FindObjectOfType(typeof(Spectator2D))).SetQuadSequence();
+			Assert.DoesNotContain("Exception", f.Run("frames 1800"));
+		}
+	}
+
 	// The goal line is crossed where the ball passes it between two steps: wholly over, inside the posts, under the bar.
 	[Fact]
 	public void AGoalIsTheWholeBallOverTheLineBetweenThePostsAndUnderTheBar()

@@ -48,6 +48,7 @@ namespace UnityEngine
 		internal float waitUntil;
 		internal int born;	// the frame it started in: it goes on from the next one
 		internal bool done;
+		internal string name;	// the method that StartCoroutine(string) started
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -62,7 +63,12 @@ namespace UnityEngine
 		{
 			MethodInfo m = StandIn.Method(GetType(), methodName);
 			if (m == null) throw new MissingMethodException(GetType().Name, methodName);
-			return StartCoroutine((IEnumerator)StandIn.Call(m, this, m.GetParameters().Length == 0 ? null : new object[] { value }));
+			Coroutine c = StartCoroutine((IEnumerator)StandIn.Call(m, this, m.GetParameters().Length == 0 ? null : new object[] { value }));
+			c.name = methodName;
+			return c;
 		}
+
+		// Ends every coroutine of this behaviour that StartCoroutine(methodName) started.
+		public void StopCoroutine(string methodName) { StandIn.Stop(this, methodName); }
 	}
 }

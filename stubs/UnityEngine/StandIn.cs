@@ -240,6 +240,11 @@ namespace UnityEngine
 			return c;
 		}
 
+		internal static void Stop(MonoBehaviour owner, string name)
+		{
+			coroutines.ForEach(delegate (Coroutine r) { if (r.owner == owner && r.name == name) r.done = true; });
+		}
+
 		static void Step(Coroutine c)
 		{
 			while (!c.done) {
