@@ -618,7 +618,8 @@ public class Ball : MonoBehaviour {
 							}
 						} 
 						CheckIsInPlay();
-					} else if (kickTimer > 30) {
+					}
+					if (kickTimer > 30) {
 						ShotEnded();
 					}
 					break;
@@ -630,9 +631,9 @@ public class Ball : MonoBehaviour {
 					break;
 				case BallStates.NOT_VISIBLE:
 					if (GetComponent<Renderer>().isVisible) {
-						// Set without RecordPreviousBallState, so prevBallState still holds the
-						// state before NOT_VISIBLE.
-						ballState = BallStates.SHOT;
+						// Back to the state the ball went out of sight in, set without
+						// RecordPreviousBallState.
+						ballState = prevBallState;
 					}
 					notVisibleTimer += Time.deltaTime;
 					if (notVisibleTimer > notVisibleThreshold) {

@@ -2368,9 +2368,9 @@ public class PlayMatch : MonoBehaviour
 		
 		// The penalty flag set here is read later by ShotTaken and MyGoals, so that a penalty
 		// counts as both a kick taken and a goal.
+		penalty = r == 6;
 		if (r == 6)
 		{
-			penalty = true;
 			if (!pso)
 			{
 				penaltyAwarded.text = Localization.Get("PenaltyAwarded");

@@ -625,8 +625,8 @@ public class Shooting
 		Vector3 vectorOffset = new Vector3(0,0,0);
 		Vector3 offsetDir    = new Vector3(0,0,0);
 		float vertical = 0.0f;
-		// A |dp| above 0.96 means the path bends by less than about 16 degrees at that point (acos
-		// 0.96 ≈ 16.3°).
+		// A dp below -0.96 means the path bends by less than about 16 degrees at that point (acos
+		// 0.96 ≈ 16.3°); a reversal gives +1.
 		float shotCurve = 0.96f;
 		bool reverseCurve = false;
 		float  realPower =0f; 
@@ -660,7 +660,7 @@ public class Shooting
 			
 			lineLengthSoFar = Vector2.Distance(((TouchPointData) touchPoints[2]).touchPoint, ((TouchPointData) touchPoints[0]).touchPoint);
 			
-			if (Mathf.Abs(((TouchPointData)touchPoints[1]).dp) > shotCurve)
+			if (((TouchPointData)touchPoints[1]).dp < -shotCurve)
 			{
 				flick       = ((TouchPointData)touchPoints[2]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
 				vertical    = 0.0f;
@@ -1147,7 +1147,7 @@ public class Shooting
 			heightPowerCalc = Mathf.Max(0.1f,heightPowerCalc);
 			vertical = Mathf.Min(vertical, coefCurveAngle);
 			curveAmount = FlickHelper.CalculateRangeValue(0f,coefCurveAngle,0f, coefCurveStr, vertical); 
-			curveAmount = Mathf.Min(GetEngine.mySkills.FinesseMatch, coefCurve);
+			curveAmount = Mathf.Min(curveAmount, Mathf.Min(GetEngine.mySkills.FinesseMatch, coefCurve));
 		}
 		else
 		{
@@ -1180,10 +1180,13 @@ public class Shooting
 		{
 			if (GetBall.transform.position.y < 0.3)
 			{
-				// Starting at the top of the band with the ball low caps the power at 19.
+				// Starting at the top of the band with the ball low caps the power at 19 and kicks it
+				// flat, with no curve.
 				realPower = Mathf.Min(realPower, 19f);
 				heightPowerCalc = 0.0f;
 				curveAmount = 0.0f;
+				KickBallFlickDir = new Vector3(flick.x, heightPowerCalc, flick.y).normalized;
+				vectorOffset.x = curveAmount;
 			}
 		}
 

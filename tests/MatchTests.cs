@@ -127,6 +127,17 @@ public class MatchTests
 			Open(f, "KO", 0, 16, true, 0);
 			Chance(f);
 			Assert.True(Match().CanIShoot);
+			// The pass brings the ball into view; out of sight for a moment, it leaves the chance open.
+			Renderer look = GameObject.Find("soccer_ball").GetComponent<Renderer>();
+			Ball.BallStates chance = Ball.ballState;
+			look.transform.position = new Vector3(0f, 0.3f, 40f);
+			f.Run("frames 60");
+			look.enabled = false;
+			f.Run("frames 1");
+			Assert.Equal(Ball.BallStates.NOT_VISIBLE, Ball.ballState);
+			look.enabled = true;
+			f.Run("frames 1");
+			Assert.Equal(chance, Ball.ballState);
 			Vector3 def = GameObject.Find("DEF").transform.position, def2 = GameObject.Find("DEF2").transform.position;
 			f.Run(SwipeAt(0f));
 			// The keeper goes where the ghost ball says the shot will pass him, and the defenders go for the ball.
@@ -165,7 +176,27 @@ public class MatchTests
 			Chance(f);
 			// It bends to the right, and so does the ball.
 			f.Run("swipe 1108 226 813 748 12 900 400");
-			Assert.InRange(Curl(f), 0.1f, 2f);
+			float curl = Curl(f);
+			Assert.InRange(curl, 0.1f, 2f);
+			// Two swipes that set off alike, the second bent more: it curls more.
+			f.Run("call soccer_ball.ShotEnded");
+			Chance(f);
+			f.Run("swipe 960 200 1160 760 12 960 460");
+			curl = Curl(f);
+			f.Run("call soccer_ball.ShotEnded");
+			Chance(f);
+			f.Run("swipe 960 200 1250 700 12 960 460");
+			float more = Curl(f);
+			Assert.True(more > curl * 1.05f, more + " " + curl);
+			// Started at the top of the height band, with the ball on the grass, the shot is struck flat and does not curl.
+			f.Run("call soccer_ball.ShotEnded");
+			do Chance(f);
+			while (Ball.ballState == Ball.BallStates.PENALTY);
+			Transform ball = GameObject.Find("soccer_ball").transform;
+			ball.position = new Vector3(ball.position.x, 0.11f, ball.position.z);
+			f.Run("swipe 960 600 1200 1070 12 960 800");
+			Assert.Equal(0f, Curl(f), 2);
+			Assert.True(ball.position.y < 0.11f, "ball at " + ball.position);
 		}
 	}
 
@@ -180,6 +211,13 @@ public class MatchTests
 			Assert.Contains("penaltyAwarded: Penalty!", f.Run("show"));
 			f.Run(SwipeAt(1.5f), "frames 100");
 			Assert.Equal(1, Match().MyGoals);
+			Assert.Equal(1, Match().MyPenalties);
+			// A later chance in the same match is no penalty.
+			f.Run("call soccer_ball.ShotEnded");
+			do Chance(f);
+			while (Ball.ballState == Ball.BallStates.PENALTY);
+			f.Run(SwipeAt(0f), "frames 100");
+			Assert.Equal(2, Match().MyGoals);
 			Assert.Equal(1, Match().MyPenalties);
 
 			// Left out of a tie that is level after extra time, the player still takes the last kick of the shoot-out.
