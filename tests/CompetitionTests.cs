@@ -37,11 +37,11 @@ public class CompetitionTests
 		return p;
 	}
 
-	// Plays the rest of the season winning 2-1; the fixtures of the given match type, in order.
-	static List<string[]> PlaySeason(HostFixture f, string type)
+	// Plays the rest of the season winning 2-1 (or scored-1); the fixtures of the given match type, in order.
+	static List<string[]> PlaySeason(HostFixture f, string type, int scored = 2)
 	{
 		List<string[]> fixtures = new List<string[]>();
-		for (string[] p = Play(f, 2, 1); p != null; p = Play(f, 2, 1)) {
+		for (string[] p = Play(f, scored, 1); p != null; p = Play(f, scored, 1)) {
 			if (p[5] == type) fixtures.Add(p);
 		}
 		Assert.Equal("EndOfSeason", SceneManager.GetActiveScene().name);
@@ -104,7 +104,8 @@ public class CompetitionTests
 			Assert.True(ec.PrintQualifiersTopScorers(e.internationalTeams, e.myCareer) < 999);
 			Assert.Contains(e.myCareer.MyName, Competition.guiTopScorerStriker);
 
-			Assert.Equal("Group L,Group L,Group L,Quarter-final KO,Semi-final KO,Final KO", Stages(PlaySeason(f, "IC")));
+			Assert.Equal("Group L,Group L,Group L,Quarter-final KO,Semi-final KO,Final KO", Stages(PlaySeason(f, "IC", 30)));
+			Assert.True(ec.topGoalScorersT[ec.myLeagueTournament][0] > 0); // his nation's striker shares his teammates' group goals
 			Assert.True(ec.wonCup);
 			Assert.Equal("Champions", e.myCareer.seasonRecord[1].wcRecord.detail);
 			Assert.Equal(e.myCareer.MyInternationalID(), ec.finals[0].winintid);

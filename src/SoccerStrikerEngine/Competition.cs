@@ -93,8 +93,7 @@ namespace SoccerStrikerEngine
         public int numberOfTeamsInLeagueLengthT;
         public int[] numberOfWeeksLengthT;
         /// <summary>
-        /// Set from the number of entries in the last [T-WEEKS] line read. It also sizes the
-        /// per-team result rows.
+        /// Set from the number of entries in the last [T-WEEKS] line read.
         /// </summary>
         private int numberOfGroupGamesT; // count the number of games in league, derived from fixtures
         // results
@@ -561,8 +560,8 @@ namespace SoccerStrikerEngine
                     for (int i = 0; i < numberOfTeamsInLeagueLengthT; i++)
                     {
                         teamsT[leagueIdx][i] = 0;
-                        scoredT[leagueIdx][i] = new int[numberOfGroupGamesT];
-                        concededT[leagueIdx][i] = new int[numberOfGroupGamesT];
+                        scoredT[leagueIdx][i] = new int[MAX_GROUP_GAMES_TOURNAMENT];
+                        concededT[leagueIdx][i] = new int[MAX_GROUP_GAMES_TOURNAMENT];
                         for (int j = 0; j < MAX_GROUP_GAMES_TOURNAMENT; j++)
                         {
                             scoredT[leagueIdx][i][j] = -1;
@@ -2078,10 +2077,8 @@ namespace SoccerStrikerEngine
                     //
                     if (!skip)
                     {
-                        // Without a -1 check here, every group must have a game in each week up to
-                        // the maximum.
                         index1 = fixturesT[cLeague][gameWeekT][0];
-                        int TeamIntID = teamsT[cLeague][index1];
+                        int TeamIntID = index1 != -1 ? teamsT[cLeague][index1] : -1;
                         if (cLeague == myLeagueTournament && TeamIntID == myCareer.MyInternationalID())
                         {
                             statusT[myLeagueTournament][gameWeekT] = status.GetIntStatus;
@@ -2104,8 +2101,6 @@ namespace SoccerStrikerEngine
                                     tmp++;
                                 }
                             }
-                            xx = 0;
-                            tmp = 0;
                             topGoalScorersT[cLeague][0] = topGoalScorersT[cLeague][0] + tmp;
                             xx = 0;
                             tmp = 0;
@@ -2451,8 +2446,13 @@ namespace SoccerStrikerEngine
                             }
                         }
                         koTopGoalScorers[gameWeekKO][index2] = koTopGoalScorers[gameWeekKO][index2] + tmp;
-                        // results traffic
-                        if (numberOfLegs[gameWeekKO] == 1)
+                        // results traffic: a two-legged tie is decided on aggregate after its second leg
+                        if (currentLeg == 1)
+                        {
+                            scored = scored + koScored[gameWeekKO][0][0];
+                            conceded = conceded + koConceded[gameWeekKO][0][0];
+                        }
+                        if (currentLeg == numberOfLegs[gameWeekKO] - 1)
                         {
                             if (scored > conceded) // winner
                             {
@@ -2595,8 +2595,13 @@ namespace SoccerStrikerEngine
                         {
                             koStatus[gameWeekKO][currentLeg] = status.GetIntStatus;
                         }
-                        // results traffic
-                        if (numberOfLegs[gameWeekKO] == 1)
+                        // results traffic: a two-legged tie is decided on aggregate after its second leg
+                        if (currentLeg == 1)
+                        {
+                            scored = scored + koScored[gameWeekKO][index1][0];
+                            conceded = conceded + koConceded[gameWeekKO][index1][0];
+                        }
+                        if (currentLeg == numberOfLegs[gameWeekKO] - 1)
                         {
                             if (scored > conceded) // winner
                             {
@@ -3937,7 +3942,7 @@ namespace SoccerStrikerEngine
                         int last = n - 1;
                         n = n / 2;
                         int a = 0;
-                        for (int i = 0; i < n; i++)
+                        for (int i = 0; i < n && fixturesT[league][scoredCtr][a] != -1; i++)
                         {
                             int t1 = fixturesT[league][scoredCtr][a];
                             int t2 = fixturesT[league][scoredCtr][last];
@@ -4652,7 +4657,7 @@ namespace SoccerStrikerEngine
         {
             for (int i = 0; i < numberOfKnockoutRounds; i++)
             {
-                for (int j = 10; j < numberOfKOTeams[i]; j++)
+                for (int j = 0; j < numberOfKOTeams[i]; j++)
                 {
                     if (koTeams[i][j] == myCareer.MyInternationalID())
                     {
@@ -4670,6 +4675,9 @@ namespace SoccerStrikerEngine
                             koVenue[i][k] = temp;
                             myKOGoals[i][k] = 0;
                         }
+                        temp = koTeams[i][0];
+                        koTeams[i][0] = koTeams[i][j];
+                        koTeams[i][j] = temp;
                     }
                 }
             }
