@@ -413,7 +413,7 @@ public class Ball : MonoBehaviour {
 		}
 	
 		public void StopBall() {
-			GetComponent<Rigidbody>().AddForce(new Vector3());
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
 			GetComponent<Rigidbody>().rotation = new Quaternion(0,0,0,1);
 			GetComponent<SoccerBallGhost>().DeadBall();			
 		}
