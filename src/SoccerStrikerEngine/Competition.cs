@@ -2026,9 +2026,9 @@ namespace SoccerStrikerEngine
                     }
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error("ProcessLeagueQualifying " + Xxx);
+                D.error("ProcessLeagueQualifying " + e);
             }
             // Advances even on an error, so a failing week is not replayed.
             gameWeekQ++;
@@ -2670,9 +2670,9 @@ namespace SoccerStrikerEngine
                     last--;
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error(Xxx.ToString());
+                D.error(e.ToString());
             }
             //
             // update the round
@@ -4290,9 +4290,9 @@ namespace SoccerStrikerEngine
                     }
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error(Xxx.ToString());
+                D.error(e.ToString());
             }
             return sortyou;
         }
@@ -4437,9 +4437,9 @@ namespace SoccerStrikerEngine
                     }
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error(Xxx.ToString());
+                D.error(e.ToString());
             }
             return sortyou;
         }
@@ -5051,9 +5051,9 @@ namespace SoccerStrikerEngine
                         finals.Add(fd);
                     }
                 }
-                catch (System.Exception Xxx)
+                catch (System.Exception e)
                 {
-                    D.error(Xxx.ToString() + "Competition load error");
+                    D.error(e.ToString() + "Competition load error");
                 }
                 file.Close();
             }
