@@ -1945,12 +1945,12 @@ namespace SoccerStrikerEngine
                                 t2 = 0;
                             }
                             //
-                            int str1 = 0;
-                            int str2 = 0;
-                            str1 = internationalTeams[t1].Strength;
-                            str2 = internationalTeams[t2].Strength;
+                            int strength1 = 0;
+                            int strength2 = 0;
+                            strength1 = internationalTeams[t1].Strength;
+                            strength2 = internationalTeams[t2].Strength;
                             //
-                            Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                            Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
 
                             scoredQ[cLeague][index1][gameWeekQ] = scored;
                             concededQ[cLeague][index1][gameWeekQ] = conceded;
@@ -2175,12 +2175,12 @@ namespace SoccerStrikerEngine
                                 t2 = 0;
                             }
                             //
-                            int str1 = 0;
-                            int str2 = 0;
-                            str1 = internationalTeams[t1].Strength;
-                            str2 = internationalTeams[t2].Strength;
+                            int strength1 = 0;
+                            int strength2 = 0;
+                            strength1 = internationalTeams[t1].Strength;
+                            strength2 = internationalTeams[t2].Strength;
                             //
-                            Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                            Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                             //
                             scoredT[cLeague][index1][gameWeekT] = scored;
                             concededT[cLeague][index1][gameWeekT] = conceded;
@@ -2554,16 +2554,16 @@ namespace SoccerStrikerEngine
                             t2 = 0;
                         }
                         //
-                        int str1 = 0;
-                        int str2 = 0;
-                        str1 = internationalTeams[t1].Strength;
-                        str2 = internationalTeams[t2].Strength;
-                        Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                        int strength1 = 0;
+                        int strength2 = 0;
+                        strength1 = internationalTeams[t1].Strength;
+                        strength2 = internationalTeams[t2].Strength;
+                        Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                         // A draw is re-rolled once. A second draw falls to the random shoot-out
                         // below.
                         if (scored == conceded)
                         {
-                            Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                            Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                         }
                         // generate top goal scorers
                         int tmp = 0;
