@@ -2707,9 +2707,9 @@ namespace SoccerStrikerEngine
                 }
                 if (teamInvolved && myCareer.ictSelection == true)
                 {
-                    string num = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
-                    string strm = string.Empty;
-                    string strm2 = string.Empty;
+                    string output = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
+                    string matches = string.Empty;
+                    string separator = string.Empty;
                     int n = numberOfKOTeams[gameWeekKO];
                     int last = n - 1;
                     n = n / 2;
@@ -2723,13 +2723,13 @@ namespace SoccerStrikerEngine
                             int t2 = koTeams[gameWeekKO][index2];
                             if (t1 == myCareer.MyInternationalID() || t2 == myCareer.MyInternationalID() || proLic.hasProLicense)
                             {
-                                strm = strm + strm2 + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
-                                strm2 = ", ";
+                                matches = matches + separator + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
+                                separator = ", ";
                             }
                         }
                         last--;
                     }
-                    BreakingNews.AddMessage(num + strm);
+                    BreakingNews.AddMessage(output + matches);
                 }
             }
         }
@@ -2980,9 +2980,9 @@ namespace SoccerStrikerEngine
             }
             if (teamInvolved && myCareer.ictSelection == true)
             {
-                string str = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
-                string str1 = string.Empty;
-                string str2 = string.Empty;
+                string output = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
+                string matches = string.Empty;
+                string separator = string.Empty;
                 int n = numberOfKOTeams[gameWeekKO];
                 int last = n - 1;
                 n = n / 2;
@@ -2996,13 +2996,13 @@ namespace SoccerStrikerEngine
                         int t2 = koTeams[gameWeekKO][index2];
                         if (t1 == myCareer.MyInternationalID() || t2 == myCareer.MyInternationalID() || proLic.hasProLicense)
                         {
-                            str1 = str1 + str2 + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
-                            str2 = ", ";
+                            matches = matches + separator + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
+                            separator = ", ";
                         }
                     }
                     last--;
                 }
-                BreakingNews.AddMessage(str + str1);
+                BreakingNews.AddMessage(output + matches);
             }
         }
 
@@ -4603,14 +4603,14 @@ namespace SoccerStrikerEngine
             if (swap)
             {
                 string output = tournamentNameQ + " " + tableNamesQ[myLeagueQualifying] + " draw - ";
-                string str1 = string.Empty;
-                string str2 = string.Empty;
+                string teams = string.Empty;
+                string separator = string.Empty;
                 for (int i = 0; i < numberOfTeamsInLeagueLengthQ[myLeagueQualifying]; i++)
                 {
-                    str1 = str1 + str2 + intTeams[teamsQ[myLeagueQualifying][i]].Country;
-                    str2 = ", ";
+                    teams = teams + separator + intTeams[teamsQ[myLeagueQualifying][i]].Country;
+                    separator = ", ";
                 }
-                BreakingNews.AddMessage(output + str1);
+                BreakingNews.AddMessage(output + teams);
             }
         }
 
@@ -4635,14 +4635,14 @@ namespace SoccerStrikerEngine
             if (swap)
             {
                 string output = tournamentNameT + " " + Localization.Get(tableNamesT[myLeagueTournament]) + " - ";
-                string str1 = string.Empty;
-                string str2 = string.Empty;
+                string teams = string.Empty;
+                string separator = string.Empty;
                 for (int i = 0; i < numberOfTeamsInLeagueLengthT; i++)
                 {
-                    str1 = str1 + str2 + intTeams[teamsT[myLeagueTournament][i]].Country;
-                    str2 = ", ";
+                    teams = teams + separator + intTeams[teamsT[myLeagueTournament][i]].Country;
+                    separator = ", ";
                 }
-                BreakingNews.AddMessage(output + str1);
+                BreakingNews.AddMessage(output + teams);
             }
         }
 
