@@ -3063,7 +3063,7 @@ namespace SoccerStrikerEngine
             int[] sortp, sortw, sortd, sortl, sortf, sorta, sortpts, sortgd, sortid, sorttf, sorttc;
             int[] sortconf, sortcountry, sortleague, sorttidx;
             string[] ukpath, sortiso;
-            int thiscountry = 0; // remember row with match information
+            int rowStyle = 0; // remember row with match information
             int numberOf = 0;     // number to qualify
             //
             numberOf = numberOfTeamsInLeagueLengthQ[league];
@@ -3188,7 +3188,7 @@ namespace SoccerStrikerEngine
             numberInTable = numberOf;
             for (int i = 0; i < numberOf; i++)
             {
-                guiQualification.Add(IdentifyQualification(i, ref thiscountry, numberOfQualifiersQ[league]));
+                guiQualification.Add(IdentifyQualification(i, ref rowStyle, numberOfQualifiersQ[league]));
                 guiPos.Add((i + 1).ToString());
                 if (sortid[i] == searchIntID)
                 {
@@ -3207,7 +3207,7 @@ namespace SoccerStrikerEngine
                 }
                 else
                 {
-                    guiLeagueStyle.Add(thiscountry);
+                    guiLeagueStyle.Add(rowStyle);
                 }
                 guiTeam.Add(sortname[i]);
                 guiP.Add(sortp[i].ToString());
@@ -3320,7 +3320,7 @@ namespace SoccerStrikerEngine
             int[] sortp, sortw, sortd, sortl, sortf, sorta, sortpts, sortgd, sortid, sorttf, sorttc;
             int[] sortconf, sortcountry, sortleague, sorttidx;
             string[] ukpath, sortiso;
-            int thiscountry = 0;  // used to row highlight, gui only
+            int rowStyle = 0;  // used to row highlight, gui only
             int numberOf = 0;     // number to qualify
             //
             // world overall
@@ -3445,7 +3445,7 @@ namespace SoccerStrikerEngine
             numberInTable = numberOf;
             for (int i = 0; i < numberOf; i++)
             {
-                guiQualification.Add(IdentifyTournament(i, ref thiscountry, numberOfQualifiersT[league]));
+                guiQualification.Add(IdentifyTournament(i, ref rowStyle, numberOfQualifiersT[league]));
                 guiPos.Add((i + 1).ToString());
                 if (sortid[i] == searchIntID)
                 {
@@ -3461,7 +3461,7 @@ namespace SoccerStrikerEngine
                 }
                 else
                 {
-                    guiLeagueStyle.Add(thiscountry);
+                    guiLeagueStyle.Add(rowStyle);
                 }
                 guiTeam.Add(sortname[i]);
                 guiP.Add(sortp[i].ToString());
