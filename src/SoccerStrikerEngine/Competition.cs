@@ -430,8 +430,7 @@ namespace SoccerStrikerEngine
                     fixturesQ[leagueIdx] = new int[MAX_GROUP_GAMES_QUALIFYING][];
                     for (int i = 0; i < MAX_GROUP_GAMES_QUALIFYING; i++)
                     {
-                        int tt = numberOfTeamsInLeagueLengthQ[leagueIdx];
-                        fixturesQ[leagueIdx][i] = new int[tt];
+                        fixturesQ[leagueIdx][i] = new int[numberOfTeamsInLeagueLengthQ[leagueIdx]];
                         for (int j = 0; j < numberOfTeamsInLeagueLengthQ[leagueIdx]; j++)
                         {
                             fixturesQ[leagueIdx][i][j] = -1;
