@@ -754,8 +754,6 @@ public class SSEngine : MonoBehaviour
 		get { return currentSeason; }
 	}
 
-	// The season's other competitions (competitions helper).
-
 	int MyClub
 	{
 		get { return myCareer.teamID[0]; }
