@@ -430,8 +430,7 @@ namespace SoccerStrikerEngine
                     fixturesQ[leagueIdx] = new int[MAX_GROUP_GAMES_QUALIFYING][];
                     for (int i = 0; i < MAX_GROUP_GAMES_QUALIFYING; i++)
                     {
-                        int tt = numberOfTeamsInLeagueLengthQ[leagueIdx];
-                        fixturesQ[leagueIdx][i] = new int[tt];
+                        fixturesQ[leagueIdx][i] = new int[numberOfTeamsInLeagueLengthQ[leagueIdx]];
                         for (int j = 0; j < numberOfTeamsInLeagueLengthQ[leagueIdx]; j++)
                         {
                             fixturesQ[leagueIdx][i][j] = -1;
@@ -1945,12 +1944,12 @@ namespace SoccerStrikerEngine
                                 t2 = 0;
                             }
                             //
-                            int str1 = 0;
-                            int str2 = 0;
-                            str1 = internationalTeams[t1].Strength;
-                            str2 = internationalTeams[t2].Strength;
+                            int strength1 = 0;
+                            int strength2 = 0;
+                            strength1 = internationalTeams[t1].Strength;
+                            strength2 = internationalTeams[t2].Strength;
                             //
-                            Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                            Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
 
                             scoredQ[cLeague][index1][gameWeekQ] = scored;
                             concededQ[cLeague][index1][gameWeekQ] = conceded;
@@ -2026,9 +2025,9 @@ namespace SoccerStrikerEngine
                     }
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error("ProcessLeagueQualifying " + Xxx);
+                D.error("ProcessLeagueQualifying " + e);
             }
             // Advances even on an error, so a failing week is not replayed.
             gameWeekQ++;
@@ -2175,12 +2174,12 @@ namespace SoccerStrikerEngine
                                 t2 = 0;
                             }
                             //
-                            int str1 = 0;
-                            int str2 = 0;
-                            str1 = internationalTeams[t1].Strength;
-                            str2 = internationalTeams[t2].Strength;
+                            int strength1 = 0;
+                            int strength2 = 0;
+                            strength1 = internationalTeams[t1].Strength;
+                            strength2 = internationalTeams[t2].Strength;
                             //
-                            Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                            Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                             //
                             scoredT[cLeague][index1][gameWeekT] = scored;
                             concededT[cLeague][index1][gameWeekT] = conceded;
@@ -2554,16 +2553,16 @@ namespace SoccerStrikerEngine
                             t2 = 0;
                         }
                         //
-                        int str1 = 0;
-                        int str2 = 0;
-                        str1 = internationalTeams[t1].Strength;
-                        str2 = internationalTeams[t2].Strength;
-                        Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                        int strength1 = 0;
+                        int strength2 = 0;
+                        strength1 = internationalTeams[t1].Strength;
+                        strength2 = internationalTeams[t2].Strength;
+                        Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                         // A draw is re-rolled once. A second draw falls to the random shoot-out
                         // below.
                         if (scored == conceded)
                         {
-                            Helper.GenerateResult(str1, str2, ref scored, ref conceded);
+                            Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                         }
                         // generate top goal scorers
                         int tmp = 0;
@@ -2670,9 +2669,9 @@ namespace SoccerStrikerEngine
                     last--;
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error(Xxx.ToString());
+                D.error(e.ToString());
             }
             //
             // update the round
@@ -2707,9 +2706,9 @@ namespace SoccerStrikerEngine
                 }
                 if (teamInvolved && myCareer.ictSelection == true)
                 {
-                    string num = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
-                    string strm = string.Empty;
-                    string strm2 = string.Empty;
+                    string output = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
+                    string matches = string.Empty;
+                    string separator = string.Empty;
                     int n = numberOfKOTeams[gameWeekKO];
                     int last = n - 1;
                     n = n / 2;
@@ -2723,13 +2722,13 @@ namespace SoccerStrikerEngine
                             int t2 = koTeams[gameWeekKO][index2];
                             if (t1 == myCareer.MyInternationalID() || t2 == myCareer.MyInternationalID() || proLic.hasProLicense)
                             {
-                                strm = strm + strm2 + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
-                                strm2 = ", ";
+                                matches = matches + separator + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
+                                separator = ", ";
                             }
                         }
                         last--;
                     }
-                    BreakingNews.AddMessage(num + strm);
+                    BreakingNews.AddMessage(output + matches);
                 }
             }
         }
@@ -2980,9 +2979,9 @@ namespace SoccerStrikerEngine
             }
             if (teamInvolved && myCareer.ictSelection == true)
             {
-                string str = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
-                string str1 = string.Empty;
-                string str2 = string.Empty;
+                string output = knockoutTournamentName + " " + Localization.Get(koRoundNames[gameWeekKO][0]) + " - ";
+                string matches = string.Empty;
+                string separator = string.Empty;
                 int n = numberOfKOTeams[gameWeekKO];
                 int last = n - 1;
                 n = n / 2;
@@ -2996,13 +2995,13 @@ namespace SoccerStrikerEngine
                         int t2 = koTeams[gameWeekKO][index2];
                         if (t1 == myCareer.MyInternationalID() || t2 == myCareer.MyInternationalID() || proLic.hasProLicense)
                         {
-                            str1 = str1 + str2 + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
-                            str2 = ", ";
+                            matches = matches + separator + internationalTeams[t1].Country + " v " + internationalTeams[t2].Country;
+                            separator = ", ";
                         }
                     }
                     last--;
                 }
-                BreakingNews.AddMessage(str + str1);
+                BreakingNews.AddMessage(output + matches);
             }
         }
 
@@ -3063,7 +3062,7 @@ namespace SoccerStrikerEngine
             int[] sortp, sortw, sortd, sortl, sortf, sorta, sortpts, sortgd, sortid, sorttf, sorttc;
             int[] sortconf, sortcountry, sortleague, sorttidx;
             string[] ukpath, sortiso;
-            int thiscountry = 0; // remember row with match information
+            int rowStyle = 0; // remember row with match information
             int numberOf = 0;     // number to qualify
             //
             numberOf = numberOfTeamsInLeagueLengthQ[league];
@@ -3188,7 +3187,7 @@ namespace SoccerStrikerEngine
             numberInTable = numberOf;
             for (int i = 0; i < numberOf; i++)
             {
-                guiQualification.Add(IdentifyQualification(i, ref thiscountry, numberOfQualifiersQ[league]));
+                guiQualification.Add(IdentifyQualification(i, ref rowStyle, numberOfQualifiersQ[league]));
                 guiPos.Add((i + 1).ToString());
                 if (sortid[i] == searchIntID)
                 {
@@ -3207,7 +3206,7 @@ namespace SoccerStrikerEngine
                 }
                 else
                 {
-                    guiLeagueStyle.Add(thiscountry);
+                    guiLeagueStyle.Add(rowStyle);
                 }
                 guiTeam.Add(sortname[i]);
                 guiP.Add(sortp[i].ToString());
@@ -3320,7 +3319,7 @@ namespace SoccerStrikerEngine
             int[] sortp, sortw, sortd, sortl, sortf, sorta, sortpts, sortgd, sortid, sorttf, sorttc;
             int[] sortconf, sortcountry, sortleague, sorttidx;
             string[] ukpath, sortiso;
-            int thiscountry = 0;  // used to row highlight, gui only
+            int rowStyle = 0;  // used to row highlight, gui only
             int numberOf = 0;     // number to qualify
             //
             // world overall
@@ -3445,7 +3444,7 @@ namespace SoccerStrikerEngine
             numberInTable = numberOf;
             for (int i = 0; i < numberOf; i++)
             {
-                guiQualification.Add(IdentifyTournament(i, ref thiscountry, numberOfQualifiersT[league]));
+                guiQualification.Add(IdentifyTournament(i, ref rowStyle, numberOfQualifiersT[league]));
                 guiPos.Add((i + 1).ToString());
                 if (sortid[i] == searchIntID)
                 {
@@ -3461,7 +3460,7 @@ namespace SoccerStrikerEngine
                 }
                 else
                 {
-                    guiLeagueStyle.Add(thiscountry);
+                    guiLeagueStyle.Add(rowStyle);
                 }
                 guiTeam.Add(sortname[i]);
                 guiP.Add(sortp[i].ToString());
@@ -4290,9 +4289,9 @@ namespace SoccerStrikerEngine
                     }
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error(Xxx.ToString());
+                D.error(e.ToString());
             }
             return sortyou;
         }
@@ -4437,9 +4436,9 @@ namespace SoccerStrikerEngine
                     }
                 }
             }
-            catch (System.Exception Xxx)
+            catch (System.Exception e)
             {
-                D.error(Xxx.ToString());
+                D.error(e.ToString());
             }
             return sortyou;
         }
@@ -4603,14 +4602,14 @@ namespace SoccerStrikerEngine
             if (swap)
             {
                 string output = tournamentNameQ + " " + tableNamesQ[myLeagueQualifying] + " draw - ";
-                string str1 = string.Empty;
-                string str2 = string.Empty;
+                string teams = string.Empty;
+                string separator = string.Empty;
                 for (int i = 0; i < numberOfTeamsInLeagueLengthQ[myLeagueQualifying]; i++)
                 {
-                    str1 = str1 + str2 + intTeams[teamsQ[myLeagueQualifying][i]].Country;
-                    str2 = ", ";
+                    teams = teams + separator + intTeams[teamsQ[myLeagueQualifying][i]].Country;
+                    separator = ", ";
                 }
-                BreakingNews.AddMessage(output + str1);
+                BreakingNews.AddMessage(output + teams);
             }
         }
 
@@ -4635,14 +4634,14 @@ namespace SoccerStrikerEngine
             if (swap)
             {
                 string output = tournamentNameT + " " + Localization.Get(tableNamesT[myLeagueTournament]) + " - ";
-                string str1 = string.Empty;
-                string str2 = string.Empty;
+                string teams = string.Empty;
+                string separator = string.Empty;
                 for (int i = 0; i < numberOfTeamsInLeagueLengthT; i++)
                 {
-                    str1 = str1 + str2 + intTeams[teamsT[myLeagueTournament][i]].Country;
-                    str2 = ", ";
+                    teams = teams + separator + intTeams[teamsT[myLeagueTournament][i]].Country;
+                    separator = ", ";
                 }
-                BreakingNews.AddMessage(output + str1);
+                BreakingNews.AddMessage(output + teams);
             }
         }
 
@@ -5051,9 +5050,9 @@ namespace SoccerStrikerEngine
                         finals.Add(fd);
                     }
                 }
-                catch (System.Exception Xxx)
+                catch (System.Exception e)
                 {
-                    D.error(Xxx.ToString() + "Competition load error");
+                    D.error(e.ToString() + "Competition load error");
                 }
                 file.Close();
             }
