@@ -130,7 +130,7 @@ public class ContractOffer : MonoBehaviour
     /// </summary>
     public void OfferSelected(int id)
     {
-        stripLabel.text = GetEngine.xfers.offers[(int)offerId].clubname + " (" + GetEngine.worldLeagues.countries[GetEngine.xfers.offers[offerId].iConf][GetEngine.xfers.offers[offerId].iCountry] + ")";
+        stripLabel.text = GetEngine.xfers.offers[offerId].clubname + " (" + GetEngine.worldLeagues.countries[GetEngine.xfers.offers[offerId].iConf][GetEngine.xfers.offers[offerId].iCountry] + ")";
         signLabel.text = "Sign";
 
         // A blue sign button marks a re-sign with the current club (teamID[0]) and green marks a
@@ -149,7 +149,7 @@ public class ContractOffer : MonoBehaviour
         }
 
 
-        flag.GetComponent<UITexture>().mainTexture = Resources.Load("Flags/" + GetEngine.worldLeagues.ISO[(int)GetEngine.xfers.offers[offerId].iConf][(int)GetEngine.xfers.offers[offerId].iCountry]) as Texture;
+        flag.GetComponent<UITexture>().mainTexture = Resources.Load("Flags/" + GetEngine.worldLeagues.ISO[GetEngine.xfers.offers[offerId].iConf][GetEngine.xfers.offers[offerId].iCountry]) as Texture;
         kit.spriteName = GetEngine.xfers.offers[offerId].kitpath;
         clubLabel.text = GetEngine.xfers.offers[offerId].clubname;
         countryLabel.text = GetEngine.xfers.offers[offerId].country;
@@ -207,7 +207,7 @@ public class ContractOffer : MonoBehaviour
         signbtn = (GameObject)Instantiate(Resources.Load("Prefabs/Messages/CancelOKButton"));
         signbtn.GetComponent<CancelOKButtonViewController>().DisplayMessage(
             Localization.Get("Transfer"),
-            Localization.Get("TransferDesc") + GetEngine.xfers.offers[(int)offerId].clubname + " ?",
+            Localization.Get("TransferDesc") + GetEngine.xfers.offers[offerId].clubname + " ?",
             Localization.Get("Cancel"),
             Localization.Get("OK"),
             "Textures/contract",
@@ -234,7 +234,7 @@ public class ContractOffer : MonoBehaviour
     {
         if (GetEngine.myCareer.HasAClub())
         {
-            if (GetEngine.myCareer.teamID[0] == GetEngine.xfers.offers[(int)offerId].teamID)
+            if (GetEngine.myCareer.teamID[0] == GetEngine.xfers.offers[offerId].teamID)
             {
                 GetEngine.myCareer.ReSign(GetEngine.xfers.offers[offerId].wageOffer, GetEngine.xfers.offers[offerId].goalbonusGamble[GetEngine.xfers.offers[offerId].goalbonusOfferIndex], GetEngine.xfers.offers[offerId].winbonus, GetEngine.xfers.offers[offerId].contract);
                 // remove offers
