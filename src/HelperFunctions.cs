@@ -44,25 +44,25 @@ public class HelperFunctions : MonoBehaviour {
 		// Narrow screens use a bigger ratio so the text stays legible; at 999 pixels that is 33,
 		// at 1000 it is 25.
 		if(Screen.width < 1000) {
-			return (int)Screen.width/30;
+			return Screen.width/30;
 		} else {
-			return (int)Screen.width/40;
+			return Screen.width/40;
 		}
 	}
 	
 	public static int TextSizeLarger() {
 		if(Screen.width < 1000) {
-			return (int)Screen.width/18;
+			return Screen.width/18;
 		} else {
-			return (int)Screen.width/26;
+			return Screen.width/26;
 		}
 	}
 	
 	public static int TextSizeLargerStill() {
 		if(Screen.width < 1000) {
-			return (int)Screen.width/8;
+			return Screen.width/8;
 		} else {
-			return (int)Screen.width/16;
+			return Screen.width/16;
 		}
 	}	
 	
