@@ -32,11 +32,8 @@ public class CountryPickerV2 : MonoBehaviour
             BuildList();
         }
 
-        float v = 0.0f;
-        v = 0.0f;
-        
         // Starts the list scrolled to the top.
-        scrollView.SetDragAmount(0.0f, v, true);
+        scrollView.SetDragAmount(0.0f, 0.0f, true);
 
         // Offsetting the subpanel by the negated clip offset lines the first row up with the
         // visible area.
