@@ -239,9 +239,7 @@ public class CompetitionMenu : MonoBehaviour {
 	}
 	
 	void LoadIC() {
-		int i = GetEngine.myCareer.myConfederation;
-		
-		LoadInternational (i);
+		LoadInternational (GetEngine.myCareer.myConfederation);
 	}
 
 	void LoadInternational( int conf ) {
