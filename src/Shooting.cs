@@ -430,10 +430,10 @@ public class Shooting
 		// Index 0 has no incoming segment and keeps a zero vec.
 		for (int i = 1; i < touchPoints.Count; i++)
 		{
-			Vector2 vec = ((TouchPointData)touchPoints[i]).touchPoint - ((TouchPointData)touchPoints[i - 1]).touchPoint;
+			Vector2 vec = touchPoints[i].touchPoint - touchPoints[i - 1].touchPoint;
 			vec.Normalize();
 
-			TouchPointData temp = (TouchPointData)touchPoints[i];
+			TouchPointData temp = touchPoints[i];
 			temp.vec = vec;
 			touchPoints[i] = temp;
 		}
@@ -458,14 +458,14 @@ public class Shooting
 		// gives -1, a right-angle corner 0 and a full reversal +1. Both ends keep dp 0.
 		for (int i = 1; i < touchPoints.Count - 1; i++)
 		{
-			Vector2 vec1 = ((TouchPointData)touchPoints[i]).touchPoint       - ((TouchPointData)touchPoints[i - 1]).touchPoint;
-			Vector2 vec2 = ((TouchPointData)touchPoints[i]).touchPoint       - ((TouchPointData)touchPoints[i + 1]).touchPoint;
+			Vector2 vec1 = touchPoints[i].touchPoint       - touchPoints[i - 1].touchPoint;
+			Vector2 vec2 = touchPoints[i].touchPoint       - touchPoints[i + 1].touchPoint;
 
 			vec1.Normalize();
 			vec2.Normalize();
 			float val = Vector2.Dot(vec1, vec2);
 
-			TouchPointData temp = (TouchPointData)touchPoints[i];
+			TouchPointData temp = touchPoints[i];
 			temp.dp = val;
 			touchPoints[i] = temp;
 		}
@@ -473,12 +473,12 @@ public class Shooting
 
 		for (int i = 1; i < touchPoints.Count; i++)
 		{
-			Vector2 vec1 = ((TouchPointData)touchPoints[i]).touchPoint       - ((TouchPointData)touchPoints[i - 1]).touchPoint;
+			Vector2 vec1 = touchPoints[i].touchPoint       - touchPoints[i - 1].touchPoint;
 			// Atan2(x, y) measures from screen-up, positive to the right: up 0, right 90, left
 			// -90, down ±180. Index 0 keeps 0, which later comparisons against it rely on.
 			float change = Mathf.Atan2(vec1.x, vec1.y) * Mathf.Rad2Deg;
 			
-			TouchPointData temp = (TouchPointData)touchPoints[i];
+			TouchPointData temp = touchPoints[i];
 			temp.atanV1 = change;
 			touchPoints[i] = temp;
 		}
@@ -517,7 +517,7 @@ public class Shooting
 		int m = 1;
 		for (; m < touchPoints.Count; m++)
 		{
-			if ( ((TouchPointData)touchPoints[m]).dir == Direction.RIGHT)
+			if ( touchPoints[m].dir == Direction.RIGHT)
 			{
 				if (lastdir2 == Direction.RIGHT)
 				{
@@ -537,7 +537,7 @@ public class Shooting
 					}
 				}
 			}
-			else if ( ((TouchPointData)touchPoints[m]).dir == Direction.LEFT)
+			else if ( touchPoints[m].dir == Direction.LEFT)
 		    {
 				if (lastdir2 == Direction.LEFT)
 				{
@@ -557,7 +557,7 @@ public class Shooting
 					}
 				}
 			}
-			lastdir2 = ((TouchPointData)touchPoints[m]).dir;
+			lastdir2 = touchPoints[m].dir;
 		}
 		
 
@@ -568,15 +568,15 @@ public class Shooting
 			//hasn't changed direction left and right at the end
 			//now check up and down...
 			
-			Direction updowndir = ((TouchPointData)touchPoints[1]).dir;
+			Direction updowndir = touchPoints[1].dir;
 			bool applied = true;
 			// applied stays true only when no later step moves horizontally in the same direction
 			// as the first step.
 			for (int i = 2; i < touchPoints.Count; i++)
 			{
-				if ( ((TouchPointData)touchPoints[i]).dir != Direction.NOCHANGE)
+				if ( touchPoints[i].dir != Direction.NOCHANGE)
 				{
-					if (((TouchPointData)touchPoints[i]).dir == updowndir)
+					if (touchPoints[i].dir == updowndir)
 					{
 						applied = false;
 						break;
@@ -587,10 +587,10 @@ public class Shooting
 			if (applied)
 			{
 				//if the first point was a change make sure it's over a minimum distance
-				if (((TouchPointData)touchPoints[1]).dir != Direction.NOCHANGE)
+				if (touchPoints[1].dir != Direction.NOCHANGE)
 				{
 					// 35 pixels is the minimum first segment for its turn to count as curve.
-					if (Vector2.Distance(((TouchPointData)touchPoints[1]).touchPoint, (((TouchPointData)touchPoints[0]).touchPoint)) > 35.0f)
+					if (Vector2.Distance(touchPoints[1].touchPoint, (touchPoints[0].touchPoint)) > 35.0f)
 					{
 						//minimum achieved - use the change to calculate the curve
 						pchanges = 1;
@@ -638,9 +638,9 @@ public class Shooting
 		if (touchPoints.Count == 2)
 		{
 			//straight line movement (or close enough for this to become a straight forward ball)
-			flick = ((TouchPointData)touchPoints[1]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+			flick = touchPoints[1].touchPoint - touchPoints[0].touchPoint;
 			
-			lineLengthSoFar = Vector2.Distance(((TouchPointData) touchPoints[1]).touchPoint, ((TouchPointData) touchPoints[0]).touchPoint);
+			lineLengthSoFar = Vector2.Distance(touchPoints[1].touchPoint, touchPoints[0].touchPoint);
 			
 			vertical    = 0;
 			gestureType = Shooting.GestureType.Straight;
@@ -654,22 +654,22 @@ public class Shooting
 			// Runs once, comparing the heading of the second segment with the first.
 			for (int i = 2; i < 3; i++)
 			{
-				vertical += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
-				additionalAngle += ((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1;
+				vertical += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
+				additionalAngle += touchPoints[i].atanV1 - touchPoints[i - 1].atanV1;
 			}
 			
-			lineLengthSoFar = Vector2.Distance(((TouchPointData) touchPoints[2]).touchPoint, ((TouchPointData) touchPoints[0]).touchPoint);
+			lineLengthSoFar = Vector2.Distance(touchPoints[2].touchPoint, touchPoints[0].touchPoint);
 			
-			if (((TouchPointData)touchPoints[1]).dp < -shotCurve)
+			if (touchPoints[1].dp < -shotCurve)
 			{
-				flick       = ((TouchPointData)touchPoints[2]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+				flick       = touchPoints[2].touchPoint - touchPoints[0].touchPoint;
 				vertical    = 0.0f;
 				gestureType = Shooting.GestureType.Straight;
 			}
 			else
 			{
-				flick       = ((TouchPointData)touchPoints[1]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
-				vertical    = Mathf.Abs(((TouchPointData)touchPoints[2]).atanV1 - ((TouchPointData)touchPoints[1]).atanV1);
+				flick       = touchPoints[1].touchPoint - touchPoints[0].touchPoint;
+				vertical    = Mathf.Abs(touchPoints[2].atanV1 - touchPoints[1].atanV1);
 				gestureType = Shooting.GestureType.StraightWithCurve;
 				// A falling heading value means the swipe turned towards screen-left, which flips
 				// the curve.
@@ -686,31 +686,31 @@ public class Shooting
 			float additionalAngle = 0f;
 			for (int i = 2; i < 4; i++)
 			{
-				vertical += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
-				additionalAngle += ((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1;
+				vertical += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
+				additionalAngle += touchPoints[i].atanV1 - touchPoints[i - 1].atanV1;
 			}
 			
-			lineLengthSoFar = Vector2.Distance(((TouchPointData) touchPoints[3]).touchPoint, ((TouchPointData) touchPoints[0]).touchPoint);
+			lineLengthSoFar = Vector2.Distance(touchPoints[3].touchPoint, touchPoints[0].touchPoint);
 			
 			
-			if ((Mathf.Abs(((TouchPointData)touchPoints[1]).dp) > shotCurve) &&
-			    (Mathf.Abs(((TouchPointData)touchPoints[2]).dp) > shotCurve))
+			if ((Mathf.Abs(touchPoints[1].dp) > shotCurve) &&
+			    (Mathf.Abs(touchPoints[2].dp) > shotCurve))
 			{
-				flick       = ((TouchPointData)touchPoints[3]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+				flick       = touchPoints[3].touchPoint - touchPoints[0].touchPoint;
 				vertical    = 0.0f;
 				gestureType = Shooting.GestureType.Straight;
 			}
-			else if ((Mathf.Abs(((TouchPointData)touchPoints[1]).dp) > shotCurve) &&
-			         (Mathf.Abs(((TouchPointData)touchPoints[2]).dp) < shotCurve))
+			else if ((Mathf.Abs(touchPoints[1].dp) > shotCurve) &&
+			         (Mathf.Abs(touchPoints[2].dp) < shotCurve))
 			{
 				//check if 3rd touchpoint is duff...
 				if (pchanges == 0)
 				{
-					flick = ((TouchPointData)touchPoints[2]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[2].touchPoint - touchPoints[0].touchPoint;
 				}
 				else
 				{
-					flick = ((TouchPointData)touchPoints[lastUpDownChange]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[lastUpDownChange].touchPoint - touchPoints[0].touchPoint;
 				}
 				gestureType = Shooting.GestureType.StraightWithCurve;
 				if (additionalAngle < 0.0f)
@@ -718,16 +718,16 @@ public class Shooting
 					reverseCurve = true;
 				}
 			}
-			else if ((Mathf.Abs(((TouchPointData)touchPoints[1]).dp) < shotCurve) &&
-			         (Mathf.Abs(((TouchPointData)touchPoints[2]).dp) > shotCurve))
+			else if ((Mathf.Abs(touchPoints[1].dp) < shotCurve) &&
+			         (Mathf.Abs(touchPoints[2].dp) > shotCurve))
 			{
 				if (pchanges == 0)
 				{
-					flick = ((TouchPointData)touchPoints[1]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[1].touchPoint - touchPoints[0].touchPoint;
 				}
 				else
 				{
-					flick = ((TouchPointData)touchPoints[lastUpDownChange]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[lastUpDownChange].touchPoint - touchPoints[0].touchPoint;
 				}
 				
 				gestureType = Shooting.GestureType.StraightWithCurve;
@@ -747,17 +747,17 @@ public class Shooting
 					for (int i = 0; i < touchPoints.Count - 1; i++)
 					{
 						// At i = 0 the heading is 0, so the first comparison is against screen-up.
-						if (Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i + 1]).atanV1) > largest )
+						if (Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i + 1].atanV1) > largest )
 						{
-							largest = Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1- ((TouchPointData)touchPoints[i + 1]).atanV1);
+							largest = Mathf.Abs(touchPoints[i].atanV1- touchPoints[i + 1].atanV1);
 							m = i;
 						}
 					}
-					flick = ((TouchPointData)touchPoints[m]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[m].touchPoint - touchPoints[0].touchPoint;
 				}
 				else
 				{
-					flick = ((TouchPointData)touchPoints[lastUpDownChange]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[lastUpDownChange].touchPoint - touchPoints[0].touchPoint;
 				}
 				gestureType = Shooting.GestureType.CurveOnly;
 				if (additionalAngle < 0.0f)
@@ -775,7 +775,7 @@ public class Shooting
 			
 			for(int i = 2; i < touchPoints.Count; i++)
 			{
-				if (Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1) <= AngleThreshold )
+				if (Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1) <= AngleThreshold )
 				{
 					p2 = i;
 				}
@@ -785,7 +785,7 @@ public class Shooting
 				}
 			}
 			for (int i = 1; i < Mathf.Min(5, touchPoints.Count); i++) {
-				lineLengthSoFar += Vector2.Distance(((TouchPointData)touchPoints[i]).touchPoint, ((TouchPointData)touchPoints[i - 1]).touchPoint);
+				lineLengthSoFar += Vector2.Distance(touchPoints[i].touchPoint, touchPoints[i - 1].touchPoint);
 			}
 			
 			
@@ -795,13 +795,13 @@ public class Shooting
 			{
 				for (int i = 2; i < touchPoints.Count; i++)
 				{
-					if (Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1) <= AngleThreshold )
+					if (Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1) <= AngleThreshold )
 					{
 						p1 = i - 1;
 						p2 = i - 1;
 						for (int k = i + 1; k < touchPoints.Count; k++)
 						{
-							if (Mathf.Abs(((TouchPointData)touchPoints[k]).atanV1 - ((TouchPointData)touchPoints[k - 1]).atanV1) <= AngleThreshold)
+							if (Mathf.Abs(touchPoints[k].atanV1 - touchPoints[k - 1].atanV1) <= AngleThreshold)
 							{
 								p2 = k;
 							}
@@ -830,10 +830,10 @@ public class Shooting
 			float coef1down = 15f;
 			for(int i = 3; i < touchPoints.Count; i++)
 			{
-				if (((TouchPointData)touchPoints[i]).atanV1 <= ((TouchPointData)touchPoints[i - 1]).atanV1)
+				if (touchPoints[i].atanV1 <= touchPoints[i - 1].atanV1)
 				{
 					m2down = i;
-					vertical1down += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					vertical1down += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				else
 				{
@@ -848,10 +848,10 @@ public class Shooting
 			float vertical1down2 = 0.0f;
 			for(int i = touchPoints.Count - 1; i >= 3; i--)
 			{
-				if(((TouchPointData)touchPoints[i]).atanV1 <= ((TouchPointData)touchPoints[i - 1]).atanV1)
+				if(touchPoints[i].atanV1 <= touchPoints[i - 1].atanV1)
 				{
 					m1down2 = i - 1;
-					vertical1down2  += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					vertical1down2  += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				else
 				{
@@ -878,10 +878,10 @@ public class Shooting
 			float vertical1up = 0.0f;
 			for(int i = 3; i < touchPoints.Count; i++)
 			{
-				if (((TouchPointData)touchPoints[i]).atanV1 >= ((TouchPointData)touchPoints[i - 1]).atanV1)
+				if (touchPoints[i].atanV1 >= touchPoints[i - 1].atanV1)
 				{
 					m2up = i;
-					vertical1up +=  Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					vertical1up +=  Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				else
 				{
@@ -894,10 +894,10 @@ public class Shooting
 			float vertical1up2 = 0.0f;
 			for(int i = touchPoints.Count - 1; i >= 3; i--)
 			{
-				if (((TouchPointData)touchPoints[i]).atanV1 >= ((TouchPointData)touchPoints[i - 1]).atanV1)
+				if (touchPoints[i].atanV1 >= touchPoints[i - 1].atanV1)
 				{
 					m1up2 = i - 1;
-					vertical1up2 += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					vertical1up2 += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				else
 				{
@@ -927,22 +927,22 @@ public class Shooting
 			{
 				for (int i = m1down + 1; i <= m2down; i++)
 				{
-					dpTotal += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					dpTotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				for (int i = m1down2 + 1; i <= m2down2; i++)
 				{
-					minor += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					minor += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 			}
 			else if(((m1up < m2up) && (m2up > 0)) || ((m1up2 < m2up2) && (m2up2 > 0)))
 			{
 				for (int i = m1up + 1; i <= m2up; i++)
 				{
-					maxtotal += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					maxtotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				for (int i = m1up2 + 1; i <= m2up2; i++)
 				{
-					mintotal += Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i - 1]).atanV1);
+					mintotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 			}
 			
@@ -951,7 +951,7 @@ public class Shooting
 			// the turn.
 			if ((p1 == 0) && (p2 > 0))
 			{
-				flick = ((TouchPointData)touchPoints[p2]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+				flick = touchPoints[p2].touchPoint - touchPoints[0].touchPoint;
 				if ((maxtotal > 1.0f) || (mintotal > 1.0f))
 				{
 					vertical = Mathf.Max(maxtotal, mintotal);
@@ -977,18 +977,18 @@ public class Shooting
 					m=0;
 					for (int i = 0; i < touchPoints.Count - 1; i++)
 					{
-						if (Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i + 1]).atanV1) > subBig)
+						if (Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i + 1].atanV1) > subBig)
 						{
-							subBig = Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i + 1]).atanV1);
+							subBig = Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i + 1].atanV1);
 							m = i;
 						}
 					}
-					flick = ((TouchPointData)touchPoints[m]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[m].touchPoint - touchPoints[0].touchPoint;
 					gestureType = Shooting.GestureType.CurveOnly;
 				}
 				else
 				{
-					flick = ((TouchPointData)touchPoints[lastUpDownChange]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[lastUpDownChange].touchPoint - touchPoints[0].touchPoint;
 					gestureType = Shooting.GestureType.CurveOnly;
 				}
 			}
@@ -1001,18 +1001,18 @@ public class Shooting
 					m=0;
 					for (int i = 0; i < touchPoints.Count - 1; i++)
 					{
-						if (Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i + 1]).atanV1) > subBig)
+						if (Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i + 1].atanV1) > subBig)
 						{
-							subBig = Mathf.Abs(((TouchPointData)touchPoints[i]).atanV1 - ((TouchPointData)touchPoints[i + 1]).atanV1);
+							subBig = Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i + 1].atanV1);
 							m = i;
 						}
 					}
-					flick = ((TouchPointData)touchPoints[m]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[m].touchPoint - touchPoints[0].touchPoint;
 					gestureType = Shooting.GestureType.CurveOnly;
 				}
 				else
 				{
-					flick = ((TouchPointData)touchPoints[lastUpDownChange]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+					flick = touchPoints[lastUpDownChange].touchPoint - touchPoints[0].touchPoint;
 					gestureType = Shooting.GestureType.CurveOnly;
 				}
 				reverseCurve = true;
@@ -1021,7 +1021,7 @@ public class Shooting
 			{
                 // Fallback: aim along the whole swipe with no curve.
                 D.error("FlickGesture, undefined state - #points=" + touchPoints.Count);
-                flick = ((TouchPointData)touchPoints[touchPoints.Count - 1]).touchPoint - ((TouchPointData)touchPoints[0]).touchPoint;
+                flick = touchPoints[touchPoints.Count - 1].touchPoint - touchPoints[0].touchPoint;
                 gestureType = Shooting.GestureType.Undefined;
             }
 		}
@@ -1091,8 +1091,8 @@ public class Shooting
 		if (flick.magnitude < 0.1f)
 		{
             D.error("*** error with Flick ***flick =" + flick + ", mag =" + flick.magnitude + "TP# " + touchPoints.Count);
-            Vector2 st = ((TouchPointData)touchPoints[0]).touchPoint;
-            Vector2 en = ((TouchPointData)touchPoints[touchPoints.Count - 1]).touchPoint;
+            Vector2 st = touchPoints[0].touchPoint;
+            Vector2 en = touchPoints[touchPoints.Count - 1].touchPoint;
             flick = en - st;
         }
 		
@@ -1123,7 +1123,7 @@ public class Shooting
 		
 		float maxShotHeight = FlickHelper.CalculateRangeValue( GetEngine.mySkills.shotPowerBottom, GetEngine.mySkills.shotPowerTop, GetEngine.mySkills.maxHeight, GetEngine.mySkills.minMaxHeight, GetEngine.mySkills.fShotPower);
 		//we assume touchPoints[0] will be the starting point of the screen tap...
-		float screenTouchY = Mathf.Max( ((TouchPointData)touchPoints[0]).touchPoint.y, shotHeight);
+		float screenTouchY = Mathf.Max( touchPoints[0].touchPoint.y, shotHeight);
 		// Starts above the band are treated as starting at its top.
 		screenTouchY = Mathf.Min(screenTouchY, shotHeightWidth);
 		
@@ -1131,8 +1131,8 @@ public class Shooting
 		heightPowerCalc = Mathf.Max(GetEngine.mySkills.minHeight,heightPowerCalc);
 		
 		// These ratios use the unclamped start point, so they cover the full screen.
-		float touchHeightRatio = FlickHelper.CalculateRangeValue(shotHeight, Screen.height, 0.0f, 1.0f, ((TouchPointData)touchPoints[0]).touchPoint.y);
-		float touchWidthRatio  = FlickHelper.CalculateRangeValue(0.0f, Screen.width, 0.0f, 1.0f, ((TouchPointData)touchPoints[0]).touchPoint.x);
+		float touchHeightRatio = FlickHelper.CalculateRangeValue(shotHeight, Screen.height, 0.0f, 1.0f, touchPoints[0].touchPoint.y);
+		float touchWidthRatio  = FlickHelper.CalculateRangeValue(0.0f, Screen.width, 0.0f, 1.0f, touchPoints[0].touchPoint.x);
 
 		//Curve calculations...
 		float curveAmount = 0f;
