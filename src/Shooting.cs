@@ -1114,8 +1114,6 @@ public class Shooting
 		verticlePower = FlickHelper.CalculateRangeValue(maxSwipePower, minSwipePower, 0.0f, 1.0f, timeMS);
 		realPower = FlickHelper.Quadratic(GetEngine.mySkills.fShotPowerMin, GetEngine.mySkills.fShotPower, verticlePower);
 		
-		float realPower2 = realPower;
-		
 		// Always 0, so the height band is the bottom 55% of the screen, e.g. 0..594 on a 1080-high
 		// screen.
 		float shotHeight = (float)Screen.height * 0.0f;
