@@ -918,31 +918,31 @@ public class Shooting
 				m2up2 = 0;
 			}
 			
-			float dpTotal = 0f;
-			float maxtotal = 0f;
-			float mintotal = 0f;
-			float minor = 0f;
+			float downTotal = 0f;
+			float upTotal = 0f;
+			float upTotal2 = 0f;
+			float downTotal2 = 0f;
 			// Falling runs are tested first, so a swipe with both keeps only the falling totals.
 			if(((m1down < m2down) && (m2down > 0)) || ((m1down2 < m2down2) && (m2down2 > 0)))
 			{
 				for (int i = m1down + 1; i <= m2down; i++)
 				{
-					dpTotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
+					downTotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				for (int i = m1down2 + 1; i <= m2down2; i++)
 				{
-					minor += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
+					downTotal2 += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 			}
 			else if(((m1up < m2up) && (m2up > 0)) || ((m1up2 < m2up2) && (m2up2 > 0)))
 			{
 				for (int i = m1up + 1; i <= m2up; i++)
 				{
-					maxtotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
+					upTotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 				for (int i = m1up2 + 1; i <= m2up2; i++)
 				{
-					mintotal += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
+					upTotal2 += Mathf.Abs(touchPoints[i].atanV1 - touchPoints[i - 1].atanV1);
 				}
 			}
 			
@@ -952,14 +952,14 @@ public class Shooting
 			if ((p1 == 0) && (p2 > 0))
 			{
 				flick = touchPoints[p2].touchPoint - touchPoints[0].touchPoint;
-				if ((maxtotal > 1.0f) || (mintotal > 1.0f))
+				if ((upTotal > 1.0f) || (upTotal2 > 1.0f))
 				{
-					vertical = Mathf.Max(maxtotal, mintotal);
+					vertical = Mathf.Max(upTotal, upTotal2);
 					gestureType = Shooting.GestureType.StraightWithCurve;
 				}
-				else if ((minor > 1.0f) || (dpTotal > 1.0f))
+				else if ((downTotal2 > 1.0f) || (downTotal > 1.0f))
 				{
-					vertical = Mathf.Max(minor, dpTotal);
+					vertical = Mathf.Max(downTotal2, downTotal);
 					reverseCurve = true;
 					gestureType = Shooting.GestureType.StraightWithCurve;
 				}
@@ -968,9 +968,9 @@ public class Shooting
 					gestureType = Shooting.GestureType.Straight;
 				}
 			}
-			else if ((maxtotal > 1.0f) || (mintotal > 1.0f))
+			else if ((upTotal > 1.0f) || (upTotal2 > 1.0f))
 			{
-				vertical = Mathf.Max(maxtotal, mintotal);
+				vertical = Mathf.Max(upTotal, upTotal2);
 				if (pchanges == 0)
 				{
 					float subBig = 0f;
@@ -992,9 +992,9 @@ public class Shooting
 					gestureType = Shooting.GestureType.CurveOnly;
 				}
 			}
-			else if ((dpTotal > 1.0f) || (minor > 1.0f))
+			else if ((downTotal > 1.0f) || (downTotal2 > 1.0f))
 			{
-				vertical = Mathf.Max(dpTotal, minor);
+				vertical = Mathf.Max(downTotal, downTotal2);
 				if (pchanges == 0)
 				{
 					float subBig = 0f;
