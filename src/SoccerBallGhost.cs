@@ -721,7 +721,7 @@ public class SoccerBallGhost : MonoBehaviour {
 		public float calcTime;
 		
         // position of ball relative to goalie (saves, blocks etc)
-        public Vector3 closesPtToGK;
+        public Vector3 closestPtToGK;
 		
         // distance ball is to goalies closest point (custom physics off ball to make saves easier).
 		public float closestDist;
@@ -730,16 +730,16 @@ public class SoccerBallGhost : MonoBehaviour {
 		public int counter;
 		
 		// constructor
-		public GhostInfo(bool b1, bool b2, Vector3 p1, Vector3 p2, float tm, Vector3 pt, float d, int c, float calc) {
-			this.ok1 = b1;
-			this.ok2 = b2;
-			this.pos1At = p1;
-			this.pos2At = p2;
-			this.simTime = tm;
-			this.calcTime = calc;
-			this.closesPtToGK = pt;
-			this.closestDist = d;
-			this.counter = c;
+		public GhostInfo(bool ok1, bool ok2, Vector3 pos1At, Vector3 pos2At, float simTime, Vector3 closestPtToGK, float closestDist, int counter, float calcTime) {
+			this.ok1 = ok1;
+			this.ok2 = ok2;
+			this.pos1At = pos1At;
+			this.pos2At = pos2At;
+			this.simTime = simTime;
+			this.calcTime = calcTime;
+			this.closestPtToGK = closestPtToGK;
+			this.closestDist = closestDist;
+			this.counter = counter;
 		}
 		
 		public void DisplayInfo() {
