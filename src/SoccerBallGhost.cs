@@ -99,7 +99,7 @@ public class SoccerBallGhost : MonoBehaviour {
 	GameObject GetBall {
 		get { 
 			// GameObject.Find runs on every read of this property, including each simulation step.
-			ball = GameObject.Find ("soccer_ball") as GameObject;
+			ball = GameObject.Find ("soccer_ball");
 			if (!ball) {
 				D.error ("GhostBallTrigger, no ball!");
 				return null;
@@ -112,7 +112,7 @@ public class SoccerBallGhost : MonoBehaviour {
 	GameObject GK {
 		
 		get { 
-			gk = GameObject.Find ("GK") as GameObject;
+			gk = GameObject.Find ("GK");
 			if (!gk) {
 				D.error ("GhostBallTrigger, no GK!");
 				return null;
@@ -185,8 +185,8 @@ public class SoccerBallGhost : MonoBehaviour {
 		// assign the ODE.
 		// (x0, y0, z0, vx0, vy0, vz0, time, mass, area, density, Cd, windVx, windVy, rx, ry, rz, omega, radius, temperature)
 		soccerBall = new SoccerBall (	transform.position.x,
-		                             	(float)transform.position.z,
-		                             	(float)transform.position.y, 
+		                             	transform.position.z,
+		                             	transform.position.y, 
 		                             	vx0, vy0, vz0, 0.0, 
 		                             	ballMass, area, 
 		                                density, cd, windVx, windVy, 
@@ -243,8 +243,8 @@ public class SoccerBallGhost : MonoBehaviour {
 		// calculation starts at transform position and the power provided
 		// (x0, y0, z0, vx0, vy0, vz0, time, mass, area, density, Cd, windVx, windVy, rx, ry, rz, omega, radius, temperature)
 		soccerBall = new SoccerBall (	transform.position.x,
-		                             	(float)transform.position.z,
-		                             	(float)transform.position.y, 
+		                             	transform.position.z,
+		                             	transform.position.y, 
 		                             	vx0, vy0, vz0, 0.0, 
 		                             	ballMass, area, 
 		                                density, cd, windVx, windVy, 
@@ -643,9 +643,9 @@ public class SoccerBallGhost : MonoBehaviour {
 				soccerBall = new SoccerBall (this.transform.position.x, 
 				                             this.transform.position.z, 
 				                             this.transform.position.y, 
-				                             (double)soccerBall.GetVx(),
-				                             (double)soccerBall.GetVy(),
-				                             (double)soccerBall.GetVz(),
+				                             soccerBall.GetVx(),
+				                             soccerBall.GetVy(),
+				                             soccerBall.GetVz(),
 				                             0, 
 				                             ballMass, area, 
 				                             density, cd, windVx, windVy, 
