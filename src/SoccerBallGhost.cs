@@ -158,11 +158,11 @@ public class SoccerBallGhost : MonoBehaviour {
         double vy0 = (double)(flick.z) * (power * mag2Power);
         double vz0 = (double)(flick.y) * (power * mag2Power);
 		
-		double x0 = 0.0;
-		double y0 = 0.0;
+		double rx = 0.0;
+		double ry = 0.0;
 		// rotY becomes rz with rx = ry = 0, a vertical spin axis, so the Magnus force is
 		// horizontal and scales with rotY.
-		double z0 = rotY;
+		double rz = rotY;
 		
 		// spin of the ball
 		omega = (double)(spin) * 2.0 * Mathf.PI;
@@ -190,7 +190,7 @@ public class SoccerBallGhost : MonoBehaviour {
 		                             	vx0, vy0, vz0, 0.0, 
 		                             	ballMass, area, 
 		                                density, cd, windVx, windVy, 
-		                                x0, y0, z0,
+		                                rx, ry, rz,
 		                                omega, radius, // omega is two times pi (full spin per second)
 		                                temperature);
 		
@@ -219,9 +219,9 @@ public class SoccerBallGhost : MonoBehaviour {
         double vy0 = (double)(flick.z) * (power * mag2Power);
         double vz0 = (double)(flick.y) * (power * mag2Power);
 		
-		double x0 = 0.0;
-		double y0 = 0.0;
-		double z0 = rotY;
+		double rx = 0.0;
+		double ry = 0.0;
+		double rz = rotY;
 		
 		// spin of the ball
 		omega = (double)(spin) * 2.0 * Mathf.PI;
@@ -248,7 +248,7 @@ public class SoccerBallGhost : MonoBehaviour {
 		                             	vx0, vy0, vz0, 0.0, 
 		                             	ballMass, area, 
 		                                density, cd, windVx, windVy, 
-		                                x0, y0, z0,
+		                                rx, ry, rz,
 		                                omega, radius, // omega is two times pi (full spin per second)
 		                                temperature);
 		
