@@ -556,17 +556,17 @@ public class SoccerBallGhost : MonoBehaviour {
 			80, 70, 60, 50, 40}; 
 		// The angle is 40 to 180 in steps of 10 with a random sign. The integer Random.Range
 		// excludes its upper bound, so every entry can be picked.
-		float r1 = divisions[UnityEngine.Random.Range(0, divisions.Length)];
+		float angle = divisions[UnityEngine.Random.Range(0, divisions.Length)];
 		float[] d = {-1, 1};
-		r1 *= d[UnityEngine.Random.Range(0, d.Length)];
+		angle *= d[UnityEngine.Random.Range(0, d.Length)];
 		
 		// The rotation is about Unity's x, tilting the flight up or down. Velocity is in Unity
 		// axes, so y and z are swapped back below.
-		Vector3 v1 = Quaternion.Euler(r1, 0, 0) * Velocity;
+		Vector3 deflected = Quaternion.Euler(angle, 0, 0) * Velocity;
 		
-		double x0 = v1.x;
-		double y0 = v1.z;
-		double z0 = v1.y;
+		double x0 = deflected.x;
+		double y0 = deflected.z;
+		double z0 = deflected.y;
 
         // post collision bounce
         double vx0 = x0 * 0.7;
@@ -591,17 +591,17 @@ public class SoccerBallGhost : MonoBehaviour {
 			90, 
 			80, 70, 60, 50
 		}; 
-		float r1 = divisions[UnityEngine.Random.Range(0, divisions.Length)];
+		float angle = divisions[UnityEngine.Random.Range(0, divisions.Length)];
 		float[] d = {-1, 1};
-		r1 *= d[UnityEngine.Random.Range(0, d.Length)];
+		angle *= d[UnityEngine.Random.Range(0, d.Length)];
 		
 		// The rotation is about Unity's y, turning the flight sideways. This list stops at 50.
-		Vector3 v1 = Quaternion.Euler(0, r1, 0) * Velocity;
+		Vector3 deflected = Quaternion.Euler(0, angle, 0) * Velocity;
 		
         // post collision bounce
-		double vx0 = v1.x * 0.7;
-		double vy0 = v1.z * 0.7;
-		double vz0 = v1.y * 0.7;
+		double vx0 = deflected.x * 0.7;
+		double vy0 = deflected.z * 0.7;
+		double vz0 = deflected.y * 0.7;
 
         // velocity positions
 		soccerBall.SetQ(vx0, 0);
