@@ -253,7 +253,7 @@ public class SoccerBallGhost : MonoBehaviour {
 		                                temperature);
 		
 		// counters for loops, and start at a high number for the goalie (can be recorder better but used for testing)
-		float h = 999999f; // initialise dist for goalie
+		float closestDist = 999999f; // initialise dist for goalie
 		// counter is shared by both loops, so the limit of 400 in the second loop counts steps
 		// from both loops together.
 		int counter = 0;
@@ -282,10 +282,10 @@ public class SoccerBallGhost : MonoBehaviour {
 			
 			// distance of ball to the GK, minimum distance
 			float dist = Vector3.Distance (GK.transform.position, transform.position);
-			// h starts huge so the first step always records a point. It keeps the minimum across
-			// both loops.
-			if (dist < h) { 
-				h = dist; 
+			// closestDist starts huge so the first step always records a point. It keeps the
+			// minimum across both loops.
+			if (dist < closestDist) { 
+				closestDist = dist; 
 				closestPtToGK = transform.position;
 			}
 
@@ -325,8 +325,8 @@ public class SoccerBallGhost : MonoBehaviour {
 			DrawBall ();
 			
 			float dist = Vector3.Distance (GK.transform.position, transform.position);
-			if (dist < h) {
-				h = dist;
+			if (dist < closestDist) {
+				closestDist = dist;
 				
 				// closestPtToGK is where the goalie stands
 				closestPtToGK = transform.position;
@@ -351,7 +351,7 @@ public class SoccerBallGhost : MonoBehaviour {
 
 		// calc is the distance from the real ball to pos1At divided by the kick speed, for example
 		// 11 m at 22 m/s gives 0.5. A zero kick speed gives Infinity or NaN.
-		info = new GhostInfo(ok1, ok2, pos1At, pos2At, time, closestPtToGK, h, counter, calc);
+		info = new GhostInfo(ok1, ok2, pos1At, pos2At, time, closestPtToGK, closestDist, counter, calc);
 		info.DisplayInfo();
 
 
