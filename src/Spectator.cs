@@ -10,8 +10,7 @@ public class Spectator : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// This always uses costume 1, so costumes needs at least two entries.
-		int r1 = 1;
-		GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = costumes[r1];
+		GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = costumes[1];
 
 		// Every spectator is scaled uniformly by 1.2.
 		transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
