@@ -23,20 +23,20 @@ public class Spectator : MonoBehaviour {
 	public void GoalScored() {
 		// The integer Range gives 0 to 4, one of five cheers, each equally likely. Clip names such
 		// as "cheerleftside" differ from the state names.
-		int r1 = Random.Range(0, 5);
-		if(r1==0) {
+		int cheer = Random.Range(0, 5);
+		if(cheer==0) {
 			GetComponent<Animation>().Play("claprepeat");
 			state = SpectatorStates.claprepeat;
-		} else if(r1==1) {
+		} else if(cheer==1) {
 			GetComponent<Animation>().Play("claponce");
 			state = SpectatorStates.claponce;
-		} else if(r1==2) {
+		} else if(cheer==2) {
 			GetComponent<Animation>().Play("cheer2hands");
 			state = SpectatorStates.cheer2hands;
-		} else if(r1==3) {
+		} else if(cheer==3) {
 			GetComponent<Animation>().Play("cheerleftside");
 			state = SpectatorStates.cheerlefthand;
-		} else if(r1==4) {
+		} else if(cheer==4) {
 			GetComponent<Animation>().Play("cheerrightside");
 			state = SpectatorStates.cheerrighthand;
 		}
