@@ -99,7 +99,7 @@ public class SoccerBallGhost : MonoBehaviour {
 	GameObject GetBall {
 		get { 
 			// GameObject.Find runs on every read of this property, including each simulation step.
-			ball = GameObject.Find ("soccer_ball") as GameObject;
+			ball = GameObject.Find ("soccer_ball");
 			if (!ball) {
 				D.error ("GhostBallTrigger, no ball!");
 				return null;
@@ -112,7 +112,7 @@ public class SoccerBallGhost : MonoBehaviour {
 	GameObject GK {
 		
 		get { 
-			gk = GameObject.Find ("GK") as GameObject;
+			gk = GameObject.Find ("GK");
 			if (!gk) {
 				D.error ("GhostBallTrigger, no GK!");
 				return null;
@@ -158,11 +158,11 @@ public class SoccerBallGhost : MonoBehaviour {
         double vy0 = (double)(flick.z) * (power * mag2Power);
         double vz0 = (double)(flick.y) * (power * mag2Power);
 		
-		double x0 = 0.0;
-		double y0 = 0.0;
+		double rx = 0.0;
+		double ry = 0.0;
 		// rotY becomes rz with rx = ry = 0, a vertical spin axis, so the Magnus force is
 		// horizontal and scales with rotY.
-		double z0 = rotY;
+		double rz = rotY;
 		
 		// spin of the ball
 		omega = (double)(spin) * 2.0 * Mathf.PI;
@@ -185,12 +185,12 @@ public class SoccerBallGhost : MonoBehaviour {
 		// assign the ODE.
 		// (x0, y0, z0, vx0, vy0, vz0, time, mass, area, density, Cd, windVx, windVy, rx, ry, rz, omega, radius, temperature)
 		soccerBall = new SoccerBall (	transform.position.x,
-		                             	(float)transform.position.z,
-		                             	(float)transform.position.y, 
+		                             	transform.position.z,
+		                             	transform.position.y, 
 		                             	vx0, vy0, vz0, 0.0, 
 		                             	ballMass, area, 
 		                                density, cd, windVx, windVy, 
-		                                x0, y0, z0,
+		                                rx, ry, rz,
 		                                omega, radius, // omega is two times pi (full spin per second)
 		                                temperature);
 		
@@ -219,9 +219,9 @@ public class SoccerBallGhost : MonoBehaviour {
         double vy0 = (double)(flick.z) * (power * mag2Power);
         double vz0 = (double)(flick.y) * (power * mag2Power);
 		
-		double x0 = 0.0;
-		double y0 = 0.0;
-		double z0 = rotY;
+		double rx = 0.0;
+		double ry = 0.0;
+		double rz = rotY;
 		
 		// spin of the ball
 		omega = (double)(spin) * 2.0 * Mathf.PI;
@@ -243,17 +243,17 @@ public class SoccerBallGhost : MonoBehaviour {
 		// calculation starts at transform position and the power provided
 		// (x0, y0, z0, vx0, vy0, vz0, time, mass, area, density, Cd, windVx, windVy, rx, ry, rz, omega, radius, temperature)
 		soccerBall = new SoccerBall (	transform.position.x,
-		                             	(float)transform.position.z,
-		                             	(float)transform.position.y, 
+		                             	transform.position.z,
+		                             	transform.position.y, 
 		                             	vx0, vy0, vz0, 0.0, 
 		                             	ballMass, area, 
 		                                density, cd, windVx, windVy, 
-		                                x0, y0, z0,
+		                                rx, ry, rz,
 		                                omega, radius, // omega is two times pi (full spin per second)
 		                                temperature);
 		
 		// counters for loops, and start at a high number for the goalie (can be recorder better but used for testing)
-		float h = 999999f; // initialise dist for goalie
+		float closestDist = 999999f; // initialise dist for goalie
 		// counter is shared by both loops, so the limit of 400 in the second loop counts steps
 		// from both loops together.
 		int counter = 0;
@@ -282,10 +282,10 @@ public class SoccerBallGhost : MonoBehaviour {
 			
 			// distance of ball to the GK, minimum distance
 			float dist = Vector3.Distance (GK.transform.position, transform.position);
-			// h starts huge so the first step always records a point. It keeps the minimum across
-			// both loops.
-			if (dist < h) { 
-				h = dist; 
+			// closestDist starts huge so the first step always records a point. It keeps the
+			// minimum across both loops.
+			if (dist < closestDist) { 
+				closestDist = dist; 
 				closestPtToGK = transform.position;
 			}
 
@@ -325,8 +325,8 @@ public class SoccerBallGhost : MonoBehaviour {
 			DrawBall ();
 			
 			float dist = Vector3.Distance (GK.transform.position, transform.position);
-			if (dist < h) {
-				h = dist;
+			if (dist < closestDist) {
+				closestDist = dist;
 				
 				// closestPtToGK is where the goalie stands
 				closestPtToGK = transform.position;
@@ -351,7 +351,7 @@ public class SoccerBallGhost : MonoBehaviour {
 
 		// calc is the distance from the real ball to pos1At divided by the kick speed, for example
 		// 11 m at 22 m/s gives 0.5. A zero kick speed gives Infinity or NaN.
-		info = new GhostInfo(ok1, ok2, pos1At, pos2At, time, closestPtToGK, h, counter, calc);
+		info = new GhostInfo(ok1, ok2, pos1At, pos2At, time, closestPtToGK, closestDist, counter, calc);
 		info.DisplayInfo();
 
 
@@ -556,17 +556,17 @@ public class SoccerBallGhost : MonoBehaviour {
 			80, 70, 60, 50, 40}; 
 		// The angle is 40 to 180 in steps of 10 with a random sign. The integer Random.Range
 		// excludes its upper bound, so every entry can be picked.
-		float r1 = divisions[UnityEngine.Random.Range(0, divisions.Length)];
+		float angle = divisions[UnityEngine.Random.Range(0, divisions.Length)];
 		float[] d = {-1, 1};
-		r1 *= d[UnityEngine.Random.Range(0, d.Length)];
+		angle *= d[UnityEngine.Random.Range(0, d.Length)];
 		
 		// The rotation is about Unity's x, tilting the flight up or down. Velocity is in Unity
 		// axes, so y and z are swapped back below.
-		Vector3 v1 = Quaternion.Euler(r1, 0, 0) * Velocity;
+		Vector3 deflected = Quaternion.Euler(angle, 0, 0) * Velocity;
 		
-		double x0 = v1.x;
-		double y0 = v1.z;
-		double z0 = v1.y;
+		double x0 = deflected.x;
+		double y0 = deflected.z;
+		double z0 = deflected.y;
 
         // post collision bounce
         double vx0 = x0 * 0.7;
@@ -591,17 +591,17 @@ public class SoccerBallGhost : MonoBehaviour {
 			90, 
 			80, 70, 60, 50
 		}; 
-		float r1 = divisions[UnityEngine.Random.Range(0, divisions.Length)];
+		float angle = divisions[UnityEngine.Random.Range(0, divisions.Length)];
 		float[] d = {-1, 1};
-		r1 *= d[UnityEngine.Random.Range(0, d.Length)];
+		angle *= d[UnityEngine.Random.Range(0, d.Length)];
 		
 		// The rotation is about Unity's y, turning the flight sideways. This list stops at 50.
-		Vector3 v1 = Quaternion.Euler(0, r1, 0) * Velocity;
+		Vector3 deflected = Quaternion.Euler(0, angle, 0) * Velocity;
 		
         // post collision bounce
-		double vx0 = v1.x * 0.7;
-		double vy0 = v1.z * 0.7;
-		double vz0 = v1.y * 0.7;
+		double vx0 = deflected.x * 0.7;
+		double vy0 = deflected.z * 0.7;
+		double vz0 = deflected.y * 0.7;
 
         // velocity positions
 		soccerBall.SetQ(vx0, 0);
@@ -643,9 +643,9 @@ public class SoccerBallGhost : MonoBehaviour {
 				soccerBall = new SoccerBall (this.transform.position.x, 
 				                             this.transform.position.z, 
 				                             this.transform.position.y, 
-				                             (double)soccerBall.GetVx(),
-				                             (double)soccerBall.GetVy(),
-				                             (double)soccerBall.GetVz(),
+				                             soccerBall.GetVx(),
+				                             soccerBall.GetVy(),
+				                             soccerBall.GetVz(),
 				                             0, 
 				                             ballMass, area, 
 				                             density, cd, windVx, windVy, 
@@ -721,7 +721,7 @@ public class SoccerBallGhost : MonoBehaviour {
 		public float calcTime;
 		
         // position of ball relative to goalie (saves, blocks etc)
-        public Vector3 closesPtToGK;
+        public Vector3 closestPtToGK;
 		
         // distance ball is to goalies closest point (custom physics off ball to make saves easier).
 		public float closestDist;
@@ -730,16 +730,16 @@ public class SoccerBallGhost : MonoBehaviour {
 		public int counter;
 		
 		// constructor
-		public GhostInfo(bool b1, bool b2, Vector3 p1, Vector3 p2, float tm, Vector3 pt, float d, int c, float calc) {
-			this.ok1 = b1;
-			this.ok2 = b2;
-			this.pos1At = p1;
-			this.pos2At = p2;
-			this.simTime = tm;
-			this.calcTime = calc;
-			this.closesPtToGK = pt;
-			this.closestDist = d;
-			this.counter = c;
+		public GhostInfo(bool ok1, bool ok2, Vector3 pos1At, Vector3 pos2At, float simTime, Vector3 closestPtToGK, float closestDist, int counter, float calcTime) {
+			this.ok1 = ok1;
+			this.ok2 = ok2;
+			this.pos1At = pos1At;
+			this.pos2At = pos2At;
+			this.simTime = simTime;
+			this.calcTime = calcTime;
+			this.closestPtToGK = closestPtToGK;
+			this.closestDist = closestDist;
+			this.counter = counter;
 		}
 		
 		public void DisplayInfo() {

@@ -10,8 +10,7 @@ public class Spectator : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// This always uses costume 1, so costumes needs at least two entries.
-		int r1 = 1;
-		GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = costumes[r1];
+		GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = costumes[1];
 
 		// Every spectator is scaled uniformly by 1.2.
 		transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
@@ -24,20 +23,20 @@ public class Spectator : MonoBehaviour {
 	public void GoalScored() {
 		// The integer Range gives 0 to 4, one of five cheers, each equally likely. Clip names such
 		// as "cheerleftside" differ from the state names.
-		int r1 = Random.Range(0, 5);
-		if(r1==0) {
+		int cheer = Random.Range(0, 5);
+		if(cheer==0) {
 			GetComponent<Animation>().Play("claprepeat");
 			state = SpectatorStates.claprepeat;
-		} else if(r1==1) {
+		} else if(cheer==1) {
 			GetComponent<Animation>().Play("claponce");
 			state = SpectatorStates.claponce;
-		} else if(r1==2) {
+		} else if(cheer==2) {
 			GetComponent<Animation>().Play("cheer2hands");
 			state = SpectatorStates.cheer2hands;
-		} else if(r1==3) {
+		} else if(cheer==3) {
 			GetComponent<Animation>().Play("cheerleftside");
 			state = SpectatorStates.cheerlefthand;
-		} else if(r1==4) {
+		} else if(cheer==4) {
 			GetComponent<Animation>().Play("cheerrightside");
 			state = SpectatorStates.cheerrighthand;
 		}
