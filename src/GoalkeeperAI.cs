@@ -623,10 +623,10 @@ public class GoalkeeperAI : Player
             }
             else
             {
-                float direction2 = UnityEngine.Random.Range(-1f, 1f);
-                float y2 = UnityEngine.Random.Range(-1f, 1f);
+                float xScale = UnityEngine.Random.Range(-1f, 1f);
+                float yScale = UnityEngine.Random.Range(-1f, 1f);
 
-                dir = new Vector3(x * direction2, y * y2, z * -1f);
+                dir = new Vector3(x * xScale, y * yScale, z * -1f);
                 dir.Normalize();
                 power *= powerReduction;
                 hitBall = true;
@@ -640,12 +640,12 @@ public class GoalkeeperAI : Player
             }
             else
             {
-                float direction3 = UnityEngine.Random.Range(-1f, 1f);
-                // y3 is always negative, so the vertical direction of the ball is flipped and the
-                // spill drops off the jump.
-                float y3 = UnityEngine.Random.Range(-1f, -0.5f);
+                float xScale = UnityEngine.Random.Range(-1f, 1f);
+                // yScale is always negative, so the vertical direction of the ball is flipped and
+                // the spill drops off the jump.
+                float yScale = UnityEngine.Random.Range(-1f, -0.5f);
 
-                dir = new Vector3(x * direction3, y * y3, z * -1f);
+                dir = new Vector3(x * xScale, y * yScale, z * -1f);
                 dir.Normalize();
                 power *= powerReduction;
                 hitBall = true;
@@ -791,8 +791,8 @@ public class GoalkeeperAI : Player
         Box box = this.WhichBox(this.playerWayPoint.transform.position);
         if (box == Box.LEFT)
         {
-            int Diveimation = UnityEngine.Random.Range(0, 2);
-            if (Diveimation == 0)
+            int diveAnimation = UnityEngine.Random.Range(0, 2);
+            if (diveAnimation == 0)
             {
                 this.DiveLowLeft(UnityEngine.Random.Range(1f, this.skills.DiveDistanceMax));
             }
@@ -805,8 +805,8 @@ public class GoalkeeperAI : Player
         {
             if (box == Box.RIGHT)
             {
-                int Diveimation2 = UnityEngine.Random.Range(0, 2);
-                if (Diveimation2 == 0)
+                int diveAnimation = UnityEngine.Random.Range(0, 2);
+                if (diveAnimation == 0)
                 {
                     this.DiveLowRight(UnityEngine.Random.Range(1f, this.skills.DiveDistanceMax));
                 }
@@ -831,8 +831,8 @@ public class GoalkeeperAI : Player
         Box box = this.WhichBox(this.playerWayPoint.transform.position);
         if (box == Box.LEFT)
         {
-            int Diveimation = UnityEngine.Random.Range(0, 2);
-            if (Diveimation == 0)
+            int diveAnimation = UnityEngine.Random.Range(0, 2);
+            if (diveAnimation == 0)
             {
                 this.DiveLowRight(UnityEngine.Random.Range(1f, 2.5f));
             }
@@ -845,8 +845,8 @@ public class GoalkeeperAI : Player
         {
             if (box == Box.RIGHT)
             {
-                int Diveimation2 = UnityEngine.Random.Range(0, 2);
-                if (Diveimation2 == 0)
+                int diveAnimation = UnityEngine.Random.Range(0, 2);
+                if (diveAnimation == 0)
                 {
                     this.DiveLowLeft(UnityEngine.Random.Range(1f, 2.5f));
                 }
@@ -857,8 +857,8 @@ public class GoalkeeperAI : Player
             }
             else
             {
-                int Diveimation3 = UnityEngine.Random.Range(0, 5);
-                switch (Diveimation3)
+                int diveAnimation = UnityEngine.Random.Range(0, 5);
+                switch (diveAnimation)
                 {
                     case 0:
                         this.DiveLowLeft(UnityEngine.Random.Range(1f, 2.5f));
