@@ -1000,7 +1000,7 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void DiveLowRight(float dist)
     {
-        float yDiff = GoalkeeperAI.kJumpOnBallMaxYValue;
+        float yDiff = 0.6f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
@@ -1020,7 +1020,7 @@ public class GoalkeeperAI : Player
 
     private void DiveLowLeft(float dist)
     {
-        float yDiff = GoalkeeperAI.kJumpOnBallMaxYValue;
+        float yDiff = 0.6f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
