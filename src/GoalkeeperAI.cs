@@ -1000,15 +1000,15 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void DiveLowRight(float dist)
     {
-        float yDiff = 0.6f;
+        float leadTime = 0.6f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_RIGHT_LOW_COUNTDOWN;
         }
         else
@@ -1020,15 +1020,15 @@ public class GoalkeeperAI : Player
 
     private void DiveLowLeft(float dist)
     {
-        float yDiff = 0.6f;
+        float leadTime = 0.6f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_LEFT_LOW_COUNTDOWN;
         }
         else
@@ -1043,15 +1043,15 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void DiveHighLeft(float dist)
     {
-        float yDiff = 0.45f;
+        float leadTime = 0.45f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_LEFT_HIGH_COUNTDOWN;
         }
         else
@@ -1063,15 +1063,15 @@ public class GoalkeeperAI : Player
 
     private void DiveHighRight(float dist)
     {
-        float yDiff = 0.45f;
+        float leadTime = 0.45f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_RIGHT_HIGH_COUNTDOWN;
         }
         else
@@ -1089,12 +1089,12 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void CatchScoop()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.catchCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
-        if (ballArrivalTime - strafeTime < yDiff)
+        if (ballArrivalTime - strafeTime < leadTime)
         {
             Box box = Box.NONE;
             if (this.playerWayPoint.transform.position.x > this.controller.transform.position.x)
@@ -1109,19 +1109,19 @@ public class GoalkeeperAI : Player
         }
         else
         {
-            this.catchCountdownTimer = ballArrivalTime - yDiff;
+            this.catchCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.CATCH_SCOOP_COUNTDOWN;
         }
     }
 
     private void CatchHipHeight()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.catchCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
-        if (ballArrivalTime - strafeTime < yDiff)
+        if (ballArrivalTime - strafeTime < leadTime)
         {
             Box box = Box.NONE;
             if (this.playerWayPoint.transform.position.x > this.controller.transform.position.x)
@@ -1136,19 +1136,19 @@ public class GoalkeeperAI : Player
         }
         else
         {
-            this.catchCountdownTimer = ballArrivalTime - yDiff;
+            this.catchCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.CATCH_HIP_HEIGHT_COUNTDOWN;
         }
     }
 
     private void CatchHeadHeight()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.catchCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
-        if (ballArrivalTime - strafeTime < yDiff)
+        if (ballArrivalTime - strafeTime < leadTime)
         {
             Box box = Box.NONE;
             if (this.playerWayPoint.transform.position.x > this.controller.transform.position.x)
@@ -1163,7 +1163,7 @@ public class GoalkeeperAI : Player
         }
         else
         {
-            this.catchCountdownTimer = ballArrivalTime - yDiff;
+            this.catchCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.CATCH_HEAD_HEIGHT_COUNTDOWN;
         }
     }
@@ -1174,7 +1174,7 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void JumpUpMiss()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.jumpCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
