@@ -101,7 +101,7 @@ public class Defender : Player {
     skills.TwistSpeed = 5f;
     skills.RushRange = FlickHelper.CalculateRangeValue(0f, 20f, 5f, 7f, (float)difficulty);
     skills.Reflexes = 0f;
-    skills.Proximity = FlickHelper.CalculateRangeValue(0f, 20f, 4f, 7f, (float)(float)difficulty);
+    skills.Proximity = FlickHelper.CalculateRangeValue(0f, 20f, 4f, 7f, (float)difficulty);
   }
   public void SetKitColours(int kitid) {
     try {
@@ -155,7 +155,7 @@ public class Defender : Player {
     stateOfDEF = DEFState.PENALTY;
     // The int overload yields -3 to 2. The fixed height 0.2 and z 37 set the penalty wall spot,
     // facing the keeper.
-    GetCharacterController.transform.position = new Vector3((float)UnityEngine.Random.Range(-3, 3), 0.2f, 37f);
+    GetCharacterController.transform.position = new Vector3(UnityEngine.Random.Range(-3, 3), 0.2f, 37f);
     Anim.Play(idleState);
     GetCharacterController.transform.LookAt(GK.transform.position);
   }

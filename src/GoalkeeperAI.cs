@@ -1210,7 +1210,7 @@ public class GoalkeeperAI : Player
         {
             if (!Ball.outOfPlay)
             {
-                if ((this.Stadium.GetComponentInChildren<Stadium>() as Stadium).IsInPenaltyArea(this.GetBall.transform.position))
+                if (this.Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(this.GetBall.transform.position))
                 {
                     if (Vector3.Distance(this.GetBall.transform.position, this.controller.transform.position) < kJumpOnBallRange
                         && this.GetBall.transform.position.y < kJumpOnBallMaxYValue
@@ -1439,7 +1439,7 @@ public class GoalkeeperAI : Player
                 }
                 if (!GoalDetection.goalScored && !Ball.outOfPlay)
                 {
-                    if ((this.Stadium.GetComponentInChildren<Stadium>() as Stadium).IsInPenaltyArea(this.GetBall.transform.position))
+                    if (this.Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(this.GetBall.transform.position))
                     {
                         if (this.GetBall.GetComponent<Rigidbody>().velocity.magnitude < 1f && !this.GetBall.GetComponent<Rigidbody>().isKinematic)
                         {
@@ -1812,7 +1812,7 @@ public class GoalkeeperAI : Player
             case GKState.SIDEPASS:
                 this.AnglesRight();
                 this.CheckBall();
-                if (GoalDetection.goalScored || Ball.outOfPlay || !(this.GetBall.GetComponent<Ball>() as Ball).IsInPlay())
+                if (GoalDetection.goalScored || Ball.outOfPlay || !this.GetBall.GetComponent<Ball>().IsInPlay())
                 {
                     this.StandAnim();
                 }
@@ -1866,7 +1866,7 @@ public class GoalkeeperAI : Player
                         this.TwistInPlace(this.GetBall.transform.position - this.controller.transform.position, this.skills.TwistSpeed);
                         if (relative.z > 0.5f)
                         {
-                            if ((this.Stadium.GetComponentInChildren<Stadium>() as Stadium).IsInPenaltyArea(this.GetBall.transform.position))
+                            if (this.Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(this.GetBall.transform.position))
                             {
                                 if (Vector3.Distance(this.GetBall.transform.position, this.controller.transform.position) < this.skills.RushRange || (this.GetBall.transform.position.z > this.controller.transform.position.z && this.teammates != null && this.teammates.Length == 0))
                                 {
@@ -1949,7 +1949,7 @@ public class GoalkeeperAI : Player
                         {
                             dir = new Vector3(this.controller.transform.forward.x, UnityEngine.Random.Range(0f, 1f), this.controller.transform.forward.z);
                             dir.Normalize();
-                            this.GetBall.GetComponent<Rigidbody>().AddForce(dir * (float)UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
+                            this.GetBall.GetComponent<Rigidbody>().AddForce(dir * UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
                         }
                         else
                         {
@@ -1957,13 +1957,13 @@ public class GoalkeeperAI : Player
                             {
                                 dir = new Vector3(-3f, UnityEngine.Random.Range(0f, 1f), this.controller.transform.forward.z);
                                 dir.Normalize();
-                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * (float)UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
+                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
                             }
                             else
                             {
                                 dir = new Vector3(3f, UnityEngine.Random.Range(0f, 1f), this.controller.transform.forward.z);
                                 dir.Normalize();
-                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * (float)UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
+                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
                             }
                         }
                         this.NextAction();
