@@ -296,8 +296,8 @@ public class Defender : Player {
   void AnglesRight() {
     Vector3 post;
     post = new Vector3();
-    Vector3 dir1 = GK.transform.position - GetBall.transform.position;
-    Vector3 dir2 = GetCharacterController.transform.position - GetBall.transform.position;
+    Vector3 ballToKeeper = GK.transform.position - GetBall.transform.position;
+    Vector3 ballToDefender = GetCharacterController.transform.position - GetBall.transform.position;
     float dir = 0;
     // The post choice is debounced: picking the right post stamps lastDirChangeL, so the left post
     // can only be picked 250 ms later, and the reverse. Inside that window post stays the zero
@@ -318,19 +318,19 @@ public class Defender : Player {
       }
     }
     post.Normalize();
-    dir1.Normalize();
-    dir2.Normalize();
-    float dotPost = Vector3.Dot(post, dir2);
-    float dot1 = Vector3.Dot(dir1, dir2);
+    ballToKeeper.Normalize();
+    ballToDefender.Normalize();
+    float dotPost = Vector3.Dot(post, ballToDefender);
+    float dotKeeper = Vector3.Dot(ballToKeeper, ballToDefender);
     // Both dot products are cosines of angles at the ball: ball-to-post against ball-to-defender,
     // and ball-to-keeper against ball-to-defender. Their difference says which side of the
     // keeper's line the defender sits on, as seen from the ball.
-    float fAngleDiff = dotPost - dot1;
+    float fAngleDiff = dotPost - dotKeeper;
     // AngleAccuracy is 0.1 / (difficulty * 5), so difficulty 1 gives 0.02 and difficulty 4 gives
     // 0.005. Higher difficulty means a tighter dead band and more strafing. Difficulty 0 gives a
     // float Infinity, so this branch is never taken.
     if (Mathf.Abs(fAngleDiff) > skills.AngleAccuracy) {
-      if (dotPost < dot1) {
+      if (dotPost < dotKeeper) {
         TimeSpan idleDiff = DateTime.Now - lastIdle; TimeSpan leftDiff = DateTime.Now - lastLeftStrafe;
         // A right strafe must wait 100 ms after a left strafe and 150 ms after the last idle. This
         // stops the animation flipping direction every frame.
