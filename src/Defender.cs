@@ -406,8 +406,7 @@ public class Defender : Player {
         dir.Normalize();
         // Flipping z sends the ball back along the pitch the way it came, keeping its sideways and
         // vertical parts. Power is speed / 6, so a ball at 12 units/s leaves with power 2.
-        float kSideScale = -1f;
-        dir = new Vector3(dir.x, dir.y, dir.z * kSideScale);
+        dir = new Vector3(dir.x, dir.y, dir.z * -1f);
         float pwr = trig.GetComponent<SoccerBallGhost>().Velocity.magnitude / 6f;
         var kd = new KickData(dir, pwr, new Vector3(), new Vector3());
         GetBall.GetComponent<Ball>().Deflected(kd, true); GetBall.GetComponent<Ball>().BallHitObject();
