@@ -427,9 +427,9 @@ public class Defender : Player {
           distToBall[i] = Vector3.Distance(teammates[i].transform.position, GetBall.transform.position);
         }
         int ix = -1;
-        float f = 99999f;
+        float nearestDist = 99999f;
         for (int i = 0; i < teammates.Length; i++) {
-          if (distToBall[i] < f) { ix = i; f = distToBall[i]; }
+          if (distToBall[i] < nearestDist) { ix = i; nearestDist = distToBall[i]; }
         }
         // Each switch has a 1000 ms hold, INTERCEPT after STRAFE and the reverse, so two defenders
         // at nearly equal distance do not swap roles every frame.
