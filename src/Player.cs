@@ -210,9 +210,9 @@ public class Player : MonoBehaviour {
 		targetDir = new Vector3(targetDir.x, 0, targetDir.z);					// truncate the y component of the vector
 		// The turn is capped by frame time: twistSpeed 4 at 60 fps allows about 0.067 radians per
 		// frame.
-		float str = ((twistSpeed) * Time.deltaTime);							// compute maximum rotation allowed on this frame		
+		float step = ((twistSpeed) * Time.deltaTime);							// compute maximum rotation allowed on this frame		
 		// A max magnitude delta of 0 leaves the result with the length of transform.forward.
-		Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, str, 0f);	// compute target rotation self.transform.forward is this player's current orientation vector
+		Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 0f);	// compute target rotation self.transform.forward is this player's current orientation vector
 		transform.rotation = Quaternion.LookRotation(newDir);		 			// apply the rotation to the player		
 	}
 	
@@ -225,8 +225,8 @@ public class Player : MonoBehaviour {
 		// LookRotation gets a zero vector.
 		Vector3 dir = target - transform.position;										// compute vector describing direction opponent is from player		
 		dir = new Vector3(dir.x, 0, dir.z);												// truncate the y component of the vector		
-		float str = ((turnSpeed) * Time.deltaTime);										// compute maximum rotation allowed on this frame
-		Vector3 newDir = Vector3.RotateTowards(transform.forward, dir, str, 0f);		// compute target rotation, self.transform.forward is this player's current orientation vector
+		float step = ((turnSpeed) * Time.deltaTime);										// compute maximum rotation allowed on this frame
+		Vector3 newDir = Vector3.RotateTowards(transform.forward, dir, step, 0f);		// compute target rotation, self.transform.forward is this player's current orientation vector
 		Debug.DrawRay(transform.position, newDir, Color.red);							// debug for drawing the orientation vector with a debug.drawray		
 		transform.rotation = Quaternion.LookRotation(newDir);							// apply the rotation to the player		
 	}
