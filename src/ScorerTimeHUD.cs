@@ -18,9 +18,9 @@ public class ScorerTimeHUD : MonoBehaviour {
 			timeMatch += Time.deltaTime * TRANSFORM_TIME;
 		}
 		// Hundredths of a second: 125.7 gives 12570, hence 2 minutes, 5 seconds, "02:05".
-		int temp = (int)(timeMatch*100);
-		minutes = temp/6000;
-		seconds = (temp%6000)/100;
+		int hundredths = (int)(timeMatch*100);
+		minutes = hundredths/6000;
+		seconds = (hundredths%6000)/100;
 		string text = string.Format ("{0:00}:{1:00}",minutes,seconds);
 		GetComponentInChildren<GUIText> ().text = text;
 	}
