@@ -1468,16 +1468,16 @@ public class PlayMatch : MonoBehaviour
 	
 	public string GetSocialMediaMessage()
 	{
-		string mysg = string.Empty;
+		string msg = string.Empty;
 		
 		if (venue == 0 || venue == 2)
 		{
-			mysg = socialMessageInfo + " " + matchDescription.text + ": " + 
+			msg = socialMessageInfo + " " + matchDescription.text + ": " + 
 					Club + " " + Scored + "-" + Conceded + " " + Opponent;
 		}
 		else
 		{
-			mysg = socialMessageInfo + " " + matchDescription.text + ": " + 
+			msg = socialMessageInfo + " " + matchDescription.text + ": " + 
 					Opponent + " " + Conceded + "-" + Scored + " " + Club;
 		}
 		
@@ -1489,11 +1489,11 @@ public class PlayMatch : MonoBehaviour
 				{
 					if (venue == 1)
 					{
-						mysg += " " + Localization.Get("Agg") + " " + (letin + letinLeg1) + "-" + (goals + goalsLeg1);
+						msg += " " + Localization.Get("Agg") + " " + (letin + letinLeg1) + "-" + (goals + goalsLeg1);
 					}
 					else
 					{
-						mysg += " " + Localization.Get("Agg") + " " + (goals + goalsLeg1) + "-" + (letin + letinLeg1);
+						msg += " " + Localization.Get("Agg") + " " + (goals + goalsLeg1) + "-" + (letin + letinLeg1);
 					}
 				}
 			}
@@ -1504,12 +1504,12 @@ public class PlayMatch : MonoBehaviour
 		{
 			if (venue == 0 || venue == 2)
 			{
-				mysg = socialMessageInfo + ": " + Club + " " + Scored + "-" + 
+				msg = socialMessageInfo + ": " + Club + " " + Scored + "-" + 
 						Conceded + " " + Opponent;
 			}
 			else
 			{
-				mysg = socialMessageInfo + ": " + Opponent + " " + Conceded + "-" + 
+				msg = socialMessageInfo + ": " + Opponent + " " + Conceded + "-" + 
 						Scored + " " + Club;
 			}
 		}
@@ -1518,17 +1518,17 @@ public class PlayMatch : MonoBehaviour
 		// after extra time.
 		if (match_time > 100)
 		{
-			mysg += " AET ";
+			msg += " AET ";
 		}
 		
 		if (pso)
 		{
-			mysg += "P" + Penalties + "-" + OpponentPenalties;
+			msg += "P" + Penalties + "-" + OpponentPenalties;
 		}
 		
-		mysg += " / " + Localization.Get("MyGoals") + " " + MyGoals + " " + Localization.Get("Shots") + " " + myShots;
+		msg += " / " + Localization.Get("MyGoals") + " " + MyGoals + " " + Localization.Get("Shots") + " " + myShots;
 		
-		return mysg;
+		return msg;
 	}
  	
 	/// <summary>
