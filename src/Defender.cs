@@ -101,7 +101,7 @@ public class Defender : Player {
     skills.TwistSpeed = 5f;
     skills.RushRange = FlickHelper.CalculateRangeValue(0f, 20f, 5f, 7f, (float)difficulty);
     skills.Reflexes = 0f;
-    skills.Proximity = FlickHelper.CalculateRangeValue(0f, 20f, 4f, 7f, (float)(float)difficulty);
+    skills.Proximity = FlickHelper.CalculateRangeValue(0f, 20f, 4f, 7f, (float)difficulty);
   }
   public void SetKitColours(int kitid) {
     try {
@@ -155,7 +155,7 @@ public class Defender : Player {
     stateOfDEF = DEFState.PENALTY;
     // The int overload yields -3 to 2. The fixed height 0.2 and z 37 set the penalty wall spot,
     // facing the keeper.
-    GetCharacterController.transform.position = new Vector3((float)UnityEngine.Random.Range(-3, 3), 0.2f, 37f);
+    GetCharacterController.transform.position = new Vector3(UnityEngine.Random.Range(-3, 3), 0.2f, 37f);
     Anim.Play(idleState);
     GetCharacterController.transform.LookAt(GK.transform.position);
   }
@@ -296,8 +296,8 @@ public class Defender : Player {
   void AnglesRight() {
     Vector3 post;
     post = new Vector3();
-    Vector3 dir1 = GK.transform.position - GetBall.transform.position;
-    Vector3 dir2 = GetCharacterController.transform.position - GetBall.transform.position;
+    Vector3 ballToKeeper = GK.transform.position - GetBall.transform.position;
+    Vector3 ballToDefender = GetCharacterController.transform.position - GetBall.transform.position;
     float dir = 0;
     // The post choice is debounced: picking the right post stamps lastDirChangeL, so the left post
     // can only be picked 250 ms later, and the reverse. Inside that window post stays the zero
@@ -318,19 +318,19 @@ public class Defender : Player {
       }
     }
     post.Normalize();
-    dir1.Normalize();
-    dir2.Normalize();
-    float dotPost = Vector3.Dot(post, dir2);
-    float dot1 = Vector3.Dot(dir1, dir2);
+    ballToKeeper.Normalize();
+    ballToDefender.Normalize();
+    float dotPost = Vector3.Dot(post, ballToDefender);
+    float dotKeeper = Vector3.Dot(ballToKeeper, ballToDefender);
     // Both dot products are cosines of angles at the ball: ball-to-post against ball-to-defender,
     // and ball-to-keeper against ball-to-defender. Their difference says which side of the
     // keeper's line the defender sits on, as seen from the ball.
-    float fAngleDiff = dotPost - dot1;
+    float fAngleDiff = dotPost - dotKeeper;
     // AngleAccuracy is 0.1 / (difficulty * 5), so difficulty 1 gives 0.02 and difficulty 4 gives
     // 0.005. Higher difficulty means a tighter dead band and more strafing. Difficulty 0 gives a
     // float Infinity, so this branch is never taken.
     if (Mathf.Abs(fAngleDiff) > skills.AngleAccuracy) {
-      if (dotPost < dot1) {
+      if (dotPost < dotKeeper) {
         TimeSpan idleDiff = DateTime.Now - lastIdle; TimeSpan leftDiff = DateTime.Now - lastLeftStrafe;
         // A right strafe must wait 100 ms after a left strafe and 150 ms after the last idle. This
         // stops the animation flipping direction every frame.
@@ -406,8 +406,7 @@ public class Defender : Player {
         dir.Normalize();
         // Flipping z sends the ball back along the pitch the way it came, keeping its sideways and
         // vertical parts. Power is speed / 6, so a ball at 12 units/s leaves with power 2.
-        float kSideScale = -1f;
-        dir = new Vector3(dir.x, dir.y, dir.z * kSideScale);
+        dir = new Vector3(dir.x, dir.y, dir.z * -1f);
         float pwr = trig.GetComponent<SoccerBallGhost>().Velocity.magnitude / 6f;
         var kd = new KickData(dir, pwr, new Vector3(), new Vector3());
         GetBall.GetComponent<Ball>().Deflected(kd, true); GetBall.GetComponent<Ball>().BallHitObject();
@@ -428,9 +427,9 @@ public class Defender : Player {
           distToBall[i] = Vector3.Distance(teammates[i].transform.position, GetBall.transform.position);
         }
         int ix = -1;
-        float f = 99999f;
+        float nearestDist = 99999f;
         for (int i = 0; i < teammates.Length; i++) {
-          if (distToBall[i] < f) { ix = i; f = distToBall[i]; }
+          if (distToBall[i] < nearestDist) { ix = i; nearestDist = distToBall[i]; }
         }
         // Each switch has a 1000 ms hold, INTERCEPT after STRAFE and the reverse, so two defenders
         // at nearly equal distance do not swap roles every frame.

@@ -623,10 +623,10 @@ public class GoalkeeperAI : Player
             }
             else
             {
-                float direction2 = UnityEngine.Random.Range(-1f, 1f);
-                float y2 = UnityEngine.Random.Range(-1f, 1f);
+                float xScale = UnityEngine.Random.Range(-1f, 1f);
+                float yScale = UnityEngine.Random.Range(-1f, 1f);
 
-                dir = new Vector3(x * direction2, y * y2, z * -1f);
+                dir = new Vector3(x * xScale, y * yScale, z * -1f);
                 dir.Normalize();
                 power *= powerReduction;
                 hitBall = true;
@@ -640,12 +640,12 @@ public class GoalkeeperAI : Player
             }
             else
             {
-                float direction3 = UnityEngine.Random.Range(-1f, 1f);
-                // y3 is always negative, so the vertical direction of the ball is flipped and the
-                // spill drops off the jump.
-                float y3 = UnityEngine.Random.Range(-1f, -0.5f);
+                float xScale = UnityEngine.Random.Range(-1f, 1f);
+                // yScale is always negative, so the vertical direction of the ball is flipped and
+                // the spill drops off the jump.
+                float yScale = UnityEngine.Random.Range(-1f, -0.5f);
 
-                dir = new Vector3(x * direction3, y * y3, z * -1f);
+                dir = new Vector3(x * xScale, y * yScale, z * -1f);
                 dir.Normalize();
                 power *= powerReduction;
                 hitBall = true;
@@ -791,8 +791,8 @@ public class GoalkeeperAI : Player
         Box box = this.WhichBox(this.playerWayPoint.transform.position);
         if (box == Box.LEFT)
         {
-            int Diveimation = UnityEngine.Random.Range(0, 2);
-            if (Diveimation == 0)
+            int diveAnimation = UnityEngine.Random.Range(0, 2);
+            if (diveAnimation == 0)
             {
                 this.DiveLowLeft(UnityEngine.Random.Range(1f, this.skills.DiveDistanceMax));
             }
@@ -805,8 +805,8 @@ public class GoalkeeperAI : Player
         {
             if (box == Box.RIGHT)
             {
-                int Diveimation2 = UnityEngine.Random.Range(0, 2);
-                if (Diveimation2 == 0)
+                int diveAnimation = UnityEngine.Random.Range(0, 2);
+                if (diveAnimation == 0)
                 {
                     this.DiveLowRight(UnityEngine.Random.Range(1f, this.skills.DiveDistanceMax));
                 }
@@ -831,8 +831,8 @@ public class GoalkeeperAI : Player
         Box box = this.WhichBox(this.playerWayPoint.transform.position);
         if (box == Box.LEFT)
         {
-            int Diveimation = UnityEngine.Random.Range(0, 2);
-            if (Diveimation == 0)
+            int diveAnimation = UnityEngine.Random.Range(0, 2);
+            if (diveAnimation == 0)
             {
                 this.DiveLowRight(UnityEngine.Random.Range(1f, 2.5f));
             }
@@ -845,8 +845,8 @@ public class GoalkeeperAI : Player
         {
             if (box == Box.RIGHT)
             {
-                int Diveimation2 = UnityEngine.Random.Range(0, 2);
-                if (Diveimation2 == 0)
+                int diveAnimation = UnityEngine.Random.Range(0, 2);
+                if (diveAnimation == 0)
                 {
                     this.DiveLowLeft(UnityEngine.Random.Range(1f, 2.5f));
                 }
@@ -857,8 +857,8 @@ public class GoalkeeperAI : Player
             }
             else
             {
-                int Diveimation3 = UnityEngine.Random.Range(0, 5);
-                switch (Diveimation3)
+                int diveAnimation = UnityEngine.Random.Range(0, 5);
+                switch (diveAnimation)
                 {
                     case 0:
                         this.DiveLowLeft(UnityEngine.Random.Range(1f, 2.5f));
@@ -1000,15 +1000,15 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void DiveLowRight(float dist)
     {
-        float yDiff = GoalkeeperAI.kJumpOnBallMaxYValue;
+        float leadTime = 0.6f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_RIGHT_LOW_COUNTDOWN;
         }
         else
@@ -1020,15 +1020,15 @@ public class GoalkeeperAI : Player
 
     private void DiveLowLeft(float dist)
     {
-        float yDiff = GoalkeeperAI.kJumpOnBallMaxYValue;
+        float leadTime = 0.6f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_LEFT_LOW_COUNTDOWN;
         }
         else
@@ -1043,15 +1043,15 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void DiveHighLeft(float dist)
     {
-        float yDiff = 0.45f;
+        float leadTime = 0.45f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_LEFT_HIGH_COUNTDOWN;
         }
         else
@@ -1063,15 +1063,15 @@ public class GoalkeeperAI : Player
 
     private void DiveHighRight(float dist)
     {
-        float yDiff = 0.45f;
+        float leadTime = 0.45f;
         this.diveCountupTimer = 0f;
         this.diveMax = 0.5f;
         this.diveSpeed = dist / this.diveMax;
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
         this.diveSpeed = Mathf.Min(this.diveSpeed, this.skills.DiveVelocityMax);
-        if (ballArrivalTime - yDiff > 0f)
+        if (ballArrivalTime - leadTime > 0f)
         {
-            this.diveCountdownTimer = ballArrivalTime - yDiff;
+            this.diveCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.DIVE_RIGHT_HIGH_COUNTDOWN;
         }
         else
@@ -1089,12 +1089,12 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void CatchScoop()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.catchCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
-        if (ballArrivalTime - strafeTime < yDiff)
+        if (ballArrivalTime - strafeTime < leadTime)
         {
             Box box = Box.NONE;
             if (this.playerWayPoint.transform.position.x > this.controller.transform.position.x)
@@ -1109,19 +1109,19 @@ public class GoalkeeperAI : Player
         }
         else
         {
-            this.catchCountdownTimer = ballArrivalTime - yDiff;
+            this.catchCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.CATCH_SCOOP_COUNTDOWN;
         }
     }
 
     private void CatchHipHeight()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.catchCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
-        if (ballArrivalTime - strafeTime < yDiff)
+        if (ballArrivalTime - strafeTime < leadTime)
         {
             Box box = Box.NONE;
             if (this.playerWayPoint.transform.position.x > this.controller.transform.position.x)
@@ -1136,19 +1136,19 @@ public class GoalkeeperAI : Player
         }
         else
         {
-            this.catchCountdownTimer = ballArrivalTime - yDiff;
+            this.catchCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.CATCH_HIP_HEIGHT_COUNTDOWN;
         }
     }
 
     private void CatchHeadHeight()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.catchCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
         float ballArrivalTime = this.ghostInfo.GetCalcTime;
-        if (ballArrivalTime - strafeTime < yDiff)
+        if (ballArrivalTime - strafeTime < leadTime)
         {
             Box box = Box.NONE;
             if (this.playerWayPoint.transform.position.x > this.controller.transform.position.x)
@@ -1163,7 +1163,7 @@ public class GoalkeeperAI : Player
         }
         else
         {
-            this.catchCountdownTimer = ballArrivalTime - yDiff;
+            this.catchCountdownTimer = ballArrivalTime - leadTime;
             GoalkeeperAI.stateOfGK = GKState.CATCH_HEAD_HEIGHT_COUNTDOWN;
         }
     }
@@ -1174,7 +1174,7 @@ public class GoalkeeperAI : Player
     /// </summary>
     private void JumpUpMiss()
     {
-        float yDiff = 0.2f;
+        float leadTime = 0.2f;
         this.jumpCountupTimer = 0f;
         float distance = Vector3.Distance(new Vector3(this.controller.transform.position.x, 0f, 0f), new Vector3(this.playerWayPoint.transform.position.x, 0f, 0f));
         float strafeTime = distance / (this.skills.StrafeSpeed * 2f);
@@ -1210,7 +1210,7 @@ public class GoalkeeperAI : Player
         {
             if (!Ball.outOfPlay)
             {
-                if ((this.Stadium.GetComponentInChildren<Stadium>() as Stadium).IsInPenaltyArea(this.GetBall.transform.position))
+                if (this.Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(this.GetBall.transform.position))
                 {
                     if (Vector3.Distance(this.GetBall.transform.position, this.controller.transform.position) < kJumpOnBallRange
                         && this.GetBall.transform.position.y < kJumpOnBallMaxYValue
@@ -1439,7 +1439,7 @@ public class GoalkeeperAI : Player
                 }
                 if (!GoalDetection.goalScored && !Ball.outOfPlay)
                 {
-                    if ((this.Stadium.GetComponentInChildren<Stadium>() as Stadium).IsInPenaltyArea(this.GetBall.transform.position))
+                    if (this.Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(this.GetBall.transform.position))
                     {
                         if (this.GetBall.GetComponent<Rigidbody>().velocity.magnitude < 1f && !this.GetBall.GetComponent<Rigidbody>().isKinematic)
                         {
@@ -1812,7 +1812,7 @@ public class GoalkeeperAI : Player
             case GKState.SIDEPASS:
                 this.AnglesRight();
                 this.CheckBall();
-                if (GoalDetection.goalScored || Ball.outOfPlay || !(this.GetBall.GetComponent<Ball>() as Ball).IsInPlay())
+                if (GoalDetection.goalScored || Ball.outOfPlay || !this.GetBall.GetComponent<Ball>().IsInPlay())
                 {
                     this.StandAnim();
                 }
@@ -1866,7 +1866,7 @@ public class GoalkeeperAI : Player
                         this.TwistInPlace(this.GetBall.transform.position - this.controller.transform.position, this.skills.TwistSpeed);
                         if (relative.z > 0.5f)
                         {
-                            if ((this.Stadium.GetComponentInChildren<Stadium>() as Stadium).IsInPenaltyArea(this.GetBall.transform.position))
+                            if (this.Stadium.GetComponentInChildren<Stadium>().IsInPenaltyArea(this.GetBall.transform.position))
                             {
                                 if (Vector3.Distance(this.GetBall.transform.position, this.controller.transform.position) < this.skills.RushRange || (this.GetBall.transform.position.z > this.controller.transform.position.z && this.teammates != null && this.teammates.Length == 0))
                                 {
@@ -1949,7 +1949,7 @@ public class GoalkeeperAI : Player
                         {
                             dir = new Vector3(this.controller.transform.forward.x, UnityEngine.Random.Range(0f, 1f), this.controller.transform.forward.z);
                             dir.Normalize();
-                            this.GetBall.GetComponent<Rigidbody>().AddForce(dir * (float)UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
+                            this.GetBall.GetComponent<Rigidbody>().AddForce(dir * UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
                         }
                         else
                         {
@@ -1957,13 +1957,13 @@ public class GoalkeeperAI : Player
                             {
                                 dir = new Vector3(-3f, UnityEngine.Random.Range(0f, 1f), this.controller.transform.forward.z);
                                 dir.Normalize();
-                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * (float)UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
+                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
                             }
                             else
                             {
                                 dir = new Vector3(3f, UnityEngine.Random.Range(0f, 1f), this.controller.transform.forward.z);
                                 dir.Normalize();
-                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * (float)UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
+                                this.GetBall.GetComponent<Rigidbody>().AddForce(dir * UnityEngine.Random.Range(10, 15), ForceMode.Impulse);
                             }
                         }
                         this.NextAction();
