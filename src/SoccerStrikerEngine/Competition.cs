@@ -1852,30 +1852,30 @@ namespace SoccerStrikerEngine
                                 scoredQ[cLeague][index2][gameWeekQ] = conceded;
                                 concededQ[cLeague][index2][gameWeekQ] = scored;
                                 // generate top goal scorers
-                                int tmp = 0;
-                                int xx = 0;
+                                int strikerGoals = 0;
+                                int goal = 0;
                                 // Only goals not scored by the player go to the team's striker.
                                 // Each of those goals is credited with probability 1/(k+2) for the
                                 // k-th goal, so 1 goal gives 1/2, and 3 goals give an expected
                                 // 1/2+1/3+1/4 ≈ 1.08.
-                                for (int cc = game_scored - mygoals; xx < cc; xx++)
+                                for (int otherGoals = game_scored - mygoals; goal < otherGoals; goal++)
                                 {
-                                    if (Random.Range(0, xx + 2) == 0)
+                                    if (Random.Range(0, goal + 2) == 0)
                                     {
-                                        tmp++;
+                                        strikerGoals++;
                                     }
                                 }
-                                topGoalScorersQ[cLeague][0] = topGoalScorersQ[cLeague][0] + tmp;
-                                xx = 0;
-                                tmp = 0;
-                                for (; xx < game_conceded; xx++)
+                                topGoalScorersQ[cLeague][0] = topGoalScorersQ[cLeague][0] + strikerGoals;
+                                goal = 0;
+                                strikerGoals = 0;
+                                for (; goal < game_conceded; goal++)
                                 {
-                                    if (Random.Range(0, xx + 2) == 0)
+                                    if (Random.Range(0, goal + 2) == 0)
                                     {
-                                        tmp++;
+                                        strikerGoals++;
                                     }
                                 }
-                                topGoalScorersQ[cLeague][index2] = topGoalScorersQ[cLeague][index2] + tmp;
+                                topGoalScorersQ[cLeague][index2] = topGoalScorersQ[cLeague][index2] + strikerGoals;
                                 //
                                 if (scored > conceded)
                                 {
@@ -1956,28 +1956,28 @@ namespace SoccerStrikerEngine
                             scoredQ[cLeague][index2][gameWeekQ] = conceded;
                             concededQ[cLeague][index2][gameWeekQ] = scored;
                             // generate top goal scorers
-                            int tmp = 0;
-                            int xx = 0;
+                            int strikerGoals = 0;
+                            int goal = 0;
                             // Same 1/(k+2) striker share as above, applied to all goals in
                             // simulated games.
-                            for (; xx < scored; xx++)
+                            for (; goal < scored; goal++)
                             {
-                                if (Random.Range(0, xx + 2) == 0)
+                                if (Random.Range(0, goal + 2) == 0)
                                 {
-                                    tmp++;
+                                    strikerGoals++;
                                 }
                             }
-                            topGoalScorersQ[cLeague][index1] = topGoalScorersQ[cLeague][index1] + tmp;
-                            xx = 0;
-                            tmp = 0;
-                            for (; xx < conceded; xx++)
+                            topGoalScorersQ[cLeague][index1] = topGoalScorersQ[cLeague][index1] + strikerGoals;
+                            goal = 0;
+                            strikerGoals = 0;
+                            for (; goal < conceded; goal++)
                             {
-                                if (Random.Range(0, xx + 2) == 0)
+                                if (Random.Range(0, goal + 2) == 0)
                                 {
-                                    tmp++;
+                                    strikerGoals++;
                                 }
                             }
-                            topGoalScorersQ[cLeague][index2] = topGoalScorersQ[cLeague][index2] + tmp;
+                            topGoalScorersQ[cLeague][index2] = topGoalScorersQ[cLeague][index2] + strikerGoals;
                             // extra for robustness if IC game ignored (but in league)
                             if (cLeague == myLeagueQualifying && t1 == myCareer.MyInternationalID())
                             {
@@ -2091,26 +2091,26 @@ namespace SoccerStrikerEngine
                             scoredT[cLeague][index2][gameWeekT] = conceded;
                             concededT[cLeague][index2][gameWeekT] = scored;
                             // generate top goal scorers
-                            int tmp = 0;
-                            int xx = 0;
-                            for (int cc = game_scored - mygoals; xx < cc; xx++)
+                            int strikerGoals = 0;
+                            int goal = 0;
+                            for (int otherGoals = game_scored - mygoals; goal < otherGoals; goal++)
                             {
-                                if (Random.Range(0, xx + 2) == 0)
+                                if (Random.Range(0, goal + 2) == 0)
                                 {
-                                    tmp++;
+                                    strikerGoals++;
                                 }
                             }
-                            topGoalScorersT[cLeague][0] = topGoalScorersT[cLeague][0] + tmp;
-                            xx = 0;
-                            tmp = 0;
-                            for (; xx < game_conceded; xx++)
+                            topGoalScorersT[cLeague][0] = topGoalScorersT[cLeague][0] + strikerGoals;
+                            goal = 0;
+                            strikerGoals = 0;
+                            for (; goal < game_conceded; goal++)
                             {
-                                if (Random.Range(0, xx + 2) == 0)
+                                if (Random.Range(0, goal + 2) == 0)
                                 {
-                                    tmp++;
+                                    strikerGoals++;
                                 }
                             }
-                            topGoalScorersT[cLeague][index2] = topGoalScorersT[cLeague][index2] + tmp;
+                            topGoalScorersT[cLeague][index2] = topGoalScorersT[cLeague][index2] + strikerGoals;
                             //
                             if (scored > conceded)
                             {
@@ -2186,26 +2186,26 @@ namespace SoccerStrikerEngine
                             scoredT[cLeague][index2][gameWeekT] = conceded;
                             concededT[cLeague][index2][gameWeekT] = scored;
                             // generate top goal scorers
-                            int tmp = 0;
-                            int xx = 0;
-                            for (; xx < scored; xx++)
+                            int strikerGoals = 0;
+                            int goal = 0;
+                            for (; goal < scored; goal++)
                             {
-                                if (Random.Range(0, xx + 2) == 0)
+                                if (Random.Range(0, goal + 2) == 0)
                                 {
-                                    tmp++;
+                                    strikerGoals++;
                                 }
                             }
-                            topGoalScorersT[cLeague][index1] = topGoalScorersT[cLeague][index1] + tmp;
-                            tmp = 0;
-                            xx = 0;
-                            for (; xx < conceded; xx++)
+                            topGoalScorersT[cLeague][index1] = topGoalScorersT[cLeague][index1] + strikerGoals;
+                            strikerGoals = 0;
+                            goal = 0;
+                            for (; goal < conceded; goal++)
                             {
-                                if (Random.Range(0, xx + 2) == 0)
+                                if (Random.Range(0, goal + 2) == 0)
                                 {
-                                    tmp++;
+                                    strikerGoals++;
                                 }
                             }
-                            topGoalScorersT[cLeague][index2] = topGoalScorersT[cLeague][index2] + tmp;
+                            topGoalScorersT[cLeague][index2] = topGoalScorersT[cLeague][index2] + strikerGoals;
                             //
                             if (cLeague == myLeagueTournament && t1 == myCareer.MyInternationalID())
                             {
@@ -2423,28 +2423,28 @@ namespace SoccerStrikerEngine
                         koScored[gameWeekKO][index2][currentLeg] = conceded;
                         koConceded[gameWeekKO][index2][currentLeg] = scored;
                         // generate top goal scorers
-                        int tmp = 0;
+                        int strikerGoals = 0;
                         // The player's own goals are left out of the striker's share.
-                        int ctr = game_scored - mygoals; // goals by others
-                        int xx = 0;
-                        for (; xx < ctr; xx++)
+                        int otherGoals = game_scored - mygoals; // goals by others
+                        int goal = 0;
+                        for (; goal < otherGoals; goal++)
                         {
-                            if (Random.Range(0, xx + 2) == 0)
+                            if (Random.Range(0, goal + 2) == 0)
                             {
-                                tmp++;
+                                strikerGoals++;
                             }
                         }
-                        koTopGoalScorers[gameWeekKO][0] = koTopGoalScorers[gameWeekKO][0] + tmp;
-                        xx = 0;
-                        tmp = 0;
-                        for (; xx < game_conceded; xx++)
+                        koTopGoalScorers[gameWeekKO][0] = koTopGoalScorers[gameWeekKO][0] + strikerGoals;
+                        goal = 0;
+                        strikerGoals = 0;
+                        for (; goal < game_conceded; goal++)
                         {
-                            if (Random.Range(0, xx + 2) == 0)
+                            if (Random.Range(0, goal + 2) == 0)
                             {
-                                tmp++;
+                                strikerGoals++;
                             }
                         }
-                        koTopGoalScorers[gameWeekKO][index2] = koTopGoalScorers[gameWeekKO][index2] + tmp;
+                        koTopGoalScorers[gameWeekKO][index2] = koTopGoalScorers[gameWeekKO][index2] + strikerGoals;
                         // results traffic: a two-legged tie is decided on aggregate after its second leg
                         if (currentLeg == 1)
                         {
@@ -2565,30 +2565,30 @@ namespace SoccerStrikerEngine
                             Helper.GenerateResult(strength1, strength2, ref scored, ref conceded);
                         }
                         // generate top goal scorers
-                        int tmp = 0;
-                        int xx = 0;
-                        for (; xx < scored; xx++)
+                        int strikerGoals = 0;
+                        int goal = 0;
+                        for (; goal < scored; goal++)
                         {
-                            if (Random.Range(0, xx + 2) == 0)
+                            if (Random.Range(0, goal + 2) == 0)
                             {
-                                tmp++;
+                                strikerGoals++;
                             }
                         }
                         koScored[gameWeekKO][index1][currentLeg] = scored;
                         koConceded[gameWeekKO][index1][currentLeg] = conceded;
                         koScored[gameWeekKO][index2][currentLeg] = conceded;
                         koConceded[gameWeekKO][index2][currentLeg] = scored;
-                        koTopGoalScorers[gameWeekKO][index1] = koTopGoalScorers[gameWeekKO][index1] + tmp;
-                        xx = 0;
-                        tmp = 0;
-                        for (; xx < conceded; xx++)
+                        koTopGoalScorers[gameWeekKO][index1] = koTopGoalScorers[gameWeekKO][index1] + strikerGoals;
+                        goal = 0;
+                        strikerGoals = 0;
+                        for (; goal < conceded; goal++)
                         {
-                            if (Random.Range(0, xx + 2) == 0)
+                            if (Random.Range(0, goal + 2) == 0)
                             {
-                                tmp++;
+                                strikerGoals++;
                             }
                         }
-                        koTopGoalScorers[gameWeekKO][index2] = koTopGoalScorers[gameWeekKO][index2] + tmp;
+                        koTopGoalScorers[gameWeekKO][index2] = koTopGoalScorers[gameWeekKO][index2] + strikerGoals;
                         //
                         if (t1 == myCareer.MyInternationalID())
                         {
