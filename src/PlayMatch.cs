@@ -301,7 +301,7 @@ public class PlayMatch : MonoBehaviour
 
 	float finalCelebrationWait = 0.0f;
 	
-	private float returntomenuDelay = 0.0f;
+	private float exitDelay = 0.0f;
 	private float celebrateXPTimer = 0.0f;
 	private bool preMatchVisibility = true;
 	
@@ -1243,7 +1243,7 @@ public class PlayMatch : MonoBehaviour
 						// After a won final, the 999-second delay keeps the celebration on screen.
 						// In practice the screen is left through onClickReturnToMM, which pushes
 						// exittimer beyond this delay.
-						returntomenuDelay = 999.0f;
+						exitDelay = 999.0f;
 						
 			            if (OnBounce != null) 
 	    	            {
@@ -1260,7 +1260,7 @@ public class PlayMatch : MonoBehaviour
 					 	Pause();
 						GetComponent<AudioSource>().PlayOneShot(fullTimeWhistle);
  						gameEvent = gameEvents.returntomenu;
- 						returntomenuDelay = returnToMenuDelay[clockSpeedID];
+ 						exitDelay = returnToMenuDelay[clockSpeedID];
 					}
 				}
 				else
@@ -1269,7 +1269,7 @@ public class PlayMatch : MonoBehaviour
 				 	Pause();
 					GetComponent<AudioSource>().PlayOneShot(fullTimeWhistle);
  					gameEvent = gameEvents.returntomenu;
- 					returntomenuDelay = returnToMenuDelay[clockSpeedID];
+ 					exitDelay = returnToMenuDelay[clockSpeedID];
 				}
 			}
 		}
@@ -3372,7 +3372,7 @@ public class PlayMatch : MonoBehaviour
         else if (MatchEnd())
         {
 			// Once full time is reached, the end panel shows straight away. Results are processed
-			// only after returntomenuDelay has passed, or once onClickReturnToMM sets exittimer
+			// only after exitDelay has passed, or once onClickReturnToMM sets exittimer
 			// past it.
 			exittimer += Time.deltaTime;
 
@@ -3387,7 +3387,7 @@ public class PlayMatch : MonoBehaviour
 			
 			GetMusicObj.MatchPlayed();
 			
-			if (exittimer < returntomenuDelay)
+			if (exittimer < exitDelay)
 			{
 				return;
 			}
